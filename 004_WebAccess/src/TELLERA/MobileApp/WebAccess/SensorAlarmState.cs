@@ -1,0 +1,26 @@
+namespace TELLERA.MobileApp.WebAccess
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Sensor alarm colours; EnumMember values set the lowercase strings used in serialized data,
+    /// so renaming a member leaves its string unchanged.
+    /// </summary>
+    public enum SensorAlarmState
+    {
+        [EnumMember(Value = "black")]
+        Black,
+
+        [EnumMember(Value = "red")]
+        Red,
+
+        [EnumMember(Value = "amber")]
+        Amber,
+
+        [EnumMember(Value = "green")]
+        Green,
+
+        [EnumMember(Value = "grey")]
+        Grey
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Forms;
+
+namespace ServicePaths
+{
+    internal class DataPaths
+    {
+        private static string product = "\\TELLERA";
+        /// <summary>
+        /// Strips the extension from the executable name. A name without a dot makes Remove throw
+        /// when the class is first used.
+        /// </summary>
+        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.'));
+
+        internal static string AppData
+        {
+            get
+            {
+                // Drops the last folder of CommonAppDataPath, the version folder, and keeps the
+                // trailing backslash that callers append file names to.
+                string m = Application.CommonAppDataPath.Remove(Application.CommonAppDataPath.LastIndexOf('\\') + 1);
+                return m;
+            }
+        }
+
+        internal static string ExportData
+        {
+            get
+            {
+                return Environment.GetFolderPath(Environment.SpecialFolder.Personal) + product + "\\Export\\";
+            }
+        }
+    }
+}
