@@ -1,6 +1,6 @@
 using ZALVERO.MinMaxPDFReport;
 using ZALVERO.ReportInterface;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using ZALVERO.WebLogDatabaseTypes;
 using System;
 using System.Collections.Generic;

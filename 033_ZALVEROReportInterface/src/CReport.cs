@@ -1,6 +1,6 @@
 using ZALVERO.ChannelCalculations;
 using ZALVERO.EmailClient;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using ZALVERO.WebLogDatabaseTypes.CommonDataAccess;
 using System;
 using System.Collections.Generic;

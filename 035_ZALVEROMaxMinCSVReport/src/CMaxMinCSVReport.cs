@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Text;
 using ZALVERO.ReportInterface;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Diagnostics;

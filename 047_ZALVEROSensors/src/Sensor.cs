@@ -1,6 +1,6 @@
 using ZALVERO.ChannelCalculations;
 using ZALVERO.SensorDefinitions;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using ZALVERO.WebLogDatabaseTypes;
 using System;
 using System.Collections.Concurrent;

@@ -63,16 +63,16 @@ namespace TELLERAArchiveService
         }
         else
         {
-          ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry(DataPaths.AppData + "Setup.XML not found.", EventLogEntryType.Error, 1000);
+          ServiceLogging.CLogIF.WriteEventLogEntry(DataPaths.AppData + "Setup.XML not found.", EventLogEntryType.Error, 1000);
         }
       }
       catch (System.Security.SecurityException Ex)
       {
-        ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 1000);
+        ServiceLogging.CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 1000);
       }
       catch (UnauthorizedAccessException Ex)
       {
-        ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 1000);
+        ServiceLogging.CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 1000);
       }
     }
 
@@ -135,7 +135,7 @@ namespace TELLERAArchiveService
       }
       catch (CommunicationException CommEx)
       {
-        ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry(CommEx.Message, EventLogEntryType.Error, 1005);
+        ServiceLogging.CLogIF.WriteEventLogEntry(CommEx.Message, EventLogEntryType.Error, 1005);
         Console.WriteLine("An exception occurred: {0}", CommEx.Message);
         // Aborts a half-opened host and disposes the scheduler so a failed start leaves nothing
         // running.
@@ -146,7 +146,7 @@ namespace TELLERAArchiveService
 
     public async Task<Result> Archive(string sName, bool bWait)
     {
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Archive command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Archive command from remote client.");
 
       // Authentication is checked before the lock state so unauthenticated callers learn nothing
       // about running jobs.
@@ -191,7 +191,7 @@ namespace TELLERAArchiveService
     /// </summary>
     public Result GetJobLog(out System.Collections.Generic.List<CJobLogEntry> JobLog)
     {
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Get Job Log command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Get Job Log command from remote client.");
 
       if (!IsLoggedIn())
       {
@@ -212,7 +212,7 @@ namespace TELLERAArchiveService
 
     public Result GetSchedule(out System.Collections.Generic.List<CScheduleEntry> Schedule)
     {
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Get Schedule command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Get Schedule command from remote client.");
 
       if (!IsLoggedIn())
       {
@@ -237,7 +237,7 @@ namespace TELLERAArchiveService
     /// </summary>
     public Result Login(string sUser, string sPassword)
     {
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Login command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Login command from remote client.");
 
       var context = OperationContext.Current;
       var sSessionId = context != null ? context.SessionId : null;
@@ -302,7 +302,7 @@ namespace TELLERAArchiveService
     {
       bool bResult;
 
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Restore Archive command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Restore Archive command from remote client.");
 
       if (!IsLoggedIn())
       {
@@ -328,7 +328,7 @@ namespace TELLERAArchiveService
     {
       bool bResult;
 
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Restore Backup command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Restore Backup command from remote client.");
 
       if (!IsLoggedIn())
       {
@@ -358,7 +358,7 @@ namespace TELLERAArchiveService
     
     public Result WriteSchedule(CScheduleEntry ScheduleEntry)
     {
-      ZALVERO.ServiceLogging.CLogIF.WriteDebugLine("Write Schedule command from remote client.");
+      ServiceLogging.CLogIF.WriteDebugLine("Write Schedule command from remote client.");
       
       if (!IsLoggedIn())
       {

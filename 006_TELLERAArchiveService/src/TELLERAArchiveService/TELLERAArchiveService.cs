@@ -44,7 +44,7 @@ namespace TELLERAArchiveService
       }
       else
       {
-        ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry("Fatal error: " + DataPaths.AppData + "Setup.XML not found; exiting Service.", EventLogEntryType.Error, 1000);
+        ServiceLogging.CLogIF.WriteEventLogEntry("Fatal error: " + DataPaths.AppData + "Setup.XML not found; exiting Service.", EventLogEntryType.Error, 1000);
         this.OnStop();
       }
 
@@ -70,7 +70,7 @@ namespace TELLERAArchiveService
       }
 
       TELLERAArchive = null;
-      ZALVERO.ServiceLogging.CLogIF.Dispose();
+      ServiceLogging.CLogIF.Dispose();
     }
 
     protected override void OnShutdown()
@@ -81,7 +81,7 @@ namespace TELLERAArchiveService
       }
 
       TELLERAArchive = null;
-      ZALVERO.ServiceLogging.CLogIF.Dispose();
+      ServiceLogging.CLogIF.Dispose();
 
       base.OnShutdown();
     }
@@ -101,7 +101,7 @@ namespace TELLERAArchiveService
     private void UnhandledExEvHandler(object sender, UnhandledExceptionEventArgs args)
     {
       var e = (Exception)args.ExceptionObject;
-      ZALVERO.ServiceLogging.CLogIF.WriteEventLogEntry("Exception: " + e.ToString() + "  " + e.Message + "\n\nStack: " + e.StackTrace,
+      ServiceLogging.CLogIF.WriteEventLogEntry("Exception: " + e.ToString() + "  " + e.Message + "\n\nStack: " + e.StackTrace,
                                                    EventLogEntryType.Error, 0);
     }
 

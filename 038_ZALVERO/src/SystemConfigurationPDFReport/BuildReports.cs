@@ -12,7 +12,7 @@ using System.Resources;
 
 using ZALVERO.ReportInterface;
 using System.ComponentModel.Composition;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using SensorDefs;
 using ZALVERO.SystemGroupData;
 using ZALVERO.AuditLogger;

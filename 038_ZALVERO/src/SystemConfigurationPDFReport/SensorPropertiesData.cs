@@ -8,7 +8,7 @@ using System.Resources;
 using ZALVERO.ReportInterface;
 using static ZALVERO.ReportInterface.DataAccess;
 using ZALVERO.SensorDefinitions;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 

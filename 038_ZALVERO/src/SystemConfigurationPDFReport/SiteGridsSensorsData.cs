@@ -1,5 +1,5 @@
 using ZALVERO.ReportInterface;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using System.Runtime.CompilerServices;
 
 namespace ZALVERO.AlarmNotificationsHandlerLib

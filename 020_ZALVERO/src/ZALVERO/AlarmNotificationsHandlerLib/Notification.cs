@@ -7,7 +7,7 @@ using System.Drawing.Printing;
 using System.Resources;
 using System.Printing;
 using System.IO;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 
 namespace ZALVERO.AlarmNotificationsHandlerLib
 {

@@ -1,5 +1,5 @@
 using System;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 
 namespace ZALVERO.SensorDefinitions
 {

@@ -5,7 +5,7 @@ using System.Globalization;
 using ServicePaths;
 using System.IO;
 using System.Xml.Schema;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 using ZALVERO.SensorDefinitions;
 
 

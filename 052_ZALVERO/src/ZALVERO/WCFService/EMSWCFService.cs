@@ -5,7 +5,7 @@ using ZALVERO.AlarmNotificationsHandlerLib;
 using ZALVERO.AlarmsHandlerLib;
 using ZALVERO.ReportHandlerLib;
 using ZALVERO.ReportInterface;
-using ZALVERO.ServiceLogging;
+using ServiceLogging;
 
 using System;
 using System.Collections.Generic;
