@@ -1,0 +1,1 @@
+namespace Telerik.Reporting { public class X {} }
