@@ -34,6 +34,30 @@ namespace ZALVERO.NotionProJsonLib
         ls,       //"LED Status" or "Locking"
         bb,       //"Bluetooth"
         pv,       //"Power up with Version" a version of PU command
+        // Long names that the listener (025) and the connection (026) use: aliases of the wire codes above,
+        // so the codes stay what Enum.Parse reads.
+        POWERUP = pu,
+        GET_SETTINGS = gs,
+        GET_DATE_TIME = dt,
+        INTERVAL = id,
+        ALARMS_DATA = ad,
+        SENSOR_LIST = sl,
+        BACKFILL = bf,
+        NUMBER_ALARMS_SCREENS = nr,
+        ALARMS_SCREEN = @as,
+        ALARMS_ACK = aa,
+        NUMBERSMSREQ = nm,
+        SMSCONTENTREQ = mr,
+        SMSCONTENT = mz,
+        SMSRECEIVED = ms,
+        OUTPUTS_REQ = @or,
+        BLUETOOTH_BACKFILL = bb,
+        CHANGESETTINGS = pv,
+        // No complete JSON received yet: wait for more bytes.
+        NONE,
+        Post = NONE,
+        // Has no wire code.
+        SMSFAILDELIVERYREQ,
     }
 
     public class Responce

@@ -149,6 +149,7 @@ namespace ZALVERO.ChannelCalculations
 
         public enum THERMOCOUPLETYPE
         {
+            MIX_TC = 0,      // no type in the calibration data: no conversion
             J = (int)'J',
             K = (int)'K',
             R = (int)'R',
