@@ -88,7 +88,7 @@ namespace TELLERA.MobileApp.Logic {
               (float)channelData.Channel1,
               channelData.Dp1,
               channelData.Units1,
-              channelNumber: 1));
+              channel: 1));
         }
 
         if (channelData.Channel2 != null) {
@@ -96,7 +96,7 @@ namespace TELLERA.MobileApp.Logic {
               (float)channelData.Channel2,
               channelData.Dp2,
               channelData.Units2,
-              channelNumber: 2));
+              channel: 2));
         }
 
         if (channelData.Channel3 != null) {
@@ -104,7 +104,7 @@ namespace TELLERA.MobileApp.Logic {
               (float)channelData.Channel3,
               channelData.Dp3,
               channelData.Units3,
-              channelNumber: 3));
+              channel: 3));
         }
 
         if (channelData.Channel4 != null) {
@@ -112,7 +112,7 @@ namespace TELLERA.MobileApp.Logic {
               (float)channelData.Channel4,
               channelData.Dp4,
               channelData.Units4,
-              channelNumber: 4));
+              channel: 4));
         }
 
         //Assign DB data

@@ -40,6 +40,11 @@ class DeviceConnection
 			Retry = 1,
 			Rejected = 2,
 			Failed = 3,
+			// The names Cr2Ethernet uses (0-update, 1-fixed, 2-change, 3-error).
+			Update = Ok,
+			Fixed = Retry,
+			Change = Rejected,
+			Error = Failed,
 		};
 
 		internal CommandResponse(ResultStatus status)

@@ -5,7 +5,6 @@ using ServiceLogging;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using TELLERA.Utilities;
 
 using ZALVERO.WebLogDatabaseTypes;
 

@@ -18,6 +18,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
+using FileAttributes = System.IO.FileAttributes;
 
 namespace TELLERAUpgradeExe
 {

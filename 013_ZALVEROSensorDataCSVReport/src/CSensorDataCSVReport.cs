@@ -13,7 +13,7 @@ namespace ZALVERO.SensorDataCSVReport
 {
 	[Export(typeof(IReportInterface))]
 	[ExportMetadata("ReportName", "Sensor Data CSV Report")]
-	public class CSensorDataCSVReport : CCSVReport
+	public class CSensorDataCSVReport : CCSVReport, IReportInterface
 	{
 		protected const string WEEK_QUERY = ", captureTime FROM dbo.sensordata WHERE Sensor_sensorSerialNo = {0} AND captureTime >= '{1}' AND captureTime < '{2}' ORDER BY captureTime";
 
@@ -62,7 +62,7 @@ namespace ZALVERO.SensorDataCSVReport
 				Columns.Clear();
 
 				using (SqlConnection conn0 = new SqlConnection(sDBConnection))
-				using (SqlCommand cmdList = new SqlCommand($"SELECT RS.sensorSerialNo, SN.sensorName, SN.idSensorType FROM dbo.reportSettings RS JOIN dbo.Sensor SN ON RS.sensorSerialNo = SN.sensorSerialNo WHERE idReport = {iReportID.ToString(CultureInfo.InvariantCulture)}{DataAccess.ReportOrderArguments(dbConnection, iReportID)}", conn0)) 
+				using (SqlCommand cmdList = new SqlCommand($"SELECT RS.sensorSerialNo, SN.sensorName, SN.idSensorType FROM dbo.reportSettings RS JOIN dbo.Sensor SN ON RS.sensorSerialNo = SN.sensorSerialNo WHERE idReport = {iReportID.ToString(CultureInfo.InvariantCulture)}{ZALVERO.ReportInterface.DataAccess.ReportOrderArguments(dbConnection, iReportID)}", conn0)) 
 				using (SqlConnection conn1 = new SqlConnection(sDBConnection))
 				using (SqlCommand cmdChnls = new SqlCommand("", conn1))
 				{
@@ -80,7 +80,7 @@ namespace ZALVERO.SensorDataCSVReport
 								while(reader.Read()) {
 									int channel = reader.GetInt32(0);
 									CHANNELDESC channelDesc = channelUnits.ContainsKey(channel) ? channelUnits[channel] : new CHANNELDESC(){SParametre = "", sUnits = ""};
-									var titleResult = DataAccess.GetChannelParameterTitle(dbConnection, sensor.SensorDBSN, channel, channelDesc.SParametre);
+									var titleResult = ZALVERO.ReportInterface.DataAccess.GetChannelParameterTitle(dbConnection, sensor.SensorDBSN, channel, channelDesc.SParametre);
 									// The stored title replaces the parameter name only when it is
 									// present and differs from it. Otherwise the parameter name is
 									// translated.
@@ -125,7 +125,7 @@ namespace ZALVERO.SensorDataCSVReport
 							}
 	
 							commaStr += CSVSeparator;
-							channelUnitConversions.Add(DataAccess.GetUnitsFromChannel(dbConnection, sensor.SensorDBSN, channel.Key, iIDSite));
+							channelUnitConversions.Add(ZALVERO.ReportInterface.DataAccess.GetUnitsFromChannel(dbConnection, sensor.SensorDBSN, channel.Key, iIDSite));
 						}
 
 						cmdList.CommandText = cmdStr + string.Format(WEEK_QUERY, sensor.SensorDBSN.ToString(CultureInfo.InvariantCulture), StartDate, EndDate);

@@ -124,7 +124,7 @@ namespace ZALVERO.ArchiveCommandClient
 			timerConnTimeout.Enabled = true;
 
 			// The Archive_Service uses a remote host and port for the contract.
-			string configURL = "http://" + ZALVERO.ArchiveCommandClient.Properties.Settings.Default.ArchiveServiceHost + ":" +
+			string configURL = "net.tcp://" + ZALVERO.ArchiveCommandClient.Properties.Settings.Default.ArchiveServiceHost + ":" +
 							 ZALVERO.ArchiveCommandClient.Properties.Settings.Default.ArchiveServicePort.ToString(System.Globalization.CultureInfo.InvariantCulture) + "/TELLERAArchiveService/" + "CommandProcessor";
 			ArchiveClient = new ArchiveCommandInterfaceClient("WSHttpBinding_IArchiveCommandInterface", configURL);
 		}
@@ -202,8 +202,7 @@ namespace ZALVERO.ArchiveCommandClient
 			// Cleared first, so a failed or throwing attempt leaves the client logged out.
 			LoggedIn = false;
 			Result Res;
-			CDialogModeless MessageForm = new CDialogModeless();
-			MessageForm.label1.Text = this.LocRM.GetString("ACCPleaseWait");
+			var MessageForm = new ZALVERO.PPV.CDialogModeless(this.LocRM.GetString("ACCServiceLogin"), this.LocRM.GetString("ACCPleaseWait"));
 			MessageForm.Update();
 			MessageForm.Show();
 			// Lets the wait form paint before the blocking service call.

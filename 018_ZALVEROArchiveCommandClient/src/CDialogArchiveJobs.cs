@@ -118,7 +118,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void Restore(bool bWait)
         {
 
-            CDialogModeless ModelessDialog = null;
+            ZALVERO.PPV.CDialogModeless ModelessDialog = null;
 
             // The context menu can call this even while the buttons are disabled, so the selection
             // is checked again here.
@@ -137,8 +137,7 @@ namespace ZALVERO.ArchiveCommandClient
                     {
                         // Update and DoEvents paint the notice before RestoreArchive blocks this
                         // thread. While DoEvents runs, other queued input is also handled.
-                        ModelessDialog = new CDialogModeless();
-                        ModelessDialog.label1.Text = LocRM.GetString("PleaseWait");
+                        ModelessDialog = new ZALVERO.PPV.CDialogModeless(Text, LocRM.GetString("PleaseWait"));
                         ModelessDialog.Show();
                         ModelessDialog.Update();
                         Application.DoEvents();

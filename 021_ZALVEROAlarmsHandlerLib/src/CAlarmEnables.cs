@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Data.SqlClient;
 using ZALVERO.WebLogDatabaseTypes;
+using WebLoggerDataService;
 using ZALVERO.AlarmNotificationsHandlerLib;
 using ServiceLogging;
 
@@ -228,7 +229,7 @@ namespace ZALVERO.AlarmsHandlerLib
                     // eACCEPT_RESET is set to it. Disabling leaves the log as it is.
                     if (bState)
                     {
-                        string sStatusClear = ((int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmStatus.eACCEPT_RESET).ToString(CultureInfo.InvariantCulture);
+                        string sStatusClear = ((int)ZALVERO.WebLogDatabaseTypes.ALARMSTATUS.Reset).ToString(CultureInfo.InvariantCulture);
                         sSqlCmd += "; UPDATE dbo.alarmlog SET alarmStatus = " + sStatusClear +
                             " WHERE Alarm_idAlarm = " + iIdAlarm.ToString(CultureInfo.InvariantCulture) +
                             " AND alarmType = " + ((int)eAlarmType).ToString(CultureInfo.InvariantCulture) +
@@ -332,7 +333,7 @@ namespace ZALVERO.AlarmsHandlerLib
                 {
                     if (bState)
                     {
-                        string sStatusClear = ((int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmStatus.eACCEPT_RESET).ToString(CultureInfo.InvariantCulture);
+                        string sStatusClear = ((int)ZALVERO.WebLogDatabaseTypes.ALARMSTATUS.Reset).ToString(CultureInfo.InvariantCulture);
                         // Appended to CommandText after the command is built but before it runs,
                         // so the same single batch carries both updates.
                         cmd.CommandText +=  "; UPDATE dbo.alarmlog SET alarmStatus = " + sStatusClear +

@@ -12,6 +12,7 @@ using System.Threading;
 using System.Timers;
 using System.Xml;
 using ZALVERO.WebLogDatabaseTypes;
+using WebLoggerDataService;
 
 namespace ZALVERO.AlarmsHandlerLib
 {

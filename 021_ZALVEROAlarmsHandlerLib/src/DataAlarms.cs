@@ -12,6 +12,8 @@ using System.Resources;
 using System.Text;
 using System.Xml;
 using ZALVERO.WebLogDatabaseTypes;
+using WebLoggerDataService;
+using WebLoggerTableAdapters = WebLoggerDataService.WebLoggerTableAdapters;
 using ZALVERO.SensorDefinitions;
 using ServiceLogging;
 using ZALVERO.AlarmNotificationsHandlerLib;
@@ -25,7 +27,14 @@ namespace ZALVERO.AlarmsHandlerLib
 			Digital,
 			BatteryWarnning,
 			BatteryOK,
-			SerialNumber
+			SerialNumber,
+			// Names 008 uses: a lost link raises the digital (contact) alarm, a sensor fault the
+			// battery warning, a replaced sensor is a serial-number change, a joined sensor
+			// clears the battery alarm.
+			LOST_COMMS = Digital,
+			SENSOR_FAULT = BatteryWarnning,
+			SENSOR_REPLACED = SerialNumber,
+			SENSOR_JOINED = BatteryOK
 		}
 
 		/// <summary>

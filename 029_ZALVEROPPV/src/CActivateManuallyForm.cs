@@ -268,7 +268,7 @@ namespace ZALVERO.PPV
                 licenseMessage.Update();
 
                 // Built only when no licence object is set yet.
-                m_clientLicense = new CClientLicence(false, CClientLicence.OptionID.CCOW, 405808);
+                m_clientLicense = new CClientLicence(false, 7, 405808);
 
                 // pop down the busy dialog
                 licenseMessage.Close();

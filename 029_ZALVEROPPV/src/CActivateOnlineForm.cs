@@ -250,7 +250,7 @@ namespace ZALVERO.PPV
                 licenseMessage.Show();
                 licenseMessage.Update();
 
-                m_clientLicense = new CClientLicence(false, CClientLicence.OptionID.CCOW, 405808);
+                m_clientLicense = new CClientLicence(false, 7, 405808);
 
                 // pop down the busy dialog
                 licenseMessage.Close();

@@ -163,7 +163,7 @@ namespace ZALVERO.ActivityLogCSVReport
 
 				if (!bSaved)
 				{
-					_ = CLogIF.WriteEventLogEntry("No File locations or Email addresses found for idReport: " + iReportID.ToString(CultureInfo.InvariantCulture) + " in reportDestinations.",
+					CLogIF.WriteEventLogEntry("No File locations or Email addresses found for idReport: " + iReportID.ToString(CultureInfo.InvariantCulture) + " in reportDestinations.",
 						EventLogEntryType.Warning,
 						35005);
 					return false;
@@ -173,17 +173,17 @@ namespace ZALVERO.ActivityLogCSVReport
 			}
 			catch (System.ArgumentException AEx)
 			{
-				_ = CLogIF.WriteEventLogEntry(AEx.Message, EventLogEntryType.Error, 35005);
+				CLogIF.WriteEventLogEntry(AEx.Message, EventLogEntryType.Error, 35005);
 				return false;
 			}
 			catch (SqlException SqlEx)
 			{
-				_ = CLogIF.WriteEventLogEntry(SqlEx.Message, EventLogEntryType.Error, 35005);
+				CLogIF.WriteEventLogEntry(SqlEx.Message, EventLogEntryType.Error, 35005);
 				return false;
 			}
 			catch (Exception Ex)
 			{
-				_ = CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 35005);
+				CLogIF.WriteEventLogEntry(Ex.Message, EventLogEntryType.Error, 35005);
 				return false;
 			}
 		}

@@ -1,7 +1,7 @@
 using ZALVERO.ChannelCalculations;
 using ZALVERO.EmailClient;
 using ServiceLogging;
-using ZALVERO.WebLogDatabaseTypes.CommonDataAccess;
+using static ZALVERO.WebLogDatabaseTypes.CommonDataAccess;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -229,11 +229,11 @@ namespace ZALVERO.ReportInterface
                 MimeMessage message = new MimeMessage();
 
                 message.Subject = sSubject;
-                message.Sender = new MailboxAddress(fromAddress);
+                message.Sender = new MailboxAddress(null, fromAddress);
 
                 if (!string.IsNullOrWhiteSpace(bccAddress))
                 {
-                    message.Bcc.Add(new MailboxAddress(bccAddress));
+                    message.Bcc.Add(new MailboxAddress(null, bccAddress));
                 }
 
                 Multipart body = new Multipart("mixed");
@@ -266,7 +266,7 @@ namespace ZALVERO.ReportInterface
 
                 foreach (string Address in Addresses)
                 {
-                    message.To.Add(new MailboxAddress(Address));
+                    message.To.Add(new MailboxAddress(null, Address));
                 }
 
                 // The log text is built the same way as on the Graph path so both send routes

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using ZALVERO.WebLogDatabaseTypes;
 using System.Data;
 using System.Data.SqlTypes;
-using TELLERA.Utilities;
 using MailKit.Security;
 using System.Resources;
 

@@ -1,4 +1,3 @@
-using TELLERA.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -342,7 +341,7 @@ namespace ZALVERO.ReportInterface
                 // removed before the report row.
                 if (report.admin == null || report.admin.Trim().ToUpper(CultureInfo.InvariantCulture) != "Y")
                 {
-                    ActivityLogEntry(dbConnection, activityLoc, activity, DateTime.UtcNow, userName);
+                    ActivityLogEntry(dbConnection, activityLoc, activity, DateTime.UtcNow, userName, (int)ACTIVITYTYPE.IllegalEdit);
                     // Take no more action since user has not got admin privileges
                     sGetReport = string.Format("DELETE dbo.reportSettings WHERE idReport = @id;DELETE dbo.reportDestinations WHERE idReport = @id; DELETE dbo.customReports WHERE idReport = @id;"
                         , reportId.ToString(CultureInfo.InvariantCulture));

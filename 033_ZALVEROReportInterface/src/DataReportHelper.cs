@@ -1,4 +1,4 @@
-using ZALVERO.WebLogDatabaseTypes.CommonDataAccess;
+using static ZALVERO.WebLogDatabaseTypes.CommonDataAccess;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;

@@ -16,7 +16,7 @@ namespace ZALVERO.MaxMinCSVReport
 {
     [Export(typeof(IReportInterface))]
     [ExportMetadata("ReportName", "Min Max CSV Report")]
-    public class CMaxMinCSVReport : CCSVReport
+    public class CMaxMinCSVReport : CCSVReport, IReportInterface
     {
         /// <summary>
         /// Groups by year, month, day, hour and quarter hour, and labels each group with its
@@ -279,7 +279,7 @@ namespace ZALVERO.MaxMinCSVReport
             foreach (var desc in sensorDescs)
             {
                 // Use the alarm limits string resources
-                ResourceManager LocRM = TranslationHelper.GetTranslationResource(
+                ReportResourceManager LocRM = TranslationHelper.GetTranslationResource(
                         typeof(ZALVERO.AlarmNotificationsHandlerLib.CAlarmNotificationsHandlerLib),
                         "ZALVERO.AlarmNotificationsHandlerLib.AlarmNotificationsHandlerStrings");
                 // Alarm limits are appended one sensor at a time, in the same order as the data

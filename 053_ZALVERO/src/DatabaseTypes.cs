@@ -135,7 +135,10 @@ namespace ZALVERO {
                 Minutes,
                 Hours,
                 Days,
-                Weeks
+                Weeks,
+                // Names 035 and 011 use for Minutes.
+                Intervals = Minutes,
+                Minute = Minutes
             }
         }
     }

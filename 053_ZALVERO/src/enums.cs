@@ -11,7 +11,12 @@ namespace ZALVERO
             LoginFail = 4,
             HardwareEvent = 5,
             CTLDeviceSvcGrpEdit = 100,
-            IllegalEdit = 30
+            IllegalEdit = 30,
+            // Names 020 uses.
+            APPLICATIONSTARTED_IAS = SystemStart,
+            DATAINTEGRITY = IllegalEdit,
+            // Name 008 uses for changes the service itself makes on a device.
+            CONTROLLED = HardwareEvent
         }
 
         public enum ALARMSTATUS
@@ -19,7 +24,9 @@ namespace ZALVERO
             Default = 1,
             Acknowledged = 2,
             Reset = 3,
-            Resetting = 5
+            Resetting = 5,
+            // Name 022 uses.
+            ALARM_ACKNOWLEDGED = Acknowledged
         }
 
         public enum CONTROLDEVICETYPE
@@ -32,7 +39,11 @@ namespace ZALVERO
             NotionBase = 5,
             ZalveroAlarm = 6,
             ZalveroSMS = 7,
-            WardMonitorBase = 8
+            WardMonitorBase = 8,
+            // Name 022 uses for an unknown device.
+            CONTROLDEVICE_COMMON = UnKnown,
+            // Name 008 uses for the SR2 sensor service asking for its configuration.
+            CONTROLDEVICETYPE_SENSORSERVICE = SR2
         }
 
         public enum DBAlarmlogAlarmType
@@ -48,6 +59,65 @@ namespace ZALVERO
             Elapsed = 7,
             [ChanAlarm(false)]
             BatteryWarn = 8,
+            // Alarm types whose thresholds 033's DisplayFormat.Threshold formats (alarmlog.alarmType).
+            [ChanAlarm(false)]
+            OnOff = 9,
+            ClimatemoirThreshold = 10,
+            [ChanAlarm(false)]
+            HighCommsLatencyThreshold = 11,
+            IAQThreshold = 12,
+            SoundPressureThreshold = 13,
+            RIORef = 14,
+            [ChanAlarm(false)]
+            UPSLowBatCapacity = 15,
+            [ChanAlarm(false)]
+            UPSLowBatDuration = 16,
+            // Names 020, 021 and 022 use. An alias has its member's value (alarmlog.alarmType) and
+            // its ChanAlarm attribute; ToString() of an aliased value may give any of its names.
+            AlarmHighLevel = LevelHigh,
+            AlarmLowLevel = LevelLow,
+            AlarmHighRange = RangeHigh,
+            AlarmLowRange = RangeLow,
+            AlarmRateOfChange = RateOfChange,
+            [ChanAlarm(false)]
+            AlarmDigitalState = Digital,
+            [ChanAlarm(false)]
+            AlarmElapsedTime = Elapsed,
+            [ChanAlarm(false)]
+            AlarmBattery = BatteryWarn,
+            eHighAlarm = LevelHigh,
+            eLowAlarm = LevelLow,
+            eHighWarn = RangeHigh,
+            eLowWarn = RangeLow,
+            eROC = RateOfChange,
+            [ChanAlarm(false)]
+            eDigital = Digital,
+            [ChanAlarm(false)]
+            eElapsedTime = Elapsed,
+            [ChanAlarm(false)]
+            eBattery = BatteryWarn,
+            HIGH_HIGH = LevelHigh,
+            LOW_LOW = LevelLow,
+            HIGH = RangeHigh,
+            LOW = RangeLow,
+            RATE_OF_CHANGE = RateOfChange,
+            DBLevelLow = LevelLow,
+            [ChanAlarm(false)]
+            DBDigital = Digital,
+            [ChanAlarm(false)]
+            ENABLEDDIGITAL_ACTIVE = Digital,
+            [ChanAlarm(false)]
+            DBHardwareMulti = 17,
+            [ChanAlarm(false)]
+            DBHardwareSingle = 18,
+            [ChanAlarm(false)]
+            DIAGNOSTIC_ACTIVE = DBHardwareMulti,
+            [ChanAlarm(false)]
+            DIAGNOSTIC_INACTIVE = DBHardwareSingle,
+            [ChanAlarm(false)]
+            Device_fault = 19,
+            [ChanAlarm(false)]
+            Ignore_only = 20,
         }
 
         /// <summary>
@@ -66,7 +136,24 @@ namespace ZALVERO
             TmeBluetooth = 7,
             WardMonitor = 8,
             TransportBase = 0x10000003,
-            ML2000 = 9
+            ML2000 = 9,
+            // Names 020, 025 and 047 use.
+            LOCALADVANCESTATICPRESSURE = WardMonitor,
+            MOBILE_BLUETOOTH = TmeBluetooth,
+            Door = 10,
+            MOBILE_MM7000 = 11,
+            RERADIO_MOBILE_TOTALISER = 12,
+            RERADIO_GENERAL_MOBILE_I_O = 13,
+            RERADIO_GENERAL_PERSONAL_MONITOR = 14,
+            TWOINPUTSTANDARD = 15,
+            ONEINPUT = 16,
+            ONEOUTPUT = 17,
+            TWOINPUTANDONEOUTPUT = 18,
+            NOINPUTSOROUTPUTS = 19,
+            // Names 008 uses: HEALTH for iSense health records, POLL for polled radio data.
+            HEALTH = iSense,
+            POLL = SelmetraRadio,
+            AD_CUSTOMENG = 20
         }
 
         public enum ZalveroSmsUnitBand
@@ -124,6 +211,15 @@ namespace ZALVERO
             user_scale = 33,
             report_viewer = 34,
             report_admin = 35
+        }
+
+        /// <summary>
+        /// Slots of dbo.sensor.sensorStatus, as CommonDataAccess.SensorStatusFormat indexes them.
+        /// </summary>
+        public enum SENSORSTATUSPOS
+        {
+            BATTERY = 0,
+            RSSI = 2
         }
 
         public enum SENSORINPUTTYPE // Similar to input type except does include human bug and silver tree

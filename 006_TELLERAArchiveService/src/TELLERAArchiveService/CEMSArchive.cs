@@ -40,7 +40,7 @@ namespace TELLERAArchiveService
 
       try
       {
-        if (File.Exists(DataPaths.AppData + "Setup.XML"))
+        if (File.Exists(DataPaths.AppData + "Setup.xml"))
         {
           using (var stream = File.Open(DataPaths.AppData + "Setup.xml", FileMode.Open, FileAccess.Read, FileShare.Read))
           using (var reader = XmlReader.Create(stream))
@@ -94,7 +94,7 @@ namespace TELLERAArchiveService
 
       try
       {
-        if (File.Exists(DataPaths.AppData + "Setup.XML"))
+        if (File.Exists(DataPaths.AppData + "Setup.xml"))
         {
           using (var stream = File.Open(DataPaths.AppData + "Setup.xml", FileMode.Open, FileAccess.Read, FileShare.Read))
           using (var reader = XmlReader.Create(stream))
@@ -106,13 +106,13 @@ namespace TELLERAArchiveService
           }
         }
 
-        var baseAddress = new Uri("http://localhost:" + iArchiveServicePort.ToString(CultureInfo.InvariantCulture) + "/TELLERAArchiveService");
+        var baseAddress = new Uri("net.tcp://localhost:" + iArchiveServicePort.ToString(CultureInfo.InvariantCulture) + "/TELLERAArchiveService");
 
         CEMSArchive.selfHost = new ServiceHost(CEMSArchive, baseAddress);
 
         // Login tracking needs a binding that supplies a session id; without one SessionId is null
-        // and every call fails authentication.
-        var binding = new WSHttpBinding();
+        // and every call fails authentication. TCP without security gives one on .NET and on Mono.
+        var binding = new NetTcpBinding(SecurityMode.None);
         // 10 minutes 10 seconds.
         binding.ReceiveTimeout = new TimeSpan(0, 10, 10);
         // About 20 MB for messages, arrays and strings; larger messages are rejected by WCF.
@@ -122,11 +122,6 @@ namespace TELLERAArchiveService
         binding.ReaderQuotas.MaxStringContentLength = 20000000;
 
         CEMSArchive.selfHost.AddServiceEndpoint(typeof(IArchiveCommandInterface), binding, "CommandProcessor");
-
-        // Publishes metadata over HTTP GET at the base address.
-        var smb = new ServiceMetadataBehavior();
-        smb.HttpGetEnabled = true;
-        CEMSArchive.selfHost.Description.Behaviors.Add(smb);
 
         // A port already in use or a denied URL reservation throws a CommunicationException here.
         CEMSArchive.selfHost.Open();
@@ -144,7 +139,11 @@ namespace TELLERAArchiveService
       }
     }
 
-    public async Task<Result> Archive(string sName, bool bWait)
+    // Mono's WCF server cannot return a Task; the operation waits for it instead, with the same
+    // message on the wire.
+    public Result Archive(string sName, bool bWait) => ArchiveAsync(sName, bWait).GetAwaiter().GetResult();
+
+    private async Task<Result> ArchiveAsync(string sName, bool bWait)
     {
       ServiceLogging.CLogIF.WriteDebugLine("Archive command from remote client.");
 
@@ -298,7 +297,9 @@ namespace TELLERAArchiveService
       }
     }
 
-    public async Task<Result> RestoreArchive(string sFileName, string sDataBase, bool bWait)
+    public Result RestoreArchive(string sFileName, string sDataBase, bool bWait) => RestoreArchiveAsync(sFileName, sDataBase, bWait).GetAwaiter().GetResult();
+
+    private async Task<Result> RestoreArchiveAsync(string sFileName, string sDataBase, bool bWait)
     {
       bool bResult;
 

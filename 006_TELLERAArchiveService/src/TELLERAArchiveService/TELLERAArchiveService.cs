@@ -29,7 +29,7 @@ namespace TELLERAArchiveService
     {
       int iMilliSecondDelay = 30000;
 
-      if (File.Exists(DataPaths.AppData + "Setup.XML"))
+      if (File.Exists(DataPaths.AppData + "Setup.xml"))
       {
         using (var stream = File.Open(DataPaths.AppData + "Setup.xml", FileMode.Open, FileAccess.Read, FileShare.Read))
         using (var reader = XmlReader.Create(stream))

@@ -21,6 +21,7 @@ using ZALVERO.SensorDefinitions;
 using ZALVERO.WebLogDatabaseTypes;
 using ServiceLogging;
 using Timer = System.Timers.Timer;
+using DataAccess = ZALVERO.Sensors.DataAccess;
 
 namespace WebLoggerDataService
 {
@@ -95,7 +96,24 @@ namespace WebLoggerDataService
 
 		internal byte[] ProcessPayload(byte[] xmlBuffer)
 		{
-			return this.processPost(xmlBuffer, null);
+			return this.processPost(StripFraming(xmlBuffer), null);
+		}
+
+		/// <summary>
+		/// The XML between a logger's start and end markers (EasiLog ... EasiLogEnd): the bytes
+		/// from the first '&lt;' to the last '&gt;'. A message without markers is returned as it is.
+		/// </summary>
+		private static byte[] StripFraming(byte[] message)
+		{
+			int start = Array.IndexOf(message, (byte)'<');
+			int end = Array.LastIndexOf(message, (byte)'>');
+			if (start <= 0 && end == message.Length - 1 || start < 0 || end < start)
+			{
+				return message;
+			}
+			byte[] xml = new byte[end - start + 1];
+			Array.Copy(message, start, xml, 0, xml.Length);
+			return xml;
 		}
 
 		private byte[] processPost(byte[] xmlBuffer, string tempPath)

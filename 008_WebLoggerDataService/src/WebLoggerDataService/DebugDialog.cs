@@ -119,7 +119,7 @@ namespace WebLoggerDataService
                 m_XMLDataHandler = new CXMLDataHandler(m_AlarmsNotificationsHandler, m_ConnectionString);
                 // The collector hands status to the sync service and data to the XML handler, so
                 // both must exist before this line. Keep this construction order.
-                m_EmailHandler = new DataCollector(new StatusProvider(m_SchedulesHandler.HandleNotification), new DataHandler(m_XMLDataHandler.ContactDetailsAvailable), m_ConnectionString);
+                m_EmailHandler = new DataCollector(new StatusProvider(m_SchedulesHandler.HandleNotification), new DataHandler(m_XMLDataHandler.ProcessPayload), m_ConnectionString);
                 m_ReportsHandler = new CReportHandler(m_ConnectionString, false);
 
                 // The service name is the app domain name cut at its last dot, e.g.
@@ -129,8 +129,8 @@ namespace WebLoggerDataService
 
                 m_NotionDevicesLib = new NotionDevicesLib(m_ConnectionString, m_AlarmsNotificationsHandler);
 
-                m_GprsCollector = new CGprsCollector(new DataHandler(m_XMLDataHandler.ContactDetailsAvailable), m_ConnectionString);
-                m_r2Ethernet = new Cr2Ethernet(new DataHandler(m_XMLDataHandler.ContactDetailsAvailable), m_ConnectionString);
+                m_GprsCollector = new CGprsCollector(new DataHandler(m_XMLDataHandler.ProcessPayload), m_ConnectionString);
+                m_r2Ethernet = new Cr2Ethernet(new DataHandler(m_XMLDataHandler.ProcessPayload), m_ConnectionString);
                 CLogIF.WriteEventLogEntry(Properties.Resources.TELLERA_DataServiceStarted, System.Diagnostics.EventLogEntryType.Information, 100);
                 if (File.Exists(AppPaths.ReportFolderPath + ObviVan.SETTINGS_CSDPATH + ObviVan.LAST_SHUTDOWN_TIME_FILE))
                 {

@@ -2,10 +2,10 @@ using ZALVERO.AlarmNotificationsHandlerLib;
 using ZALVERO.AlarmsHandlerLib;
 using ZALVERO.NotionDevicesLib;
 using ZALVERO.ReportHandlerLib;
-using ZALVERO.Sensor;
-using ZALVERO.SensorCalcs;
+using ZALVERO.Sensors;
+using ZALVERO.ChannelCalculations;
 using ZALVERO.SensorDecode;
-using ZALVERO.SensorDefs;
+using ZALVERO.SensorDefinitions;
 using ZALVERO.WCFService;
 using ZALVERO.WebLogDatabaseTypes;
 using ServiceLogging;
@@ -32,6 +32,11 @@ namespace WebLoggerDataService {
     /// activity log.
     /// </summary>
     public class ObviVan : ServiceBase {
+        // The app data folder's files, as AdditionalOnStart and AdditionalDisposingTasks name them.
+        internal const string SETTINGS_CSDPATH = @"\\";
+        internal const string SETTINGS_FILE = "ObviVan.xml";
+        internal const string LAST_SHUTDOWN_TIME_FILE = "lastrun.cnf";
+
         private CAlarmsHandlerLib alarmsHandler = null;
         private int initErrorCount = 0;
         private CReportHandler rh = null;
@@ -260,7 +265,7 @@ namespace WebLoggerDataService {
                 this.alarmsHandler = new CAlarmsHandlerLib(connectionString, this.ServiceName, ServiceHandle, this.OnStop, this.OnShutdown);
                 this.deviceSyncService = new DeviceSyncService(connectionString);
                 this._dh = new CXMLDataHandler(this.alarmsHandler, connectionString);
-                this.dataCollector = new DataCollector(new StatusProvider(this.deviceSyncService.HandleNotification), new DataHandler(this._dh.adq), connectionString);
+                this.dataCollector = new DataCollector(new StatusProvider(this.deviceSyncService.HandleNotification), new DataHandler(this._dh.ProcessPayload), connectionString);
                 this.rh = new CReportHandler(connectionString, false);
 
                 // Load wcf service
@@ -269,8 +274,8 @@ namespace WebLoggerDataService {
                 this.NotionDevices = new NotionDevicesLib(connectionString, this.alarmsHandler);
 
                 // add gprs service
-                this.gprsCollector = new CGprsCollector(new DataHandler(this._dh.adq), connectionString);
-                this.r2Ethernet = new Cr2Ethernet(new DataHandler(this._dh.adq), connectionString);
+                this.gprsCollector = new CGprsCollector(new DataHandler(this._dh.ProcessPayload), connectionString);
+                this.r2Ethernet = new Cr2Ethernet(new DataHandler(this._dh.ProcessPayload), connectionString);
 
                 CLogIF.WriteEventLogEntry("...........Service started", EventLogEntryType.Information, 100);
 

@@ -19,7 +19,7 @@ namespace ZALVERO.ArchiveCommandInterface
     public interface IArchiveCommandInterface
     {
         [OperationContract]
-        Task<Result> Archive(string sName, bool bWait);
+        Result Archive(string sName, bool bWait);
 
         /// <summary>
         /// Out parameters carry the lists back, so callers check Result before using them.
@@ -34,7 +34,7 @@ namespace ZALVERO.ArchiveCommandInterface
         Result Login(string sUser, string sPassword);
 
         [OperationContract]
-        Task<Result> RestoreArchive(string sFileName, string sDataBase, bool bWait);
+        Result RestoreArchive(string sFileName, string sDataBase, bool bWait);
 
         [OperationContract]
         Result RestoreBackup(string sFileName, bool bWait);

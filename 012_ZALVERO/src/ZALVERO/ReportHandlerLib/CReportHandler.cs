@@ -349,7 +349,7 @@ namespace ZALVERO.ReportHandlerLib
             // The shift by the change in UTC offset keeps the local wall-clock time. For example,
             // take an offset of +0 at the old run and +1 h at the new one: 08:00 UTC plus one day
             // becomes 07:00 UTC, which is still 08:00 local.
-            if (schedule.IsDaylightSavingTime() != nextRun.IsDaylightSavingTime())
+            if (timeZoneInfo.IsDaylightSavingTime(schedule) != timeZoneInfo.IsDaylightSavingTime(nextRun))
             {
                 // adjust for dst
                 newDateTime = newDateTime - (timeZoneInfo.GetUtcOffset(nextRun) - timeZoneInfo.GetUtcOffset(schedule));

@@ -131,7 +131,7 @@ namespace ZALVERO.ReportHandlerLib
         {
             string sQuery = "SELECT idReportType, reportName FROM dbo.reportTypes;";
 
-            return GetDataObjects<ReportListItem>(dbConnection, sQuery, null);
+            return GetDataObjects<ReportListItem>(dbConnection, sQuery, (IEnumerable<SqlParameter>)null);
         }
 
         /// <summary>

@@ -24,7 +24,9 @@ using ServiceLogging;
 using DatabaseTypes = ZALVERO.WebLogDatabaseTypes.DatabaseTypes;
 using DBAlarmlogAlarmType = ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType;
 using ACTIVITYTYPE = ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE;
+using AlarmStatus = ZALVERO.WebLogDatabaseTypes.ALARMSTATUS;
 using SensorDefinitions = ZALVERO.SensorDefinitions;
+using ZALVERO.EmailClient;
 using ZALVERO.MSGraphEmailLibrary;
 using ZALVERO.WebLogDatabaseTypes;
 
@@ -522,14 +524,14 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                     {
                         if (!int.TryParse(serverString.Substring(serverString.IndexOf(':') + 1), out port))
                         {
-                            port = overSSL.GetDefaultPort();
+                            port = overSSL.GetDefaultPort(ZALVERO.EmailClient.MailProtocol.Smtp);
                         }
 
                         serverString = serverString.Remove(serverString.IndexOf(':'));
                     }
                     else
                     {
-                        port = overSSL.GetDefaultPort();
+                        port = overSSL.GetDefaultPort(ZALVERO.EmailClient.MailProtocol.Smtp);
                     }
 
                     MimeMessage message = new MimeMessage();
@@ -541,16 +543,16 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                         Text = sBody
                     };
 
-                    message.Sender = new MailboxAddress(from);
+                    message.Sender = MailboxAddress.Parse(from);
 
                     if (!string.IsNullOrWhiteSpace(bcc))
                     {
-                        message.Bcc.Add(new MailboxAddress(bcc));
+                        message.Bcc.Add(MailboxAddress.Parse(bcc));
                     }
 
                     foreach (CContact contact in Contacts)
                     {
-                        message.To.Add(new MailboxAddress(contact.sPhoneNumberOrAddress));
+                        message.To.Add(MailboxAddress.Parse(contact.sPhoneNumberOrAddress));
                         auditLogUserIDs.Add(contact.iUserID);
                     }
 

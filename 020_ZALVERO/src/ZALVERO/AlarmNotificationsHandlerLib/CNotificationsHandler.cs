@@ -1,4 +1,3 @@
-using ZALVERO.SensorCalcs;
 using ZALVERO.SensorDefinitions;
 using System;
 using System.Collections.Concurrent;

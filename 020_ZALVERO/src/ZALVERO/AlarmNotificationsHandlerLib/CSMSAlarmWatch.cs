@@ -370,7 +370,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib {
         /// </summary>
         internal CSMSAlarmWatch(AW04RADIOBAND eRadioBand, CommsStatusEventDelegate evCommsStatusEventDelegate)
         {
-            Comms.CComms.DEVICE_SETTINGS devSettings = new ZALVERO.Comms.CComms.DEVICE_SETTINGS();
+            Comms.CComms.DEVICE_SETTINGS devSettings = new Comms.CComms.DEVICE_SETTINGS();
             this.eRadioBand = eRadioBand;
             this.evDeviceStatusEventDelegate += new CommsStatusEventDelegate(CommsEventHandler);
             this.evCommsStatusEventDelegate += evCommsStatusEventDelegate;

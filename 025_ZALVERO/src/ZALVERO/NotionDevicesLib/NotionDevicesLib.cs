@@ -4,7 +4,6 @@ using ZALVERO.NotionConnectionLib;
 using ZALVERO.NotionProJsonLib;
 using ServiceLogging;
 using ZALVERO.AlarmUnitLib;
-using ZALVERO.SensorUnitLib;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

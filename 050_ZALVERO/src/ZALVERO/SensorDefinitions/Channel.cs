@@ -8,7 +8,23 @@ namespace ZALVERO.SensorDefinitions
         Unknown, Humidity, Thermistor, PT100, Thermocouple, Linear, Lux, UV,
         PrecisionTC, DiffPressure, Digital, PrecisionKTC, ReferenceReal,
         Counter, CurrentClamp, WoodWatch, AbsoluteHumidity, DewPointMargin,
-        PT1000, GenericTemperature, Door, GenericHumidity
+        PT1000, GenericTemperature, Door, GenericHumidity,
+        // Names 020, 022, 025 and 047 use: aliases of the types above, and the types they add.
+        NONE = Unknown, DIGITAL = Digital, DIGITAL_INPUT = Digital, DIGITAL_OUTPUT = 22, RELAYSTATUS = DIGITAL_OUTPUT,
+        CounterFunction = Counter, CalcDifferentialPressure = DiffPressure, PrecisionThermocoupleK = PrecisionKTC,
+        PrecisionThermocoupleT = PrecisionTC, AbsoluteHumidity_Virtual = AbsoluteHumidity, DewPointMargin_Virtual = DewPointMargin,
+        DOOR_TIMER = Door, Temp = GenericTemperature, Temperature = GenericTemperature, GENERAL_TEMPERATURE_CTN = GenericTemperature,
+        TMP_PROBE = GenericTemperature, RH = GenericHumidity, HUMIDITY_RH = Humidity, NTC_2K_CELSIUS = Thermistor, PT100_CELSIUS = PT100,
+        TEMP_CELSIUS = 23, TEMP_CELSIUS_EXT = 24, TEMP_FAHRENHEIT = 25, TEMP_FAHRENHEIT_EXT = 26, TEMP_FAHRENHEIT_EXT_UCAL = 27,
+        HUMIDITY_RH_EXT = 28, HUMIDITY_RH_EXT_UCAL = 29,
+        // Names 008 uses: aliases where a type above has the same meaning, else the types they add.
+        RelativeHumidity = GenericHumidity, DifferentialPressure = DiffPressure, DiffPressureInput = DiffPressure,
+        ABSOLUTEHUMIDITY = AbsoluteHumidity, DewpointDeficitCalc = DewPointMargin, DigitalInput = Digital,
+        KThermocouplePrecision = PrecisionKTC, KThermocouple = Thermocouple, KThermistor = Thermistor, Luxmeter = Lux,
+        PressureTransducer = Linear, TotalizedPulses = Counter,
+        DewPointTemp = 30, DewPointTempRH = 31, ExtendedRelativeHumidity = 32, PH = 33, VOC = 34, CO2PPM = 35,
+        Pyranometer = 36, PrecipitationIntensity = 37, FLOWRATE = 38, SPECIFICHUMIDITY = 39, TTH = 40,
+        KThermistorCS = 41, Review = 42, TThermocouple = 43, GasCO = 44, CH2OSensor = 45, SystemPressureTransducer = 46
     };
 
     public class Channel : ICloneable

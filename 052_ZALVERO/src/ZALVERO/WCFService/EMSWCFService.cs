@@ -1,6 +1,5 @@
 using TELLERA.Encryption;
 using TELLERA.FeatureService;
-using TELLERA.Utilities;
 using ZALVERO.AlarmNotificationsHandlerLib;
 using ZALVERO.AlarmsHandlerLib;
 using ZALVERO.ReportHandlerLib;

@@ -24,5 +24,11 @@ namespace TELLERA.MobileApp.WebAccess
 		Elapsed = 7,
 		[EnumMember(Value = "Battery")]
 		BatteryWarn = 8,
+		[EnumMember(Value = "Low")]
+		LOW = Low,
+		[EnumMember(Value = "All Clear")]
+		AllClear = 0,
+		[EnumMember(Value = "Baseline")]
+		Baseline = 100,
 	}
 }

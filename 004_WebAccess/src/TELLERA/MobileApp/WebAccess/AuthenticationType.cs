@@ -8,5 +8,6 @@ namespace TELLERA.MobileApp.WebAccess
 		Basic = 0,
 		Bearer = 1,
 		None = 2,
+		NoAuthentication = None,
 	}
 }

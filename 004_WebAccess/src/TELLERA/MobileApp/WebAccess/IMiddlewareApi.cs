@@ -33,6 +33,11 @@ namespace TELLERA.MobileApp.WebAccess
         /// </summary>
         string SystemId { get; }
 
+        /// <summary>
+        /// Time zone id used for a sensor whose site has none.
+        /// </summary>
+        string TimeZone { get; }
+
         System.Threading.Tasks.Task<RestResult<T>> Create<T>(T content) where T : class;
 
         System.Threading.Tasks.Task<RestResult<T>> Update<T>(T content) where T : class;

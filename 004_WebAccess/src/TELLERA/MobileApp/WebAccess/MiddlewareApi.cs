@@ -19,6 +19,12 @@ namespace TELLERA.MobileApp.WebAccess
         public string SystemId { get; private set; }
 
         /// <summary>
+        /// Get or set the time zone id used where a sensor has none; this machine's own zone
+        /// unless set.
+        /// </summary>
+        public string TimeZone { get; set; } = TimeZoneInfo.Local.Id;
+
+        /// <summary>
         /// Get or set url of middleware web api.
         /// </summary>
         public string Url { get; set; }

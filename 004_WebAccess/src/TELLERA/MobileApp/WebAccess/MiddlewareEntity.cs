@@ -14,6 +14,21 @@ namespace TELLERA.MobileApp.WebAccess
         AppAlarm,
         AppZoneSensor,
         AppGroupSensor,
-        AppPermission
+        AppPermission,
+
+        // Short names of the same kinds, used by the logic's caches and update dispatch.
+        Site = AppSite,
+        Group = AppGroup,
+        Zone = AppZone,
+        User = AppUser,
+        Sensor = AppSensor,
+        ZoneSensor = AppZoneSensor,
+        GroupSensor = AppGroupSensor,
+        Permission = AppPermission,
+
+        /// <summary>
+        /// A queued command rather than an entity; it asks for a full re-sync.
+        /// </summary>
+        Command
     }
 }

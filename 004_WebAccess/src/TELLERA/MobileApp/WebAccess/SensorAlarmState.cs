@@ -21,6 +21,12 @@ namespace TELLERA.MobileApp.WebAccess
         Green,
 
         [EnumMember(Value = "grey")]
-        Grey
+        Grey,
+
+        /// <summary>
+        /// An out-of-service sensor is shown grey.
+        /// </summary>
+        [EnumMember(Value = "grey")]
+        OutOfService = Grey
     }
 }

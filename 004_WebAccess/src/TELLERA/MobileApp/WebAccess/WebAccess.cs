@@ -289,5 +289,147 @@ namespace TELLERA.MobileApp.WebAccess
 		[Newtonsoft.Json.JsonProperty(PropertyName = "updated_at", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
 		public System.DateTime? UpdatedAt { get; set; }
 	}
+	/// <summary>
+	/// Identifier object exchanged with the TELLERA Mobile App Web API
+	/// </summary>
+	public class AppId
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "id")]
+		public string Id { get; set; }
+	}
+	/// <summary>
+	/// Site object exchanged with the TELLERA Mobile App Web API
+	/// </summary>
+	[Newtonsoft.Json.JsonObject]
+	public class AppSite
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "id")]
+		public string Id { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "system_id", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public string SystemId { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "parent_site_id")]
+		public string ParentSiteId { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "name")]
+		public string Name { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_red")]
+		public int? CountRed { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_amber")]
+		public int? CountAmber { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_green")]
+		public int? CountGreen { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "last_alarm")]
+		public System.DateTime? LastAlarm { get; set; }
+	}
+	/// <summary>
+	/// Zone object exchanged with the TELLERA Mobile App Web API
+	/// </summary>
+	[Newtonsoft.Json.JsonObject]
+	public class AppZone
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "id")]
+		public string Id { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "site_id")]
+		public string SiteId { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "name")]
+		public string Name { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "last_alarm")]
+		public System.DateTime? LastAlarm { get; set; }
+
+		/// <summary>
+		/// Sensors are listed as AppId entries; the key is dropped when the list is null.
+		/// </summary>
+		[Newtonsoft.Json.JsonProperty(PropertyName = "sensors", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public System.Collections.Generic.IEnumerable<AppId> Sensors { get; set; }
+	}
+	/// <summary>
+	/// Zone to Sensor object exchanged with the TELLERA Mobile App Web API
+	/// </summary>
+	public class AppZoneSensor
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "zone_id")]
+		public string ZoneId { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "sensor_id")]
+		public string SensorId { get; set; }
+	}
+	/// <summary>
+	/// User object exchanged with the TELLERA Mobile App Web API; the name is the user's key.
+	/// </summary>
+	[Newtonsoft.Json.JsonObject]
+	public class AppUser
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "name")]
+		public string Name { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "system_id", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public string SystemId { get; set; }
+	}
+	/// <summary>
+	/// System object exchanged with the TELLERA Mobile App Web API
+	/// </summary>
+	[Newtonsoft.Json.JsonObject]
+	public class AppSystem
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "id", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public string Id { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "company_name", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public string CompanyName { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "short_name", NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+		public string ShortName { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "is_validated")]
+		public bool IsValidated { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_green")]
+		public int CountGreen { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_amber")]
+		public int CountAmber { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "count_red")]
+		public int CountRed { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "last_alarm")]
+		public System.DateTime? LastAlarm { get; set; }
+	}
+	/// <summary>
+	/// Super user log-in sent to the TELLERA Mobile App Web API
+	/// </summary>
+	public class AppSuperUserAuth
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "email")]
+		public string EMail { get; set; }
+
+		[Newtonsoft.Json.JsonProperty(PropertyName = "password")]
+		public string Password { get; set; }
+	}
+	/// <summary>
+	/// Authentication token returned by the TELLERA Mobile App Web API log-in
+	/// </summary>
+	public class AppAuthToken
+	{
+		[Newtonsoft.Json.JsonProperty(PropertyName = "token")]
+		public string Token { get; set; }
+
+		/// <summary>
+		/// The bearer token to send with later requests.
+		/// </summary>
+		public string GetToken()
+		{
+			return Token;
+		}
+	}
 	#endregion
 }

@@ -1,0 +1,1 @@
+SELECT CAST(SERVERPROPERTY('InstanceDefaultDataPath') AS nvarchar(260)) AS DataPath, CAST(SERVERPROPERTY('InstanceDefaultLogPath') AS nvarchar(260)) AS LogPath, CAST(SERVERPROPERTY('InstanceDefaultBackupPath') AS nvarchar(260)) AS BackupPath;

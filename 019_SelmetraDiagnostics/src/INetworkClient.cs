@@ -1,0 +1,9 @@
+namespace Selmetra.Diagnostics
+{
+    /// <summary>
+    /// A network connection that data events can name as their source.
+    /// </summary>
+    public interface INetworkClient
+    {
+    }
+}

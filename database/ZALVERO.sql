@@ -1,0 +1,312 @@
+-- The product's database (T-SQL, SQL Server). Tables with the columns, keys and identities that the
+-- code's statements and readers use, then the stored procedures the code calls.
+-- One block per table; each part adds the tables its jobs use.
+
+-- 053 CommonDataAccess.ActivityLogEntry; activity-log reports
+CREATE TABLE dbo.activitylog (
+    idActivityLog int IDENTITY(1,1) NOT NULL,
+    activityName nvarchar(400) NOT NULL,
+    activityDateTime datetime NOT NULL,
+    activityBy nvarchar(100) NULL,
+    idActivityType int NULL,
+    idSites int NULL,
+    idUser int NULL,
+    idCounterSignature int NULL,
+    activityNameLoc nvarchar(400) NULL,
+    CONSTRAINT PK_activitylog PRIMARY KEY CLUSTERED (idActivityLog)
+)
+GO
+
+-- 053 CommonDataAccess.AlarmNoteEntry; 001 AlarmNote
+CREATE TABLE dbo.alarmNotes (
+    idAlarmNotes int IDENTITY(1,1) NOT NULL,
+    noteDescription nvarchar(200) NOT NULL,
+    noteEntryDateTime datetime2 NULL,
+    idAlarmLog int NULL,
+    noteBy nvarchar(50) NOT NULL,
+    CONSTRAINT PK_alarmNotes PRIMARY KEY CLUSTERED (idAlarmNotes)
+)
+GO
+
+-- 053 CommonDataAccess.WriteSMSLogEntry
+CREATE TABLE dbo.SMSLog (
+    idSMSLog int IDENTITY(1,1) NOT NULL,
+    smsEntry nvarchar(255) NOT NULL,
+    smsDateTime datetime NOT NULL,
+    smsEntryLoc nvarchar(255) NULL,
+    CONSTRAINT PK_SMSLog PRIMARY KEY CLUSTERED (idSMSLog)
+)
+GO
+
+-- 053 CommonDataAccess.WriteSensorStatus; 049 ChannelCalibration (broken thermocouple)
+CREATE TABLE dbo.sensor (
+    sensorSerialNo int IDENTITY(1,1) NOT NULL,
+    sensorStatus nvarchar(max) NULL,
+    CONSTRAINT PK_sensor PRIMARY KEY CLUSTERED (sensorSerialNo)
+)
+GO
+
+-- 053 CommonDataAccess.GetDeviceNameFromSerialNo, GetSiteFromControlDevice
+CREATE TABLE dbo.controldevice (
+    idControlDevice int IDENTITY(1,1) NOT NULL,
+    controlDeviceName nvarchar(50) NOT NULL,
+    controlDeviceSerialNo nvarchar(50) NULL,
+    idSites int NULL,
+    idHardwareServices int NULL,
+    cdIpAddress nvarchar(50) NULL,
+    lastConnectionTime datetime NULL,
+    CONSTRAINT PK_controldevice PRIMARY KEY CLUSTERED (idControlDevice)
+)
+GO
+
+-- 053 CommonDataAccess.GetEntraSettings (one row)
+CREATE TABLE dbo.entraSettings (
+    enableEntra bit NOT NULL DEFAULT (0),
+    tenantId nvarchar(100) NOT NULL DEFAULT (''),
+    clientId nvarchar(100) NOT NULL DEFAULT (''),
+    clientSecret nvarchar(max) NULL,
+    fromAddress nvarchar(256) NOT NULL DEFAULT (''),
+    BCCAddress nvarchar(256) NULL
+)
+GO
+
+-- 049 ChannelCalibration.CalDescs; 053 CommonDataAccess.ReplaceWithCalUnits
+CREATE TABLE dbo.calibrationdescription (
+    idCalibrationDescription int IDENTITY(1,1) NOT NULL,
+    description nvarchar(50) NOT NULL,
+    CONSTRAINT PK_calibrationdescription PRIMARY KEY CLUSTERED (idCalibrationDescription)
+)
+GO
+
+-- 049 ChannelCalibration.CalData (value read as real); 053 ReplaceWithCalUnits (alternateValue)
+CREATE TABLE dbo.calibrationdata (
+    idCalibrationData int IDENTITY(1,1) NOT NULL,
+    Sensor_sensorSerialNo int NOT NULL,
+    idCalibrationDescription int NOT NULL,
+    idSensorProperties int NULL,
+    channelNo int NOT NULL,
+    value real NULL,
+    alternateValue nvarchar(50) NULL,
+    displayOrder int NULL,
+    CONSTRAINT PK_calibrationdata PRIMARY KEY CLUSTERED (idCalibrationData)
+)
+GO
+
+-- 012 CReportHandler (plug-in per reportName); 033 DataAccess.GetReportTypeName
+CREATE TABLE dbo.reportTypes (
+    idReportType int NOT NULL,
+    reportName nvarchar(100) NOT NULL,
+    CONSTRAINT PK_reportTypes PRIMARY KEY CLUSTERED (idReportType)
+)
+GO
+
+-- 012 CReportHandler schedules (reportInterval is an offset from 1900-01-01); 033 CReport.Initialise
+CREATE TABLE dbo.customReports (
+    idReport int IDENTITY(1,1) NOT NULL,
+    idReportType int NOT NULL,
+    idUser int NOT NULL,
+    reportInterval datetime NULL,
+    reportUserTitle nvarchar(100) NULL,
+    reportStart datetime NULL,
+    reportEnd datetime NULL,
+    nextReportRun datetime NULL,
+    granularity nvarchar(200) NULL,
+    CONSTRAINT PK_customReports PRIMARY KEY CLUSTERED (idReport)
+)
+GO
+
+-- 033 CReport.Initialise, DataAccess.HasSensorOrder; the report plug-ins' sensor lists
+CREATE TABLE dbo.reportSettings (
+    idReportSettings int IDENTITY(1,1) NOT NULL,
+    idReport int NOT NULL,
+    sensorSerialNo int NULL,
+    idSite int NULL,
+    idLogicalGroup int NULL,
+    sensorOrder int NOT NULL DEFAULT (0),
+    CONSTRAINT PK_reportSettings PRIMARY KEY CLUSTERED (idReportSettings)
+)
+GO
+
+-- 033 CReport.GetEmailAddresses, DataAccess.GetUserIds
+CREATE TABLE dbo.reportDestinations (
+    idReportDestinations int IDENTITY(1,1) NOT NULL,
+    idReport int NOT NULL,
+    idUser int NULL,
+    pathOrEmail nvarchar(256) NULL,
+    CONSTRAINT PK_reportDestinations PRIMARY KEY CLUSTERED (idReportDestinations)
+)
+GO
+
+-- 033 ReportSettingsData.GetLanguage (settingType 1: ReportLanguage)
+CREATE TABLE dbo.reportSettingsGlobal (
+    id int IDENTITY(1,1) NOT NULL,
+    settingType int NOT NULL,
+    setting int NOT NULL,
+    CONSTRAINT PK_reportSettingsGlobal PRIMARY KEY CLUSTERED (id)
+)
+GO
+
+-- 033 CReport.Initialise (admin is 'Y' or 'N'), GetEmailAddresses; 037 SMS log report
+CREATE TABLE dbo.users (
+    idUser int IDENTITY(1,1) NOT NULL,
+    userName nvarchar(50) NOT NULL,
+    userFullName nvarchar(100) NULL,
+    admin nchar(1) NULL,
+    userEmail nvarchar(256) NULL,
+    userTelephoneNo nvarchar(50) NULL,
+    CONSTRAINT PK_users PRIMARY KEY CLUSTERED (idUser)
+)
+GO
+
+-- 033 CReport.Initialise (timeZone goes to FindSystemTimeZoneById); 012 CReportHandler.UpdateRunReports
+CREATE TABLE dbo.sites (
+    idSites int IDENTITY(1,1) NOT NULL,
+    siteName nvarchar(100) NOT NULL,
+    timeZone nvarchar(100) NULL,
+    CONSTRAINT PK_sites PRIMARY KEY CLUSTERED (idSites)
+)
+GO
+
+-- 033 CReport.Initialise (reports on logical groups)
+CREATE TABLE dbo.logicalgroups (
+    idLogicalGroups int IDENTITY(1,1) NOT NULL,
+    logicalGroupName nvarchar(100) NOT NULL,
+    CONSTRAINT PK_logicalgroups PRIMARY KEY CLUSTERED (idLogicalGroups)
+)
+GO
+
+CREATE TABLE dbo.logicalgroupssites (
+    idLogicalGroups int NOT NULL,
+    idSites int NOT NULL
+)
+GO
+
+-- the report plug-ins' sensor names and types
+ALTER TABLE dbo.sensor ADD sensorName nvarchar(100) NULL, idSensorType int NULL
+GO
+
+-- 033 DataReportHelper.GetChannelUnits (the site a sensor sits on)
+CREATE TABLE dbo.gridsensor (
+    idGridSensor int IDENTITY(1,1) NOT NULL,
+    sensorSerialNo int NOT NULL,
+    idSites int NOT NULL,
+    CONSTRAINT PK_gridsensor PRIMARY KEY CLUSTERED (idGridSensor)
+)
+GO
+
+-- readings (UTC capture times; the reports read the channels as real)
+CREATE TABLE dbo.sensordata (
+    idSensorData int IDENTITY(1,1) NOT NULL,
+    Sensor_sensorSerialNo int NOT NULL,
+    captureTime datetime NOT NULL,
+    channel1_Data real NULL,
+    channel2_Data real NULL,
+    channel3_Data real NULL,
+    channel4_Data real NULL,
+    CONSTRAINT PK_sensordata PRIMARY KEY CLUSTERED (idSensorData)
+)
+GO
+
+-- 033 DataAccess / DataReportHelper channel units; 013 channel list
+CREATE TABLE dbo.channelType (
+    idChannelType int IDENTITY(1,1) NOT NULL,
+    channelTypeName nvarchar(50) NULL,
+    CONSTRAINT PK_channelType PRIMARY KEY CLUSTERED (idChannelType)
+)
+GO
+
+CREATE TABLE dbo.sensorproperties (
+    idSensorProperties int IDENTITY(1,1) NOT NULL,
+    propertyName nvarchar(50) NOT NULL,
+    defaultUnits nvarchar(50) NULL,
+    CONSTRAINT PK_sensorproperties PRIMARY KEY CLUSTERED (idSensorProperties)
+)
+GO
+
+CREATE TABLE dbo.sensortypeproperties (
+    idSensorTypeProperties int IDENTITY(1,1) NOT NULL,
+    sensorType_idSensorType int NOT NULL,
+    sensorProperties_idSensorProperties int NOT NULL,
+    idChannelType int NOT NULL,
+    channelNumber int NOT NULL,
+    compensationChannel bit NOT NULL DEFAULT (0),
+    CONSTRAINT PK_sensortypeproperties PRIMARY KEY CLUSTERED (idSensorTypeProperties)
+)
+GO
+
+-- units a property can be shown in, and the one each site chose
+CREATE TABLE dbo.senPropAvailableGlobalUnits (
+    idAvailableGlobalUnits int IDENTITY(1,1) NOT NULL,
+    idSensorProperties int NOT NULL,
+    availableGlobalUnits nvarchar(50) NOT NULL,
+    CONSTRAINT PK_senPropAvailableGlobalUnits PRIMARY KEY CLUSTERED (idAvailableGlobalUnits)
+)
+GO
+
+CREATE TABLE dbo.senPropSelectedGlobalUnits (
+    idSelectedGlobalUnits int IDENTITY(1,1) NOT NULL,
+    idSensorProperties int NOT NULL,
+    idSites int NOT NULL,
+    idAvailableGlobalUnits int NOT NULL,
+    CONSTRAINT PK_senPropSelectedGlobalUnits PRIMARY KEY CLUSTERED (idSelectedGlobalUnits)
+)
+GO
+
+-- 034 KWhCSV (voltage and power factor read as real)
+CREATE TABLE dbo.meterProperties (
+    idMeterProperties int IDENTITY(1,1) NOT NULL,
+    idSensor int NOT NULL,
+    voltage real NOT NULL,
+    powerFactor real NOT NULL,
+    CONSTRAINT PK_meterProperties PRIMARY KEY CLUSTERED (idMeterProperties)
+)
+GO
+
+-- 031 activity log report: the record's new and old values, and its notes
+ALTER TABLE dbo.activitylog ADD additionalInfo nvarchar(max) NULL, additionalInfoLoc nvarchar(max) NULL, additionalInfoOrig nvarchar(max) NULL, additionalInfoOrigLoc nvarchar(max) NULL
+GO
+
+CREATE TABLE dbo.activityLogNotes (
+    idActivityLogNotes int IDENTITY(1,1) NOT NULL,
+    idActivityLog int NOT NULL,
+    activityNotesBy nvarchar(50) NULL,
+    actNoteDescription nvarchar(200) NULL,
+    activityNotesDateTime datetime NULL,
+    CONSTRAINT PK_activityLogNotes PRIMARY KEY CLUSTERED (idActivityLogNotes)
+)
+GO
+
+-- 037 SMS log report: recipients ("id|id") and site of each message
+ALTER TABLE dbo.SMSLog ADD idUsers nvarchar(1000) NULL, idSite int NULL
+GO
+
+-- 033 DataAccess.WriteEmailLogEntry (idUsers "id|id", at most 1000 characters)
+CREATE TABLE dbo.emailLog (
+    idEmailLog int IDENTITY(1,1) NOT NULL,
+    emailEntry nvarchar(256) NOT NULL,
+    emailDateTime datetime NOT NULL,
+    emailEntryLoc nvarchar(256) NULL,
+    idUsers nvarchar(1000) NULL,
+    idSite int NULL,
+    CONSTRAINT PK_emailLog PRIMARY KEY CLUSTERED (idEmailLog)
+)
+GO
+
+-- 033 CReportEMail (SMTP server as host or host:port; SMTPOverSSL is 023's TlsOption)
+CREATE TABLE dbo.notificationEmailGlobalSettings (
+    idNotificationEmailGlobalSettings int IDENTITY(1,1) NOT NULL,
+    SMTPServer nvarchar(256) NOT NULL,
+    fromAddress nvarchar(256) NOT NULL,
+    BCCAddress nvarchar(256) NULL,
+    SMTPUsername nvarchar(256) NULL,
+    SMTPPassword nvarchar(max) NULL,
+    SMTPOverSSL int NOT NULL DEFAULT (0),
+    CONSTRAINT PK_notificationEmailGlobalSettings PRIMARY KEY CLUSTERED (idNotificationEmailGlobalSettings)
+)
+GO
+
+-- 033 DataAccess.GetMktEnabled (one row)
+CREATE TABLE dbo.databaseProperties (
+    noMkt bit NOT NULL DEFAULT (0)
+)
+GO

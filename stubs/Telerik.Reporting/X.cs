@@ -1,1 +1,0 @@
-namespace Telerik.Reporting { public class X {} }
