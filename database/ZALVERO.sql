@@ -154,6 +154,11 @@ CREATE TABLE dbo.users (
     admin nchar(1) NULL,
     userEmail nvarchar(256) NULL,
     userTelephoneNo nvarchar(50) NULL,
+    -- 006 CheckAdminLogin (salted hash), RunBackup (the archive user is inserted without a salt and reads its default back)
+    userPassword nvarchar(max) NULL,
+    salt nvarchar(50) NULL DEFAULT (NEWID()),
+    passwordNeverExpires bit NULL,
+    firstTimeLogin bit NULL,
     CONSTRAINT PK_users PRIMARY KEY CLUSTERED (idUser)
 )
 GO
@@ -308,5 +313,234 @@ GO
 -- 033 DataAccess.GetMktEnabled (one row)
 CREATE TABLE dbo.databaseProperties (
     noMkt bit NOT NULL DEFAULT (0)
+)
+GO
+
+-- 006 archive service: the archive database's schedule (intervals and overlaps are offsets from
+-- 1900-01-01) and job log (the archive database is made from these scripts like every other)
+CREATE TABLE dbo.archiveSchedule (
+    idArchiveSchedule int IDENTITY(1,1) NOT NULL,
+    scheduleName nvarchar(50) NOT NULL,
+    archive bit NOT NULL,
+    archiveOverlap datetime NULL,
+    nextScheduledRun datetime NULL,
+    scheduleInterval datetime NULL,
+    overwriteFile bit NOT NULL,
+    CONSTRAINT PK_archiveSchedule PRIMARY KEY CLUSTERED (idArchiveSchedule)
+)
+GO
+
+CREATE TABLE dbo.archiveJobLog (
+    idArchiveJobLog int IDENTITY(1,1) NOT NULL,
+    idArchiveSchedule int NOT NULL,
+    archiveTime datetime NOT NULL,
+    jobStatus int NOT NULL,
+    jobResult nvarchar(max) NULL,
+    archiveFileName nvarchar(260) NULL,
+    CONSTRAINT PK_archiveJobLog PRIMARY KEY CLUSTERED (idArchiveJobLog)
+)
+GO
+
+-- 006 CSQLProcessor.RunBackup (set while a backup runs)
+ALTER TABLE dbo.databaseProperties ADD archiving bit NOT NULL DEFAULT (0)
+GO
+
+-- 006 the archive user's permissions (every permission but two keys)
+CREATE TABLE dbo.permissions (
+    ID int IDENTITY(1,1) NOT NULL,
+    permKey nvarchar(100) NOT NULL,
+    CONSTRAINT PK_permissions PRIMARY KEY CLUSTERED (ID)
+)
+GO
+
+CREATE TABLE dbo.user_perms (
+    userID int NOT NULL,
+    permID int NOT NULL,
+    addDate datetime NULL
+)
+GO
+
+-- 006 DataAccess.CopyAdminToArchive / CopyUsersToArchive (the two copies insert without a column
+-- list, so the column order is the one their SELECTs give)
+CREATE TABLE dbo.userGroups (
+    idUserGroup int IDENTITY(1,1) NOT NULL,
+    CONSTRAINT PK_userGroups PRIMARY KEY CLUSTERED (idUserGroup)
+)
+GO
+
+CREATE TABLE dbo.userUserGroups (
+    idUser int NOT NULL,
+    idUserGroup int NOT NULL
+)
+GO
+
+CREATE TABLE dbo.userGroupGrids (
+    idUserGroup int NOT NULL,
+    idSite int NOT NULL,
+    idGrid int NOT NULL
+)
+GO
+
+CREATE TABLE dbo.siteDashboardConfig (
+    idUserGroup int NOT NULL,
+    idSite int NOT NULL,
+    dashboardDisplay bit NULL
+)
+GO
+
+-- 006 CSQLProcessor.ZipImages (the images of sites, grids and sensor groups); 001 grid names
+CREATE TABLE dbo.grid (
+    idGrid int IDENTITY(1,1) NOT NULL,
+    gridName nvarchar(100) NULL,
+    grid_idSites int NULL,
+    mapImagePath nvarchar(260) NULL,
+    CONSTRAINT PK_grid PRIMARY KEY CLUSTERED (idGrid)
+)
+GO
+
+ALTER TABLE dbo.sites ADD siteImagePath nvarchar(260) NULL
+GO
+
+ALTER TABLE dbo.logicalgroups ADD logicalGroupImagePath nvarchar(260) NULL
+GO
+
+-- 006 CSQLProcessor.DeleteOldData (what an archive run deletes up to its cut-off); 001 alarm log
+CREATE TABLE dbo.calibrationhistory (
+    idCalibrationHistory int IDENTITY(1,1) NOT NULL,
+    calibration_date datetime NOT NULL,
+    CONSTRAINT PK_calibrationhistory PRIMARY KEY CLUSTERED (idCalibrationHistory)
+)
+GO
+
+CREATE TABLE dbo.passwordrecoveryemails (
+    idPasswordRecoveryEmails int IDENTITY(1,1) NOT NULL,
+    expdate datetime NOT NULL,
+    CONSTRAINT PK_passwordrecoveryemails PRIMARY KEY CLUSTERED (idPasswordRecoveryEmails)
+)
+GO
+
+CREATE TABLE dbo.alarmlog (
+    idAlarmLog int IDENTITY(1,1) NOT NULL,
+    sensorSerialNo int NOT NULL,
+    alarmType int NOT NULL,
+    alarmActivationDateTime datetime NULL,
+    alarmAcknowledged bit NOT NULL DEFAULT (0),
+    alarmAcknowledgedDateTime datetime NULL,
+    alarmAcknowledgedBy nvarchar(50) NULL,
+    alarmStatus int NOT NULL DEFAULT (1),
+    alarmRead bit NULL,
+    Alarm_idAlarm int NULL,
+    SensorData_idSensorData int NULL,
+    AdvanceAlarmProperties_idAdvanceAlarmProperty int NULL,
+    threshold float NULL,
+    CONSTRAINT PK_alarmlog PRIMARY KEY CLUSTERED (idAlarmLog)
+)
+GO
+
+-- 008 ObviVan: DataCollector listens on every dbLoggerPortNo; DeviceSyncService reads hardwareservices
+CREATE TABLE dbo.dbloggerservice (
+    idDbLoggerService int IDENTITY(1,1) NOT NULL,
+    dbLoggerPortNo int NULL,
+    notionDataListenPortNo int NULL,
+    CONSTRAINT PK_dbloggerservice PRIMARY KEY CLUSTERED (idDbLoggerService)
+)
+GO
+
+CREATE TABLE dbo.hardwareservices (
+    idHardwareServices int IDENTITY(1,1) NOT NULL,
+    idDbLoggerService int NULL,
+    hwServiceIpAddress nvarchar(50) NULL,
+    hwServicePortNo int NULL,
+    acceptLegacy bit NULL,
+    CONSTRAINT PK_hardwareservices PRIMARY KEY CLUSTERED (idHardwareServices)
+)
+GO
+
+-- 008 CGprsCollector: the GPRS data routing services (RemoteServerType 103) and their devices
+CREATE TABLE dbo.RemoteServers (
+    RemoteServerID int IDENTITY(1,1) NOT NULL,
+    RemoteServerGUID nvarchar(40) NOT NULL,
+    RemoteServerType int NOT NULL,
+    RecordState int NOT NULL DEFAULT (0),
+    CONSTRAINT PK_RemoteServers PRIMARY KEY CLUSTERED (RemoteServerID)
+)
+GO
+
+CREATE TABLE dbo.ControlDevices (
+    ControlDeviceID int IDENTITY(1,1) NOT NULL,
+    ControlDeviceName nvarchar(50) NOT NULL,
+    SiteID int NOT NULL,
+    ControlDeviceGUID nvarchar(40) NOT NULL,
+    LogIntervalOffline int NULL,
+    LastCommunication datetime NULL,
+    RemoteServerID int NULL,
+    ControlDeviceType int NOT NULL DEFAULT (0),
+    RecordState int NOT NULL DEFAULT (0),
+    CONSTRAINT PK_ControlDevices PRIMARY KEY CLUSTERED (ControlDeviceID)
+)
+GO
+
+ALTER TABLE dbo.sites ADD SiteID int NULL, PortalAccess bit NOT NULL DEFAULT (0), ProductType int NOT NULL DEFAULT (0), RecordState int NOT NULL DEFAULT (0)
+GO
+
+-- 008 CXMLDataHandler: loggers by serial (metersERT.vchSerialNumber gives the control device group),
+-- health-reporting devices by MId (iDDevice is the sensor serial their readings are stored under)
+CREATE TABLE dbo.metersERT (
+    ixERT int IDENTITY(1,1) NOT NULL,
+    ixMeter int NOT NULL,
+    vchSerialNumber nvarchar(50) NOT NULL,
+    vchIMEI nvarchar(50) NULL,
+    lastActivity real NULL,
+    CONSTRAINT PK_metersERT PRIMARY KEY CLUSTERED (ixERT)
+)
+GO
+
+CREATE TABLE dbo.Device (
+    iDDevice int NOT NULL,
+    MId nvarchar(50) NOT NULL,
+    siteName nvarchar(100) NULL,
+    digital int NOT NULL DEFAULT (0),
+    iDSite int NULL,
+    digData bit NOT NULL DEFAULT (0),
+    sensorType int NOT NULL,
+    iDGroup int NULL,
+    active bit NOT NULL DEFAULT (1),
+    hicom bit NOT NULL DEFAULT (0),
+    CONSTRAINT PK_Device PRIMARY KEY CLUSTERED (iDDevice)
+)
+GO
+
+CREATE TABLE dbo.DevicePack (
+    iDDevice int NOT NULL,
+    digital int NULL,
+    lastsenserr int NULL,
+    CONSTRAINT PK_DevicePack PRIMARY KEY CLUSTERED (iDDevice)
+)
+GO
+
+CREATE TABLE dbo.dev_info (
+    iDDevice int NOT NULL,
+    condflginit bit NULL,
+    condstratcde nvarchar(10) NULL,
+    CONSTRAINT PK_dev_info PRIMARY KEY CLUSTERED (iDDevice)
+)
+GO
+
+CREATE TABLE dbo.TComms (
+    ixComms int NOT NULL,
+    dtSubmerge datetime NULL,
+    dtEmerge datetime NULL,
+    dtSentEnd datetime NULL,
+    iCounterA int NULL,
+    CONSTRAINT PK_TComms PRIMARY KEY CLUSTERED (ixComms)
+)
+GO
+
+CREATE TABLE dbo.SensorEvent (
+    idSensorEvent int IDENTITY(1,1) NOT NULL,
+    eventTime datetime NOT NULL,
+    eventType int NOT NULL,
+    sensDBSN int NOT NULL,
+    CONSTRAINT PK_SensorEvent PRIMARY KEY CLUSTERED (idSensorEvent)
 )
 GO

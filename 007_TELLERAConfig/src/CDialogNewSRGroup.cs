@@ -7,7 +7,7 @@ using System.Net;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
-using TELLERAConfig.LogFile;
+using LogFile;
 using ZALVERO.WebLogDatabaseTypes;
 
 

@@ -1,5 +1,4 @@
 using TELLERA;
-using TELLERA.Exceptions;
 using ZALVERO;
 using ZALVERO.ArchiveCommandClient;
 using ZALVERO.IniFile;

@@ -20,7 +20,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using TELLERA.FeatureService;
-using TELLERA.Service.Common;
 using TELLERAUtils;
 using DBIniFunctions;
 using ZALVERO.ArchiveCommandClient;

@@ -76,7 +76,7 @@ namespace ZALVERO.ValExcepSigReport
                                 oData.Duration = new TimeSpan(0, 0, SQLReader.GetInt32(4)).ToString("dd\\ \\d\\a\\y\\s\\,\\ hh\\:mm\\:ss");
                             }
                             enAlarmType = (DBAlarmlogAlarmType)(SQLReader.GetInt32(5));
-                            if (enAlarmType == DBAlarmlogAlarmType.alTripHigh || enAlarmType == DBAlarmlogAlarmType.alTripLow)
+                            if (enAlarmType == DBAlarmlogAlarmType.LevelHigh || enAlarmType == DBAlarmlogAlarmType.LevelLow)
                             {
                                 // Only trip alarms on a property named "Digital" use the
                                 // DBATDigital resource key; the column-count check keeps index 11

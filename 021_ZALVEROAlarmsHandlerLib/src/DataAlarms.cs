@@ -34,7 +34,9 @@ namespace ZALVERO.AlarmsHandlerLib
 			LOST_COMMS = Digital,
 			SENSOR_FAULT = BatteryWarnning,
 			SENSOR_REPLACED = SerialNumber,
-			SENSOR_JOINED = BatteryOK
+			SENSOR_JOINED = BatteryOK,
+			// Name 025 uses for a low battery.
+			Battery = BatteryWarnning
 		}
 
 		/// <summary>

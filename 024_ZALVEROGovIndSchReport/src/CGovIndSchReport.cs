@@ -17,6 +17,7 @@ using Telerik.Reporting.Charting.Styles;
 using Telerik.Reporting.Drawing;
 using Telerik.Reporting.Drawing.Shapes;
 using Telerik.Reporting.Processing;
+using Unit = Telerik.Reporting.Drawing.Unit;
 
 namespace ZALVERO.GovIndSchReport
 {

@@ -16,7 +16,22 @@ namespace ZALVERO
             APPLICATIONSTARTED_IAS = SystemStart,
             DATAINTEGRITY = IllegalEdit,
             // Name 008 uses for changes the service itself makes on a device.
-            CONTROLLED = HardwareEvent
+            CONTROLLED = HardwareEvent,
+            // Names 007 uses for imported audit entries and notification system groups.
+            Misc = NotSet,
+            ManualEdit = Edit,
+            Run = SystemStart,
+            Completed = SystemStop,
+            SmartReceiver = HardwareEvent,
+            ATEDIT = Edit,
+            ATSTART = SystemStart,
+            ATSTOP = SystemStop,
+            ATATTEMPT = LoginFail,
+            ALARMCONFIGURATION = Edit,
+            STARTUP = SystemStart,
+            SHUTDOWN = SystemStop,
+            ACCESSDENIED = LoginFail,
+            LOGIN = LoginFail
         }
 
         public enum ALARMSTATUS
@@ -43,7 +58,19 @@ namespace ZALVERO
             // Name 022 uses for an unknown device.
             CONTROLDEVICE_COMMON = UnKnown,
             // Name 008 uses for the SR2 sensor service asking for its configuration.
-            CONTROLDEVICETYPE_SENSORSERVICE = SR2
+            CONTROLDEVICETYPE_SENSORSERVICE = SR2,
+            // Names 007 uses for the RadioLog networks it imports; the ones with no counterpart
+            // above take the next free values.
+            UNSPECIFIED = UnKnown,
+            CR2 = CR2IP,
+            GPRS = CR2GPRS,
+            CR2_SR2 = SR2,
+            CR2_SR1 = 9,
+            MS1000 = 10,
+            PPPGateway = 11,
+            LeakfinderST = 12,
+            ILOGIC2 = 13,
+            CR2BAC = 14
         }
 
         public enum DBAlarmlogAlarmType
@@ -118,6 +145,26 @@ namespace ZALVERO
             Device_fault = 19,
             [ChanAlarm(false)]
             Ignore_only = 20,
+            // Names 007 uses: the audit import's types and the RadioLog alarm-group codes A to H.
+            HighAlarm = LevelHigh,
+            LowAlarm = LevelLow,
+            HighRange = RangeHigh,
+            LowRange = RangeLow,
+            [ChanAlarm(false)]
+            ElapsedTime = Elapsed,
+            [ChanAlarm(false)]
+            BatteryLow = BatteryWarn,
+            SHIFTLIMIT = RateOfChange,
+            WARNINGLIMIT = RangeHigh,
+            CRITICALLIMIT = LevelHigh,
+            [ChanAlarm(false)]
+            NOCONTACT = Elapsed,
+            [ChanAlarm(false)]
+            LOWBATTERY = BatteryWarn,
+            [ChanAlarm(false)]
+            CONTACTCEASEFAULT = Digital,
+            STELWARNING = 21,
+            TWAWARNING = 22,
         }
 
         /// <summary>

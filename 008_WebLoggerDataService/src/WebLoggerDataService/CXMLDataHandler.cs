@@ -206,7 +206,7 @@ namespace WebLoggerDataService
 						}
 						if (Health.controlDevMId != lastImei)
 						{
-							string strSQL = "select iDDevice,digital,iDSite from Device Where MId = @MId";
+							string strSQL = "select iDDevice,siteName,digital,iDSite,digData,sensorType,iDGroup,active,hicom from Device Where MId = @MId";
 							using (SqlConnection sqlConn = new SqlConnection(this.sql_ZALVERO_con))
 							{
 								using (SqlCommand selComm = new SqlCommand(strSQL, sqlConn))
