@@ -432,7 +432,7 @@ CREATE TABLE dbo.alarmlog (
     Alarm_idAlarm int NULL,
     SensorData_idSensorData int NULL,
     AdvanceAlarmProperties_idAdvanceAlarmProperty int NULL,
-    threshold float NULL,
+    threshold nvarchar(max) NULL,
     CONSTRAINT PK_alarmlog PRIMARY KEY CLUSTERED (idAlarmLog)
 )
 GO
@@ -542,5 +542,435 @@ CREATE TABLE dbo.SensorEvent (
     eventType int NOT NULL,
     sensDBSN int NOT NULL,
     CONSTRAINT PK_SensorEvent PRIMARY KEY CLUSTERED (idSensorEvent)
+)
+GO
+
+-- 008 SensorDecoder: calibration field names and their indices
+CREATE TABLE dbo.DownSampleXMLKey (
+    inputstringvalue nvarchar(50) NOT NULL,
+    inputnumericvalue int NOT NULL
+)
+GO
+
+-- 021 DataAlarms, CAlarmEnables, 020 notifications, 047 GetChannelsOutOfService: one row per
+-- sensor channel with its level, range and rate-of-change limits and the day/time enable window
+CREATE TABLE dbo.alarm (
+    idAlarm int IDENTITY(1,1) NOT NULL,
+    Sensor_sensorSerialNo int NOT NULL,
+    channelNumber int NOT NULL,
+    idSensorProperties int NULL,
+    channelOutOfService bit NOT NULL DEFAULT (0),
+    globalEnable bit NOT NULL DEFAULT (0),
+    highAlarmEnable bit NOT NULL DEFAULT (0),
+    lowAlarmEnable bit NOT NULL DEFAULT (0),
+    highAlarm real NULL,
+    lowAlarm real NULL,
+    alarmAfterMinutes int NULL,
+    globalRangeEnable bit NOT NULL DEFAULT (0),
+    highRangeEnable bit NOT NULL DEFAULT (0),
+    lowRangeEnable bit NOT NULL DEFAULT (0),
+    highRange real NULL,
+    lowRange real NULL,
+    rangeAlarmAfterMinutes int NULL,
+    rateOfChangeEnable bit NOT NULL DEFAULT (0),
+    rateOfChange real NULL,
+    rateOfChangePeriod int NULL,
+    alarmDisableStartTime time NULL,
+    alarmDisableEndTime time NULL,
+    enableOnMonday bit NOT NULL DEFAULT (1),
+    enableOnTuesday bit NOT NULL DEFAULT (1),
+    enableOnWednesday bit NOT NULL DEFAULT (1),
+    enableOnThursday bit NOT NULL DEFAULT (1),
+    enableOnFriday bit NOT NULL DEFAULT (1),
+    enableOnSaturday bit NOT NULL DEFAULT (1),
+    enableOnSunday bit NOT NULL DEFAULT (1),
+    autoReset bit NOT NULL DEFAULT (0),
+    alarmReactivationTime datetime NULL,
+    CONSTRAINT PK_alarm PRIMARY KEY CLUSTERED (idAlarm)
+)
+GO
+
+-- 021 status alarms (battery, digital, elapsed time) per sensor
+CREATE TABLE dbo.advancealarmproperties (
+    idAdvanceAlarmProperty int IDENTITY(1,1) NOT NULL,
+    sensorSerialNo int NOT NULL,
+    elapsedTimeEnable bit NOT NULL DEFAULT (0),
+    elapsedTimeWarning int NULL,
+    autoReset bit NOT NULL DEFAULT (0),
+    autoResetFromLimbo bit NOT NULL DEFAULT (0),
+    autoResetOverride bit NOT NULL DEFAULT (0),
+    globalDigitalEnable bit NOT NULL DEFAULT (0),
+    digitalEnable bit NOT NULL DEFAULT (0),
+    batteryWarnEnable bit NOT NULL DEFAULT (0),
+    alarmReactivationTime datetime NULL,
+    alarmReactivationTimeOverride datetime NULL,
+    CONSTRAINT PK_advancealarmproperties PRIMARY KEY CLUSTERED (idAdvanceAlarmProperty)
+)
+GO
+
+-- 020 notification groups (groupType 1 system events, 2 heartbeat, 3 alarms), their recipients
+-- and the sensor alarm types each group is told about
+CREATE TABLE dbo.notificationGroup (
+    idNotificationGroup int IDENTITY(1,1) NOT NULL,
+    groupName nvarchar(100) NOT NULL,
+    emailSubject nvarchar(256) NULL,
+    groupType int NOT NULL DEFAULT (3),
+    emailTypeGroup bit NOT NULL DEFAULT (1),
+    acknowledgeTimeout int NULL,
+    resetOnAck bit NOT NULL DEFAULT (0),
+    confirmAcknowledge bit NOT NULL DEFAULT (0),
+    roundRobinEnable bit NOT NULL DEFAULT (0),
+    roundRobinTimeout int NULL,
+    idSite int NULL,
+    CONSTRAINT PK_notificationGroup PRIMARY KEY CLUSTERED (idNotificationGroup)
+)
+GO
+
+CREATE TABLE dbo.notificationRecipient (
+    idNotificationRecipient int IDENTITY(1,1) NOT NULL,
+    Notification_idNotificationGroup int NOT NULL,
+    Users_idUser int NOT NULL,
+    roundRobinPriority int NOT NULL DEFAULT (0),
+    CONSTRAINT PK_notificationRecipient PRIMARY KEY CLUSTERED (idNotificationRecipient)
+)
+GO
+
+CREATE TABLE dbo.notificationAlarm (
+    idNotificationAlarm int IDENTITY(1,1) NOT NULL,
+    Notification_idNotificationGroup int NOT NULL,
+    Sensor_sensorSerialNo int NOT NULL,
+    AlarmLog_alarmType int NOT NULL,
+    CONSTRAINT PK_notificationAlarm PRIMARY KEY CLUSTERED (idNotificationAlarm)
+)
+GO
+
+-- 020 the activity types a system-event group is mailed
+CREATE TABLE dbo.systemGroupSettings (
+    idSystemGroupSettings int IDENTITY(1,1) NOT NULL,
+    idNotificationGroup int NOT NULL,
+    idActivityType int NOT NULL,
+    CONSTRAINT PK_systemGroupSettings PRIMARY KEY CLUSTERED (idSystemGroupSettings)
+)
+GO
+
+-- 020 CNotificationsHandler: a group's active days and each day's time windows
+CREATE TABLE dbo.smsActiveDays (
+    idSmsActiveDays int IDENTITY(1,1) NOT NULL,
+    idNotificationGroup int NOT NULL,
+    enableOnMonday bit NOT NULL DEFAULT (1),
+    enableOnTuesday bit NOT NULL DEFAULT (1),
+    enableOnWednesday bit NOT NULL DEFAULT (1),
+    enableOnThursday bit NOT NULL DEFAULT (1),
+    enableOnFriday bit NOT NULL DEFAULT (1),
+    enableOnSaturday bit NOT NULL DEFAULT (1),
+    enableOnSunday bit NOT NULL DEFAULT (1),
+    CONSTRAINT PK_smsActiveDays PRIMARY KEY CLUSTERED (idSmsActiveDays)
+)
+GO
+
+CREATE TABLE dbo.smsActiveTimes (
+    idSmsActiveTimes int IDENTITY(1,1) NOT NULL,
+    idSmsActiveDays int NOT NULL,
+    startTimeMonday time NULL, endTimeMonday time NULL,
+    startTimeTuesday time NULL, endTimeTuesday time NULL,
+    startTimeWednesday time NULL, endTimeWednesday time NULL,
+    startTimeThursday time NULL, endTimeThursday time NULL,
+    startTimeFriday time NULL, endTimeFriday time NULL,
+    startTimeSaturday time NULL, endTimeSaturday time NULL,
+    startTimeSunday time NULL, endTimeSunday time NULL,
+    CONSTRAINT PK_smsActiveTimes PRIMARY KEY CLUSTERED (idSmsActiveTimes)
+)
+GO
+
+-- 020 SMS settings (one row; AW04 selects the USB modem, else the Zalvero SMS base)
+CREATE TABLE dbo.notificationSMSGlobalSettings (
+    idNotificationSMSGlobalSettings int IDENTITY(1,1) NOT NULL,
+    AW04 bit NOT NULL DEFAULT (0),
+    fullMessage bit NOT NULL DEFAULT (0),
+    nextConfirmCode int NOT NULL DEFAULT (1),
+    zalveroSmsUnitBand int NULL,
+    EUPhoneBand int NULL,
+    heartbeatEnable bit NOT NULL DEFAULT (0),
+    heartbeatTime time NULL,
+    lastSystemMessage datetime NULL,
+    CONSTRAINT PK_notificationSMSGlobalSettings PRIMARY KEY CLUSTERED (idNotificationSMSGlobalSettings)
+)
+GO
+
+-- 020 e-mail notifications: the reply mailbox, the heartbeat and the last system message sent
+ALTER TABLE dbo.notificationEmailGlobalSettings ADD receiveIMAP bit NOT NULL DEFAULT (1), receiveOverSSL int NOT NULL DEFAULT (0), receiveServer nvarchar(256) NULL, receiveUsername nvarchar(256) NULL, receivePassword nvarchar(max) NULL, heartbeatEnable bit NOT NULL DEFAULT (0), heartbeatTime time NULL, lastSystemMessage datetime NULL
+GO
+
+-- 020 acknowledgement by reply: users' roles and the roles' permissions
+CREATE TABLE dbo.roles (
+    ID int IDENTITY(1,1) NOT NULL,
+    roleName nvarchar(100) NOT NULL,
+    CONSTRAINT PK_roles PRIMARY KEY CLUSTERED (ID)
+)
+GO
+
+CREATE TABLE dbo.user_roles (
+    userID int NOT NULL,
+    roleID int NOT NULL,
+    addDate datetime NULL
+)
+GO
+
+CREATE TABLE dbo.role_perms (
+    roleID int NOT NULL,
+    permID int NOT NULL,
+    addDate datetime NULL
+)
+GO
+
+-- 047/025/020/021: sensors' hardware serials, inputs and control device group; the devices' types;
+-- the site's alarm switch; readings' physical id and control channels
+ALTER TABLE dbo.sensor ADD HardwareSerialNo nvarchar(50) NULL, digital bit NOT NULL DEFAULT (0), sensorOutOfService bit NOT NULL DEFAULT (0), calibrationMode int NULL, inputType int NULL, controlDeviceGroupId int NULL, physical_ID int NULL, deleted bit NOT NULL DEFAULT (0)
+GO
+
+ALTER TABLE dbo.controldevice ADD controlDeviceType int NULL, idGroup int NULL, cdListeningPortNo int NULL
+GO
+
+ALTER TABLE dbo.sites ADD activateAlarms bit NOT NULL DEFAULT (1)
+GO
+
+ALTER TABLE dbo.sensordata ADD physical_id int NULL, channel1_Control nvarchar(10) NULL, channel2_Control nvarchar(10) NULL
+GO
+
+-- 047 the last raw value of each channel
+CREATE TABLE dbo.lastRawsensorData (
+    sensorSerialNo int NOT NULL,
+    channelNumber int NOT NULL,
+    rawValue float NULL,
+    captureTime datetime NULL
+)
+GO
+
+-- 008/020/025 control device groups (logging interval, ward-monitor printer and alarm note)
+CREATE TABLE dbo.controlDeviceGroups (
+    idGroup int IDENTITY(1,1) NOT NULL,
+    groupName nvarchar(100) NULL,
+    interval int NULL,
+    alarmPrinter nvarchar(256) NULL,
+    alarmNote nvarchar(400) NULL,
+    CONSTRAINT PK_controlDeviceGroups PRIMARY KEY CLUSTERED (idGroup)
+)
+GO
+
+CREATE TABLE dbo.sensornotes (
+    idSensorNotes int IDENTITY(1,1) NOT NULL,
+    sensorSerialNo int NOT NULL,
+    noteDescription nvarchar(400) NULL,
+    CONSTRAINT PK_sensornotes PRIMARY KEY CLUSTERED (idSensorNotes)
+)
+GO
+
+-- 021 CSR2AlarmOutput / 025 outputs: the alarm relays of a logical group's control devices
+CREATE TABLE dbo.logicalgroupscontroldevice (
+    idLogicalGroups int NOT NULL,
+    idControlDevice int NOT NULL,
+    srAlarmEnabled bit NOT NULL DEFAULT (0),
+    srAlarmActive bit NOT NULL DEFAULT (0),
+    alarmPreset bit NOT NULL DEFAULT (0),
+    srChannelID int NULL
+)
+GO
+
+-- 025 the sensors each Notion base hears, with their signal strength
+CREATE TABLE dbo.notionBaseSensorList (
+    idControlDevice int NOT NULL,
+    sensorSerialNo nvarchar(50) NOT NULL,
+    signalStrength int NULL,
+    entryDateTime datetime NULL
+)
+GO
+
+-- 025 SpikeFilter limits per sensor property
+CREATE TABLE dbo.spikeFilterLimits (
+    idSpikeFilterLimits int IDENTITY(1,1) NOT NULL,
+    idSensorProperties int NOT NULL,
+    filterOn bit NOT NULL DEFAULT (0),
+    delta real NULL,
+    recovery int NULL,
+    CONSTRAINT PK_spikeFilterLimits PRIMARY KEY CLUSTERED (idSpikeFilterLimits)
+)
+GO
+
+-- 032 Alarm Log CSV report: one row per alarm of the period (14 columns, read by position):
+-- idAlarmLog, activation time, alarmType, sensor name, unit serial no, location hierarchy, site,
+-- channel property, channel number (text), reading (real), threshold JSON, acknowledged by/time,
+-- sensor. @site 0 takes every site; @na stands for missing names.
+CREATE PROCEDURE dbo.GetAlarmLogData
+    @na nvarchar(100),
+    @site int,
+    @startTime datetime,
+    @endTime datetime,
+    @reportId int
+AS
+BEGIN
+    SELECT AL.idAlarmLog,
+        AL.alarmActivationDateTime,
+        AL.alarmType,
+        ISNULL(SN.sensorName, @na),
+        SN.HardwareSerialNo,
+        NULL,
+        ISNULL(S.siteName, @na),
+        SP.propertyName,
+        CAST(A.channelNumber AS nvarchar(10)),
+        CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END,
+        AL.threshold,
+        AL.alarmAcknowledgedBy,
+        AL.alarmAcknowledgedDateTime,
+        AL.sensorSerialNo
+    FROM dbo.alarmlog AL
+    JOIN dbo.sensor SN ON SN.sensorSerialNo = AL.sensorSerialNo
+    LEFT JOIN dbo.gridsensor GS ON GS.sensorSerialNo = AL.sensorSerialNo
+    LEFT JOIN dbo.sites S ON S.idSites = GS.idSites
+    LEFT JOIN dbo.alarm A ON A.idAlarm = AL.Alarm_idAlarm
+    LEFT JOIN dbo.sensorproperties SP ON SP.idSensorProperties = A.idSensorProperties
+    LEFT JOIN dbo.sensordata SD ON SD.idSensorData = AL.SensorData_idSensorData
+    WHERE AL.alarmActivationDateTime >= @startTime AND AL.alarmActivationDateTime <= @endTime
+        AND (@site = 0 OR GS.idSites = @site)
+    ORDER BY AL.alarmActivationDateTime;
+END
+GO
+
+-- 040 Calibration report: the sensors whose calibration falls due in the period
+ALTER TABLE dbo.sensor ADD calibrationDueDate datetime NULL
+GO
+
+-- 007 TELLERAConfig: the columns and tables its dialogs, RadioLog imports and sensor models write
+-- (columns are added only where no other part has added them)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'physical_ID' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD physical_ID int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'controlDeviceGroupId' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD controlDeviceGroupId int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idSensorType' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD idSensorType int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'channel1_Control' AND Object_ID = Object_ID(N'dbo.sensordata')) ALTER TABLE dbo.sensordata ADD channel1_Control bit NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'controlDeviceType' AND Object_ID = Object_ID(N'dbo.controldevice')) ALTER TABLE dbo.controldevice ADD controlDeviceType int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'cdListeningPortNo' AND Object_ID = Object_ID(N'dbo.controldevice')) ALTER TABLE dbo.controldevice ADD cdListeningPortNo int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGroup' AND Object_ID = Object_ID(N'dbo.controldevice')) ALTER TABLE dbo.controldevice ADD idGroup int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'elapsedConnectionAlert' AND Object_ID = Object_ID(N'dbo.controldevice')) ALTER TABLE dbo.controldevice ADD elapsedConnectionAlert int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idCompany' AND Object_ID = Object_ID(N'dbo.sites')) ALTER TABLE dbo.sites ADD idCompany int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'location' AND Object_ID = Object_ID(N'dbo.sites')) ALTER TABLE dbo.sites ADD location nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'address' AND Object_ID = Object_ID(N'dbo.sites')) ALTER TABLE dbo.sites ADD address nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'postCode' AND Object_ID = Object_ID(N'dbo.sites')) ALTER TABLE dbo.sites ADD postCode nvarchar(20) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'subSite' AND Object_ID = Object_ID(N'dbo.sites')) ALTER TABLE dbo.sites ADD subSite int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'hardwareServiceName' AND Object_ID = Object_ID(N'dbo.hardwareservices')) ALTER TABLE dbo.hardwareservices ADD hardwareServiceName nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'dbLoggerPortName' AND Object_ID = Object_ID(N'dbo.dbloggerservice')) ALTER TABLE dbo.dbloggerservice ADD dbLoggerPortName nvarchar(50) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'deleted' AND Object_ID = Object_ID(N'dbo.gridsensor')) ALTER TABLE dbo.gridsensor ADD deleted bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'externalContact' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD externalContact bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'isAltValueField' AND Object_ID = Object_ID(N'dbo.calibrationdescription')) ALTER TABLE dbo.calibrationdescription ADD isAltValueField bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'databaseMajorVersion' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD databaseMajorVersion int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'databaseMinorVersion' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD databaseMinorVersion int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OEMType' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD OEMType int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OEMMajorVersion' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD OEMMajorVersion int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'OEMMinorVersion' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD OEMMinorVersion int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'softwareVersion' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD softwareVersion nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'noCounterSig' AND Object_ID = Object_ID(N'dbo.databaseProperties')) ALTER TABLE dbo.databaseProperties ADD noCounterSig bit NOT NULL DEFAULT (0)
+GO
+IF OBJECT_ID(N'dbo.company') IS NULL CREATE TABLE dbo.company (
+    idCompany int IDENTITY(1,1) NOT NULL,
+    companyName nvarchar(100) NOT NULL,
+    GPRSGuid nvarchar(50) NULL,
+    CONSTRAINT PK_company PRIMARY KEY CLUSTERED (idCompany)
+)
+GO
+IF OBJECT_ID(N'dbo.gridFields') IS NULL CREATE TABLE dbo.gridFields (
+    idGridFields int IDENTITY(1,1) NOT NULL,
+    fieldName nvarchar(100) NULL,
+    fieldSequenceNo int NOT NULL,
+    Grid_idGrid int NOT NULL,
+    CONSTRAINT PK_gridFields PRIMARY KEY CLUSTERED (idGridFields)
+)
+GO
+IF OBJECT_ID(N'dbo.marqueeGrid') IS NULL CREATE TABLE dbo.marqueeGrid (
+    idMarqueeGrid int IDENTITY(1,1) NOT NULL,
+    idGrid int NOT NULL,
+    CONSTRAINT PK_marqueeGrid PRIMARY KEY CLUSTERED (idMarqueeGrid)
+)
+GO
+IF OBJECT_ID(N'dbo.filter') IS NULL CREATE TABLE dbo.filter (
+    idFilter int IDENTITY(1,1) NOT NULL,
+    sensorProperties_idSensorProperties int NOT NULL,
+    Sensor_sensorSerialNo int NOT NULL,
+    channelNumber int NOT NULL,
+    maxValue real NULL,
+    minValue real NULL,
+    CONSTRAINT PK_filter PRIMARY KEY CLUSTERED (idFilter)
+)
+GO
+IF OBJECT_ID(N'dbo.sensortype') IS NULL CREATE TABLE dbo.sensortype (
+    idSensorType int NOT NULL,
+    SensorTypeDescription nvarchar(100) NULL,
+    validated bit NOT NULL DEFAULT (0),
+    CONSTRAINT PK_sensortype PRIMARY KEY CLUSTERED (idSensorType)
+)
+GO
+IF OBJECT_ID(N'dbo.sensormodel') IS NULL CREATE TABLE dbo.sensormodel (
+    idSensorModel int IDENTITY(1,1) NOT NULL,
+    ModelCode nvarchar(50) NULL,
+    ModelName nvarchar(100) NULL,
+    SensorType_idSensorType int NOT NULL,
+    CONSTRAINT PK_sensormodel PRIMARY KEY CLUSTERED (idSensorModel)
+)
+GO
+IF OBJECT_ID(N'dbo.defaultCalibrationData') IS NULL CREATE TABLE dbo.defaultCalibrationData (
+    idDefaultCalibrationData int IDENTITY(1,1) NOT NULL,
+    idSensorType int NOT NULL,
+    idCalibrationDescription int NOT NULL,
+    idSensorProperties int NULL,
+    channelNo int NOT NULL,
+    displayOrder int NULL,
+    value real NULL,
+    alternateValue nvarchar(50) NULL,
+    CONSTRAINT PK_defaultCalibrationData PRIMARY KEY CLUSTERED (idDefaultCalibrationData)
+)
+GO
+IF OBJECT_ID(N'dbo.passwordSecuritySettings') IS NULL CREATE TABLE dbo.passwordSecuritySettings (
+    idPasswordSecuritySettings int IDENTITY(1,1) NOT NULL,
+    autoLogOutPeriod int NULL,
+    passwordExpiry int NULL,
+    retriesAllowed int NULL,
+    retriesPeriod int NULL,
+    lockoutPeriod int NULL,
+    minPasswordLength int NULL,
+    minNumbers int NULL,
+    minLetters int NULL,
+    minUpperCase int NULL,
+    CONSTRAINT PK_passwordSecuritySettings PRIMARY KEY CLUSTERED (idPasswordSecuritySettings)
+)
+GO
+IF OBJECT_ID(N'dbo.PPV') IS NULL CREATE TABLE dbo.PPV (
+    Id int NOT NULL,
+    data nvarchar(max) NULL,
+    Description nvarchar(50) NULL
+)
+GO
+IF OBJECT_ID(N'dbo.activeDirectory') IS NULL CREATE TABLE dbo.activeDirectory (
+    enabled bit NOT NULL DEFAULT (0),
+    domainName nvarchar(256) NULL
 )
 GO

@@ -319,7 +319,7 @@ namespace TELLERAConfig
                             DataAccess.InsertControlDevice(sDBConnection,
                                 string.Format(LocRM.GetString("CR2controlDeviceName"), comboBoxSRGroup.Text, eControlDevice.ToString()),
                                 (int)eControlDevice, ipAdr.ToString(), instPort, controlDeviceGroupID
-                                , Sites[comboBoxSite.Text]);
+                                , Sites[comboBoxSite.Text], null, null, null);
 
                             added = true;
                         }

@@ -292,6 +292,29 @@ namespace TELLERAConfig
         }
 
         /// <summary>
+        /// Whether the database holds a stored state for the licensed feature; counter-signing
+        /// keeps its state in databaseProperties.noCounterSig.
+        /// </summary>
+        public static bool GetFeatureAvailable(string dbConnection, int featureId)
+        {
+            return featureId == (int)TELLERA.FeatureService.Features.CounterSignature &&
+                HasRows(dbConnection, "SELECT TOP 1 noCounterSig FROM dbo.databaseProperties WHERE noCounterSig IS NOT NULL");
+        }
+
+        /// <summary>The stored on/off state of the licensed feature.</summary>
+        public static bool GetFeatureState(string dbConnection, int featureId)
+        {
+            return featureId == (int)TELLERA.FeatureService.Features.CounterSignature && GetCounterSig(dbConnection);
+        }
+
+        /// <summary>Stores the on/off state of the licensed feature.</summary>
+        public static void SetFeatureState(string dbConnection, TELLERA.FeatureService.LicenseFeature feature, bool enable)
+        {
+            if (feature != null && feature.Id == (int)TELLERA.FeatureService.Features.CounterSignature)
+                SetCounterSig(dbConnection, enable);
+        }
+
+        /// <summary>
         /// Insert service control device
         /// </summary>
         /// <param name="dbConnection">SQL database connection string</param>

@@ -24,6 +24,10 @@ internal class TcpListenerHost : IDisposable
         ThreadStart lstnThdStartDelegate = () => AcceptLoop(callback);
 
         listener = new Socket(localEP.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+        // An IPv6 listener takes IPv6 only, as .NET Framework sockets do by default on Windows
+        // (Mono makes them dual-mode), so [::] and 0.0.0.0 can share the port.
+        if (localEP.AddressFamily == AddressFamily.InterNetworkV6)
+            listener.DualMode = false;
         listener.Bind(localEP);
         // Up to 10 pending connections can queue before the operating system refuses new ones.
         listener.Listen(10);

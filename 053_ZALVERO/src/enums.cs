@@ -220,6 +220,22 @@ namespace ZALVERO
             PowerCommsFail = 4
         }
 
+        /// <summary>
+        /// Event-log ids of the configuration report's data readers (038); they fill the gaps of
+        /// the 45000 block its other readers use.
+        /// </summary>
+        public enum APPLICATIONTAGS
+        {
+            PDF_DESIGN_RETRIEVE_USERS = 45006,
+            PDF_DESIGN_RETRIEVE_HARDWARE_SERVICE = 45012,
+            PDF_DESIGN_RETRIEVE_NOTIFICATION_EMAIL_SETTING = 45013,
+            PDF_DESIGN_RETRIEVE_NOTIFICATION_SMS_SETTING = 45014,
+            PDF_DESIGN_RETRIEVE_GRID_SENSOR = 45015,
+            PDF_DESIGN_RETRIEVE_SITE_GRID = 45018,
+            PDF_DESIGN_RETRIEVE_SMS_HEARTBEAT_GROUP = 45021,
+            PDF_DESIGN_RETRIEVE_SMS_SYSTEM_GROUP = 45022
+        }
+
         public enum PERMISSIONKEYS
         {
             user_management = 0,

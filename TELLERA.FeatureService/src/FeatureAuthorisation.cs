@@ -18,7 +18,11 @@ namespace TELLERA.FeatureService
         /// </summary>
         internal static CClientLicence ValidatedLicence()
         {
-            string path = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + Path.DirectorySeparatorChar + "License.lic";
+            // A host with no entry program (a bare app domain) has no licence beside it.
+            Assembly entry = Assembly.GetEntryAssembly();
+            if (entry == null)
+                return null;
+            string path = Path.GetDirectoryName(entry.Location) + Path.DirectorySeparatorChar + "License.lic";
             CClientLicence licence = new CClientLicence(path);
             return licence.Validate() ? licence : null;
         }

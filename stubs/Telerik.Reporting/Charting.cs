@@ -39,7 +39,6 @@ namespace Telerik.Reporting.Charting
 {
     public enum ChartSeriesType
     {
-        Bar,
         Line,
         Point
     }
@@ -53,14 +52,12 @@ namespace Telerik.Reporting.Charting
     public enum ChartAxisVisibility
     {
         Auto,
-        True,
-        False
+        True
     }
 
     public enum ChartSeriesLegendDisplayMode
     {
         SeriesName,
-        ItemLabels,
         Nothing
     }
 
@@ -500,14 +497,11 @@ namespace Telerik.Reporting.Charting.Styles
 
     public enum ChartAxisLayoutMode
     {
-        Normal,
-        Inside,
-        Between
+        Normal
     }
 
     public enum FillType
     {
-        Solid,
-        Gradient
+        Solid
     }
 }

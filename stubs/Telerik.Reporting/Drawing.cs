@@ -54,7 +54,7 @@ namespace Telerik.Reporting.Drawing
         /// <summary>The length in typographic points (1/72 inch); the renderer lays out in points.</summary>
         internal double Points { get { return value * PointsPer(type); } }
 
-        public Unit To(UnitType target)
+        internal Unit To(UnitType target)
         {
             return new Unit(Points / PointsPer(target), target);
         }
@@ -150,8 +150,7 @@ namespace Telerik.Reporting.Drawing
     public enum VerticalAlign
     {
         Top,
-        Middle,
-        Bottom
+        Middle
     }
 
     /// <summary>The style of a report item. The renderer reads Font.Size, Font.Bold and Visible.</summary>
@@ -221,7 +220,6 @@ namespace Telerik.Reporting.Drawing
     {
         public Unit Left { get; set; }
         public Unit Right { get; set; }
-        public Unit Top { get; set; }
         public Unit Bottom { get; set; }
     }
 
@@ -285,10 +283,7 @@ namespace Telerik.Reporting.Drawing.Shapes
 {
     public enum LineDirection
     {
-        NS,
-        EW,
-        NWSE,
-        NESW
+        EW
     }
 
     public interface IShapeType

@@ -1,7 +1,7 @@
 // A plain stand-in for the Telerik Reporting renderer (Telerik.Reporting), written from the calling code in the
 // report parts: the report definition objects the report designs build. They hold what the designs set;
-// ReportProcessor (Processing.cs) walks them. Real work here: the item collections (with their name indexer
-// and parent links), Table.Body.SetCellContent and the ItemDataBound event.
+// ReportProcessor (Processing.cs) walks them. Real work here: the item collections with their name indexer;
+// Table.cs has Table.Body.SetCellContent and the ItemDataBound event.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,11 +32,7 @@ namespace Telerik.Reporting
     public enum DockingStyle
     {
         None,
-        Top,
-        Bottom,
-        Left,
-        Right,
-        Fill
+        Top
     }
 
     public enum PageBreak
@@ -56,7 +52,7 @@ namespace Telerik.Reporting
     {
         protected ReportItemBase()
         {
-            Items = new ItemCollection(this);
+            Items = new ItemCollection();
             Style = new Style();
             Visible = true;
         }
@@ -66,32 +62,12 @@ namespace Telerik.Reporting
         public Style Style { get; private set; }
         public bool Visible { get; set; }
         public ItemCollection Items { get; private set; }
-        public ReportItemBase Parent { get; internal set; }
         /// <summary>An interactive action (drill-down, navigation); the designs only clear it.</summary>
         public IAction Action { get; set; }
-
-        /// <summary>The report that holds this item (null while it is not placed in one).</summary>
-        public Report Report
-        {
-            get
-            {
-                ReportItemBase item = this;
-                while (item != null && !(item is Report))
-                    item = item.Parent;
-                return (Report)item;
-            }
-        }
 
         /// <summary>The child items, found by name with the string indexer.</summary>
         public class ItemCollection : Collection<ReportItemBase>
         {
-            private readonly ReportItemBase owner;
-
-            internal ItemCollection(ReportItemBase owner)
-            {
-                this.owner = owner;
-            }
-
             /// <summary>The child item with this name, or null.</summary>
             public ReportItemBase this[string name]
             {
@@ -102,18 +78,6 @@ namespace Telerik.Reporting
             {
                 foreach (ReportItemBase item in items)
                     Add(item);
-            }
-
-            protected override void InsertItem(int index, ReportItemBase item)
-            {
-                item.Parent = owner;
-                base.InsertItem(index, item);
-            }
-
-            protected override void SetItem(int index, ReportItemBase item)
-            {
-                item.Parent = owner;
-                base.SetItem(index, item);
             }
         }
     }

@@ -7,7 +7,6 @@
 // \footer and the page number and count as PAGE and NUMPAGES fields.
 using System;
 using System.Collections.Generic;
-using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -23,13 +22,9 @@ namespace Telerik.Reporting.Processing
         /// <summary>Page width and height in points, after the Landscape swap.</summary>
         internal static void Size(PageSettings settings, out double width, out double height)
         {
-            switch (settings.PaperKind)
-            {
-                case PaperKind.Letter: width = 612; height = 792; break;
-                case PaperKind.Legal: width = 612; height = 1008; break;
-                case PaperKind.A3: width = 842; height = 1191; break;
-                default: width = 595.3; height = 841.9; break;
-            }
+            // The reports use A4 only; other paper kinds are laid out on A4 too.
+            width = 595.3;
+            height = 841.9;
             if (settings.Landscape)
             {
                 double swap = width;
@@ -241,13 +236,13 @@ namespace Telerik.Reporting.Processing
 
                 List<Cell> cells = line.Cells.OrderBy(c => c.X).ToList();
                 rtf.Append(@"\pard\plain");
-                foreach (Cell cell in cells.Where(c => c.X > 0))
+                foreach (Cell cell in cells.Where(c => Twips(c.X) > 0))
                     rtf.Append(@"\tx").Append(Twips(cell.X));
                 rtf.Append(' ');
                 for (int i = 0; i < cells.Count; i++)
                 {
                     Cell cell = cells[i];
-                    if (i > 0 || cell.X > 0)
+                    if (i > 0 || Twips(cell.X) > 0)
                         rtf.Append(@"\tab ");
                     rtf.Append(@"{\f0\fs").Append((int)Math.Round(cell.FontSize * 2)).Append(cell.Bold ? @"\b " : " ");
                     rtf.Append(string.Join(@"\line ", cell.TextLines.Select(Escape)));

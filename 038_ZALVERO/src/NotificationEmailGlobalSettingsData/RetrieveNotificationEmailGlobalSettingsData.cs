@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using ZALVERO.WebLogDatabaseTypes;
+using ZALVERO.EmailClient;
 using System.Resources;
 namespace ZALVERO.NotificationEmailGlobalSettingsData
 {
@@ -89,22 +90,22 @@ namespace ZALVERO.NotificationEmailGlobalSettingsData
                                     row.ReceiveIMAP = dRdr.GetBoolean(5);
                                 }
 
-                                // Receive and send use different enums: receiving has no STARTTLS
+                                // Both codes are TlsOption values: receiving has no STARTTLS
                                 // choice, sending has one.
                                 if (!dRdr.IsDBNull(6))
                                 {
                                     int dRdrVal = dRdr.GetInt32(6);
                                     string val = "";
 
-                                    if (dRdrVal == (int)MSECURESSLSTATUS.NONE)
+                                    if (dRdrVal == (int)TlsOption.Off)
                                     {
                                         val = LocRM.GetString("ReceiveEmailOverSSL_Disabled");
                                     }
-                                    else if (dRdrVal == (int)MSECURESSLSTATUS.SSL)
+                                    else if (dRdrVal == (int)TlsOption.On)
                                     {
                                         val = LocRM.GetString("ReceiveEmailOverSSL_Enabled");
                                     }
-                                    else if (dRdrVal == (int)MSECURESSLSTATUS.AUTOMATIC)
+                                    else if (dRdrVal == (int)TlsOption.Auto)
                                     {
                                         val = LocRM.GetString("ReceiveEmailOverSSL_Auto");
                                     }
@@ -135,19 +136,19 @@ namespace ZALVERO.NotificationEmailGlobalSettingsData
                                     int dRdrVal = dRdr.GetInt32(9);
                                     string val = "";
 
-                                    if (dRdrVal == (int)SMSECURESSLSTATUS.NONE)
+                                    if (dRdrVal == (int)TlsOption.Off)
                                     {
                                         val = LocRM.GetString("SendEmailOverSSL_Disabled");
                                     }
-                                    else if (dRdrVal == (int)SMSECURESSLSTATUS.SSL)
+                                    else if (dRdrVal == (int)TlsOption.On)
                                     {
                                         val = LocRM.GetString("SendEmailOverSSL_ConnectWithSSL");
                                     }
-                                    else if (dRdrVal == (int)SMSECURESSLSTATUS.AUTOMATIC)
+                                    else if (dRdrVal == (int)TlsOption.Auto)
                                     {
                                         val = LocRM.GetString("SendEmailOverSSL_Auto");
                                     }
-                                    else if (dRdrVal == (int)SMSECURESSLSTATUS.STARTTLS)
+                                    else if (dRdrVal == (int)TlsOption.StartTls)
                                     {
                                         val = LocRM.GetString("SendEmailOverSSL_StartTLS");
                                     }

@@ -49,7 +49,7 @@ namespace ZALVERO.SMSHeartbeatGroupData
             {
                 contacts = new List<CContactsData>();
 
-                selectSql = string.Format("SELECT [idNotificationGroup],[groupName],[smsTextDescription] FROM [dbo].[notificationGroup] where [emailTypeGroup] = 0 and groupType ={0}", ((int)NOTIFICATION_GROUP_TYPE.NOTIFICATION_GROUP_TYPE_HEARTBEAT).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                selectSql = string.Format("SELECT [idNotificationGroup],[groupName],[smsTextDescription] FROM [dbo].[notificationGroup] where [emailTypeGroup] = 0 and groupType ={0}", ((int)NOTIFICATIONGROUPTYPE.Heartbeat).ToString(System.Globalization.CultureInfo.InvariantCulture));
                                
                 using (sqlConn = new SqlConnection(sDBConnection))
                 {

@@ -56,7 +56,7 @@ namespace ZALVERO.SMSSystemGroupData
                 // Reset before the query so recipients from a previous call do not carry over.
                 contacts = new List<CContactsData>();
 
-                selectSql = string.Format("SELECT [idNotificationGroup],[groupName],[smsTextDescription] FROM [dbo].[notificationGroup] where [emailTypeGroup] = 0 and groupType = {0}", ((int)NOTIFICATION_GROUP_TYPE.NOTIFICATION_GROUP_TYPE_SYSGRP).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                selectSql = string.Format("SELECT [idNotificationGroup],[groupName],[smsTextDescription] FROM [dbo].[notificationGroup] where [emailTypeGroup] = 0 and groupType = {0}", ((int)NOTIFICATIONGROUPTYPE.System).ToString(System.Globalization.CultureInfo.InvariantCulture));
                                
                 using (sqlConn = new SqlConnection(sDBConnection))
                 {

@@ -13,9 +13,6 @@ using System.Resources;
 using ZALVERO.ReportInterface;
 using System.ComponentModel.Composition;
 using ServiceLogging;
-using SensorDefs;
-using ZALVERO.SystemGroupData;
-using ZALVERO.AuditLogger;
 using System.Text;
 
 using ZALVERO.EmailHeartbeatGroupData;

@@ -1,6 +1,7 @@
 using System;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
+using ZALVERO.ReportInterface;
 
 namespace ZALVERO.SystemConfigurationPDFReport
 {

@@ -7,7 +7,6 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
 using ZALVERO.ReportInterface;
-using ZALVERO.SensorDefs;
 
 namespace ZALVERO.SystemConfigurationPDFReport
 {

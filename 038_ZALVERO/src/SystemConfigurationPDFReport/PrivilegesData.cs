@@ -8,7 +8,6 @@ using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
 using ZALVERO.ReportInterface;
-using ZALVERO.SensorDefs;
 using System.Data;
 
 namespace ZALVERO.SystemConfigurationPDFReport
@@ -82,7 +81,7 @@ namespace ZALVERO.SystemConfigurationPDFReport
                 instanceReportSource_Privileges.ReportDocument = privilegesReport;
                 subReportPrivileges.Anchoring = Telerik.Reporting.AnchoringStyles.Bottom;
                 subReportPrivileges.ReportSource = instanceReportSource_Privileges;
-                report.panelUserPrivileges.Items.Add(subReportPrivileges);
+                report.panelUserGroupPrevilages.Items.Add(subReportPrivileges);
             }
         }
 

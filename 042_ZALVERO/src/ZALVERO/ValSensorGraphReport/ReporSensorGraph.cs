@@ -3,7 +3,6 @@ using System.Drawing;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 using ZALVERO.ReportInterface;
-using ZALVERO.SensorDefs;
 using Telerik.Reporting.Charting.Styles;
 using System.Drawing.Imaging;
 using Telerik.Reporting.Charting;
