@@ -725,7 +725,7 @@ GO
 
 -- 047/025/020/021: sensors' hardware serials, inputs and control device group; the devices' types;
 -- the site's alarm switch; readings' physical id and control channels
-ALTER TABLE dbo.sensor ADD HardwareSerialNo nvarchar(50) NULL, digital bit NOT NULL DEFAULT (0), sensorOutOfService bit NOT NULL DEFAULT (0), calibrationMode int NULL, inputType int NULL, controlDeviceGroupId int NULL, physical_ID int NULL, deleted bit NOT NULL DEFAULT (0)
+ALTER TABLE dbo.sensor ADD HardwareSerialNo nvarchar(50) NULL, digital bit NOT NULL DEFAULT (0), sensorOutOfService bit NOT NULL DEFAULT (0), calibrationMode int NULL, inputType int NOT NULL DEFAULT (0), controlDeviceGroupId int NULL, physical_ID int NULL, deleted bit NOT NULL DEFAULT (0)
 GO
 
 ALTER TABLE dbo.controldevice ADD controlDeviceType int NULL, idGroup int NULL, cdListeningPortNo int NULL
@@ -973,4 +973,15 @@ IF OBJECT_ID(N'dbo.activeDirectory') IS NULL CREATE TABLE dbo.activeDirectory (
     enabled bit NOT NULL DEFAULT (0),
     domainName nvarchar(256) NULL
 )
+GO
+
+-- 021 CSR2AlarmOutput: the sensors of a logical group
+ALTER TABLE dbo.logicalgroupssites ADD sensorSerialNo int NULL
+GO
+
+-- 021 CElaspedTimeAlarms: a device's alerted flag, and when a sensor came back into service
+ALTER TABLE dbo.controldevice ADD controlDeviceDisconnected bit NOT NULL DEFAULT (0)
+GO
+
+ALTER TABLE dbo.sensor ADD backInService datetime NULL
 GO

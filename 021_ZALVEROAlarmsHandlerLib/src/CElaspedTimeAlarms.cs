@@ -14,7 +14,7 @@ namespace ZALVERO.AlarmsHandlerLib
     /// <summary>
     /// Once a minute: raises an elapsed-time alarm for each sensor whose newest reading is older
     /// than its elapsedTimeWarning, writes a connection alert for each control device that has not
-    /// connected within its site's elapsedConnectionAlert, and clears alarm outputs whose alarms
+    /// connected within its elapsedConnectionAlert hours, and clears alarm outputs whose alarms
     /// are no longer active.
     /// </summary>
     internal class CElaspedTimeAlarms : IDisposable

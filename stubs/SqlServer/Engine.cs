@@ -145,6 +145,18 @@ namespace SqlServerStandIn
             db.Invalidate();
         }
 
+        /// <summary>The names of the databases in the data folder (master included), by name.</summary>
+        public List<string> DatabaseNames()
+        {
+            var names = new SortedSet<string>(StringComparer.OrdinalIgnoreCase) { "master" };
+            lock (dbs)
+                foreach (var d in dbs.Values)
+                    if (System.IO.File.Exists(d.File)) names.Add(d.Name);
+            foreach (string f in Directory.GetFiles(DataFolder, "*.db"))
+                names.Add(Path.GetFileNameWithoutExtension(f));
+            return names.ToList();
+        }
+
         IEnumerable<string> SchemaScripts()
         {
             if (string.IsNullOrEmpty(SchemaPath)) return new string[0];
@@ -177,6 +189,9 @@ namespace SqlServerStandIn
             "CREATE VIEW \"sys.procedures\" AS SELECT name AS name, tsql_objid(name) AS object_id, 'P' AS type, 1 AS schema_id FROM __procs;" +
             "CREATE VIEW \"sys.columns\" AS SELECT c.col AS name, tsql_objid(c.tbl) AS object_id, c.ord AS column_id, c.ident AS is_identity, 1 AS is_nullable FROM __columns c;" +
             "CREATE VIEW \"sys.schemas\" AS SELECT 'dbo' AS name, 1 AS schema_id;" +
+            // statements run to their end before the next one starts, and SQLite keeps no log file to count
+            "CREATE VIEW \"sys.dm_exec_requests\" AS SELECT 0 AS session_id, '' AS command, 0 AS database_id WHERE 0;" +
+            "CREATE VIEW \"sys.dm_os_performance_counters\" AS SELECT '' AS object_name, '' AS counter_name, '' AS instance_name, 0 AS cntr_value WHERE 0;" +
             "CREATE VIEW \"INFORMATION_SCHEMA.TABLES\" AS SELECT 'db' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'table' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sqlite_master WHERE type IN ('table','view') AND name NOT LIKE '\\_\\_%' ESCAPE '\\' AND name NOT LIKE 'sqlite_%' AND name NOT LIKE '%.%';" +
             "CREATE VIEW \"INFORMATION_SCHEMA.COLUMNS\" AS SELECT 'db' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, tbl AS TABLE_NAME, col AS COLUMN_NAME, ord AS ORDINAL_POSITION, type AS DATA_TYPE, 'YES' AS IS_NULLABLE FROM __columns;" +
             "CREATE VIEW \"INFORMATION_SCHEMA.ROUTINES\" AS SELECT 'db' AS ROUTINE_CATALOG, 'dbo' AS ROUTINE_SCHEMA, name AS ROUTINE_NAME, 'PROCEDURE' AS ROUTINE_TYPE FROM __procs;";
@@ -688,6 +703,8 @@ namespace SqlServerStandIn
         void Query(List<Tok> toks)
         {
             var tr = new Translator(this).Translate(toks);
+            if (tr.Sql.IndexOf("\"sys.databases\"", StringComparison.OrdinalIgnoreCase) >= 0)
+                RefreshDatabases();
             RunTranslated(tr);
             if (tr.Then != null)
                 foreach (var next in tr.Then)
@@ -1182,6 +1199,13 @@ namespace SqlServerStandIn
                 Db.Invalidate();
                 return;
             }
+            if (verb == "BACKUP")
+            {
+                Backup(toks);
+                return;
+            }
+            if (verb == "RESTORE" || verb == "DBCC")
+                throw new TsqlException(40000, verb + " is not supported by this server.");
             if (verb == "TRUNCATE")
             {
                 string name = toks[2].Text;
@@ -1232,6 +1256,49 @@ namespace SqlServerStandIn
                 return;   // constraints, triggers on/off, ALTER COLUMN: SQLite keeps its columns as they are
             }
             // GRANT / DENY / REVOKE and other ALTERs: nothing to do
+        }
+
+        // BACKUP DATABASE name TO DISK = 'file' [WITH ...]: a copy of the database's SQLite file at that path
+        void Backup(List<Tok> toks)
+        {
+            int disk = toks.FindIndex(t => t.Is("DISK"));
+            if (toks.Count < 3 || !toks[1].Is("DATABASE") || disk < 0 || disk + 2 >= toks.Count)
+                throw new TsqlException(40000, "This BACKUP form is not supported by this server.");
+            string name = toks[2].Kind == TokKind.Variable ? SqlType.ToText(Eval(new List<Tok> { toks[2] })) : toks[2].Text;
+            string path = SqlType.ToText(Eval(new List<Tok> { toks[disk + 2] })).Replace('\\', '/');
+            if (!server.DatabaseNames().Contains(name, StringComparer.OrdinalIgnoreCase))
+                throw new TsqlException(911, "Database '" + name + "' does not exist. Make sure that the name is entered correctly.");
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(path))))
+                throw new TsqlException(3201, "Cannot open backup device '" + path + "'. Operating system error 3(The system cannot find the path specified.).");
+            var db = server.Open(name);
+            if (File.Exists(path))
+                File.Delete(path);
+            using (var c = OpenSqlite(db.File))
+            using (var cmd = c.CreateCommand())
+            {
+                cmd.CommandText = "VACUUM INTO @path";
+                cmd.Parameters.AddWithValue("@path", path);
+                cmd.ExecuteNonQuery();
+            }
+            sink?.Info("BACKUP DATABASE successfully processed.");
+        }
+
+        // sys.databases: the databases in the data folder, master first and the others from 5 on
+        void RefreshDatabases()
+        {
+            Exec("CREATE TEMP TABLE IF NOT EXISTS \"sys.databases\" (name nvarchar(128) COLLATE NOCASE, database_id int, state_desc nvarchar(60))");
+            Exec("DELETE FROM temp.\"sys.databases\"");
+            int id = 5;
+            foreach (string name in server.DatabaseNames())
+            {
+                using (var c = conn.CreateCommand())
+                {
+                    c.CommandText = "INSERT INTO temp.\"sys.databases\" VALUES (@name, @id, 'ONLINE')";
+                    c.Parameters.AddWithValue("@name", name);
+                    c.Parameters.AddWithValue("@id", string.Equals(name, "master", StringComparison.OrdinalIgnoreCase) ? 1 : id++);
+                    c.ExecuteNonQuery();
+                }
+            }
         }
 
         void CreateIndex(List<Tok> toks, bool unique, int k)

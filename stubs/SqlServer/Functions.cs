@@ -33,6 +33,21 @@ namespace SqlServerStandIn
             }
         }
 
+        // a datetime operand of '+' or '-' as days from 1900-01-01; a number is days already
+        static double Days(object v) => v is string ? (SqlType.ToDateTime(v) - new DateTime(1900, 1, 1)).TotalDays : Convert.ToDouble(v, CultureInfo.InvariantCulture);
+
+        // a default instance's folders: the data folder holds the databases (and their logs), backups go to Backup in it
+        static object ServerProperty(SqliteConnection c, string p)
+        {
+            string data = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(c.DataSource));
+            switch ((p ?? "").ToLowerInvariant())
+            {
+                case "instancedefaultdatapath": case "instancedefaultlogpath": return data;
+                case "instancedefaultbackuppath": return System.IO.Directory.CreateDirectory(System.IO.Path.Combine(data, "Backup")).FullName;
+                default: return null;
+            }
+        }
+
         static DateTime D(object v) => SqlType.ToDateTime(v is long l ? (object)(double)l : v);
 
         public static object DateAdd(string part, object n, object d)
@@ -321,6 +336,9 @@ namespace SqlServerStandIn
             c.CreateFunction("str", (object v, object len) => IsNull(v) ? null : (object)Math.Round(Convert.ToDouble(v)).ToString(CultureInfo.InvariantCulture).PadLeft(Convert.ToInt32(len)));
             c.CreateFunction("str", (object v, object len, object dec) => IsNull(v) ? null : (object)Convert.ToDouble(v).ToString("F" + Convert.ToInt32(dec), CultureInfo.InvariantCulture).PadLeft(Convert.ToInt32(len)));
             c.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);
+            c.CreateFunction("tsql_dateplus", (object a, object b) => IsNull(a) || IsNull(b) ? null : (object)SqlType.FormatDateTime(SqlType.ToDateTime(Days(a) + Days(b))));
+            c.CreateFunction("tsql_dateminus", (object a, object b) => IsNull(a) || IsNull(b) ? null : (object)SqlType.FormatDateTime(SqlType.ToDateTime(Days(a) - Days(b))));
+            c.CreateFunction("serverproperty", (string p) => ServerProperty(c, p));
             c.CreateFunction("isnumeric", (object v) => IsNull(v) ? 0L : v is long || v is double ? 1L : double.TryParse(SqlType.ToText(v), NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? 1L : 0L);
             c.CreateFunction("isdate", (object v) => IsNull(v) ? 0L : v is string s && SqlType.TryParseDate(s, out _) ? 1L : 0L);
             c.CreateFunction("tsql_ceiling", (object v) => IsNull(v) ? null : v is long ? v : (object)Math.Ceiling(Convert.ToDouble(v)));

@@ -34,7 +34,7 @@ namespace SqlServerStandIn
         {
             "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END", "WHILE", "RETURN", "EXEC", "EXECUTE",
             "PRINT", "RAISERROR", "THROW", "CREATE", "DROP", "ALTER", "TRUNCATE", "COMMIT", "ROLLBACK", "SAVE", "USE", "MERGE", "BREAK",
-            "CONTINUE", "GOTO", "WITH", "GRANT", "DENY", "REVOKE",
+            "CONTINUE", "GOTO", "WITH", "GRANT", "DENY", "REVOKE", "BACKUP", "RESTORE", "DBCC",
         };
 
         public Parser(List<Tok> toks)
@@ -274,7 +274,7 @@ namespace SqlServerStandIn
                         }
                         return new DdlStmt { Toks = ReadUntilStatementStart(first: true) };
                     }
-                case "DROP": case "TRUNCATE": case "GRANT": case "DENY": case "REVOKE":
+                case "DROP": case "TRUNCATE": case "GRANT": case "DENY": case "REVOKE": case "BACKUP": case "RESTORE": case "DBCC":
                     return new DdlStmt { Toks = ReadUntilStatementStart(first: true) };
                 case "GOTO":
                     throw new TsqlException(40000, "GOTO is not supported by this server.");
@@ -443,7 +443,8 @@ namespace SqlServerStandIn
                     if (k.Kind == TokKind.Word && StatementStarts.Contains(k.Text) && !(first && list.Count == 0) && !(k.Is("WITH") && Peek() != null && Peek().IsOp("(")) && !(k.Is("SET") && list.Count > 0 && list[0].Is("ALTER")))
                     {
                         // "ALTER TABLE x ADD c int NOT NULL DEFAULT 0", "DROP TABLE IF EXISTS x": not statements
-                        if (!(list.Count > 0 && (list[0].Is("ALTER") || list[0].Is("CREATE")) && (k.Is("WITH") || k.Is("SET"))))
+                        if (!(list.Count > 0 && (list[0].Is("ALTER") || list[0].Is("CREATE")) && (k.Is("WITH") || k.Is("SET")))
+                            && !(list.Count > 0 && (list[0].Is("BACKUP") || list[0].Is("RESTORE")) && k.Is("WITH")))
                             break;
                     }
                 }

@@ -795,8 +795,70 @@ namespace SqlServerStandIn
                 o.Add(Tok.Word("LIMIT"));
                 o.AddRange(limit);
             }
+            ApplyDateArithmetic(o);
             ApplyConcat(o);
             return o;
+        }
+
+        // '+' and '-' with a datetime operand add and subtract days counted from 1900-01-01 (a datetime minus a datetime is one)
+        void ApplyDateArithmetic(List<Tok> o)
+        {
+            for (int i = 1; i < o.Count - 1; i++)
+            {
+                if (o[i].IsOp("(")) { i = MatchParen(o, i); continue; }
+                if (!o[i].IsOp("+") && !o[i].IsOp("-")) continue;
+                int ls = OperandStart(o, i - 1), re = OperandEnd(o, i + 1);
+                if (ls < 0 || re < 0 || ls > 0 && IsMulOp(o[ls - 1]) || re + 1 < o.Count && IsMulOp(o[re + 1])) continue;
+                var left = o.GetRange(ls, i - ls);
+                var right = o.GetRange(i + 1, re - i);
+                if (!IsDateOperand(left) && !IsDateOperand(right)) continue;
+                var call = Call(o[i].IsOp("+") ? "tsql_dateplus" : "tsql_dateminus", left, right);
+                o.RemoveRange(ls, re - ls + 1);
+                o.InsertRange(ls, call);
+                i = ls;
+            }
+        }
+
+        static bool IsMulOp(Tok k) => k.IsOp("*") || k.IsOp("/") || k.IsOp("%");
+
+        static bool IsValue(Tok k) => k.Kind == TokKind.String || k.Kind == TokKind.Number || k.Kind == TokKind.Variable || k.Kind == TokKind.Quoted || k.Kind == TokKind.Word && !Keywords.Contains(k.Text);
+
+        static int OperandStart(List<Tok> o, int j)
+        {
+            if (o[j].IsOp(")"))
+            {
+                int depth = 0;
+                for (int m = j; m >= 0; m--)
+                {
+                    if (o[m].IsOp(")")) depth++;
+                    else if (o[m].IsOp("(") && --depth == 0)
+                        return m > 0 && o[m - 1].Kind == TokKind.Word && !Keywords.Contains(o[m - 1].Text) ? m - 1 : m;
+                }
+                return -1;
+            }
+            if (!IsValue(o[j])) return -1;
+            while (j >= 2 && o[j - 1].IsOp(".") && o[j - 2].IsName) j -= 2;
+            return j;
+        }
+
+        static int OperandEnd(List<Tok> o, int j)
+        {
+            if (o[j].IsOp("(")) return MatchParen(o, j);
+            if (!IsValue(o[j])) return -1;
+            if (o[j].Kind == TokKind.Word && j + 1 < o.Count && o[j + 1].IsOp("(")) return MatchParen(o, j + 1);
+            while (j + 2 < o.Count && o[j + 1].IsOp(".") && o[j + 2].IsName) j += 2;
+            return j;
+        }
+
+        bool IsDateOperand(List<Tok> e)
+        {
+            while (e.Count >= 2 && e[0].IsOp("(") && MatchParen(e, 0) == e.Count - 1)
+                e = e.GetRange(1, e.Count - 2);
+            if (e.Count == 0) return false;
+            // GETDATE() as rewritten, and the results of date arithmetic and DATEADD
+            if (e[0].Is("strftime") && e.Count > 2 && e[2].Kind == TokKind.String && e[2].Text.StartsWith("%Y-%m-%d")) return true;
+            if (e[0].Is("tsql_dateplus") || e[0].Is("tsql_dateminus") || e[0].Is("dateadd")) return true;
+            return Infer(e)?.IsDateLike == true;
         }
 
         static List<Tok> Now(bool local)
@@ -831,6 +893,13 @@ namespace SqlServerStandIn
                 case "GETUTCDATE": case "SYSUTCDATETIME": return Now(false);
                 case "SCOPE_IDENTITY": return new List<Tok> { new Tok(TokKind.Variable, "@__identity") };
                 case "DB_NAME": return new List<Tok> { Tok.Str(ctx.DatabaseName) };
+                case "DB_ID":
+                    {
+                        var l = new List<Tok> { Tok.Op("("), Tok.Word("SELECT"), Tok.Word("database_id"), Tok.Word("FROM"), Tok.Name("sys.databases"), Tok.Word("WHERE"), Tok.Word("name"), Tok.Op("=") };
+                        l.AddRange(inner.Count == 0 ? new List<Tok> { Tok.Str(ctx.DatabaseName) } : RewriteList(inner));
+                        l.Add(Tok.Op(")"));
+                        return l;
+                    }
                 case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": case "ORIGINAL_LOGIN": return new List<Tok> { Tok.Str("sa") };
                 case "HOST_NAME": return new List<Tok> { Tok.Str("localhost") };
                 case "APP_NAME": return new List<Tok> { Tok.Str("") };
@@ -1096,7 +1165,7 @@ namespace SqlServerStandIn
                     return SqlType.Int;
                 case "COUNT_BIG": case "DATEDIFF_BIG": return SqlType.BigInt;
                 case "SCOPE_IDENTITY": case "IDENT_CURRENT": return SqlType.Identity;
-                case "GETDATE": case "GETUTCDATE": case "EOMONTH_": return SqlType.DateTime;
+                case "GETDATE": case "GETUTCDATE": case "EOMONTH_": case "TSQL_DATEPLUS": case "TSQL_DATEMINUS": return SqlType.DateTime;
                 case "SYSDATETIME": case "SYSUTCDATETIME": return new SqlType(Kind.DateTime2, 0, 0, 7);
                 case "EOMONTH": return new SqlType(Kind.Date);
                 case "DATEADD": case "DATETRUNC": return args.Count >= 2 ? (Infer(args[args.Count - 1]) is SqlType dt && dt.IsDateLike ? dt : SqlType.DateTime) : SqlType.DateTime;
