@@ -985,3 +985,114 @@ GO
 
 ALTER TABLE dbo.sensor ADD backInService datetime NULL
 GO
+
+-- 046 Users report: each user's creation, status, password, lock-out and retirement
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'userCreateDateTime' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD userCreateDateTime datetime NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'userDisabled' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD userDisabled bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lockedOut' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD lockedOut bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'lockedOutDateTime' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD lockedOutDateTime datetime NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'passwordChangeDateTime' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD passwordChangeDateTime datetime NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'retiredUser' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD retiredUser bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'userRetiredDateTime' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD userRetiredDateTime datetime NULL
+GO
+
+-- 041 Extended exception report: when an alarm was reset
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'alarmResetDateTime' AND Object_ID = Object_ID(N'dbo.alarmlog')) ALTER TABLE dbo.alarmlog ADD alarmResetDateTime datetime NULL
+GO
+
+-- 041 Extended exception report: the sensor's alarms raised in the period, in order (12 columns,
+-- read by position): type, raise, acknowledge and reset times (UTC), min, max and mean of the
+-- alarm's channel from raise to reset (or now), acknowledged by, idAlarm, property name,
+-- idAlarmLog, threshold.
+CREATE PROCEDURE dbo.GetExtendedExceptionData
+    @sensorSerialNo int,
+    @startTime datetime,
+    @endTime datetime
+AS
+BEGIN
+    SELECT AL.alarmType,
+        AL.alarmActivationDateTime,
+        AL.alarmAcknowledgedDateTime,
+        AL.alarmResetDateTime,
+        (SELECT CAST(MIN(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real)
+            FROM dbo.sensordata SD WHERE SD.Sensor_sensorSerialNo = AL.sensorSerialNo AND SD.captureTime >= AL.alarmActivationDateTime AND SD.captureTime <= ISNULL(AL.alarmResetDateTime, GETUTCDATE())),
+        (SELECT CAST(MAX(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real)
+            FROM dbo.sensordata SD WHERE SD.Sensor_sensorSerialNo = AL.sensorSerialNo AND SD.captureTime >= AL.alarmActivationDateTime AND SD.captureTime <= ISNULL(AL.alarmResetDateTime, GETUTCDATE())),
+        (SELECT CAST(AVG(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real)
+            FROM dbo.sensordata SD WHERE SD.Sensor_sensorSerialNo = AL.sensorSerialNo AND SD.captureTime >= AL.alarmActivationDateTime AND SD.captureTime <= ISNULL(AL.alarmResetDateTime, GETUTCDATE())),
+        AL.alarmAcknowledgedBy,
+        AL.Alarm_idAlarm,
+        SP.propertyName,
+        AL.idAlarmLog,
+        AL.threshold
+    FROM dbo.alarmlog AL
+    LEFT JOIN dbo.alarm A ON A.idAlarm = AL.Alarm_idAlarm
+    LEFT JOIN dbo.sensorproperties SP ON SP.idSensorProperties = A.idSensorProperties
+    WHERE AL.sensorSerialNo = @sensorSerialNo AND AL.alarmActivationDateTime >= @startTime AND AL.alarmActivationDateTime < @endTime
+    ORDER BY AL.alarmActivationDateTime;
+END
+GO
+
+-- 045 Summary report: the share (per cent, of the channel's readings in the period) below the low
+-- level, above the high level, below the low range and above the high range; NULL for a period
+-- without readings (the caller shows only the shares of limits that are set).
+CREATE PROCEDURE dbo.GetPercentageTimeOutOfRange
+    @startTime datetime2,
+    @endTime datetime2,
+    @lowLevel float,
+    @highLevel float,
+    @lowRange float,
+    @highRange float,
+    @channel int,
+    @sensorSerialNo int
+AS
+BEGIN
+    SELECT CAST(100.0 * SUM(CASE WHEN V.value < @lowLevel THEN 1 ELSE 0 END) / NULLIF(COUNT(V.value), 0) AS decimal(5, 2)),
+        CAST(100.0 * SUM(CASE WHEN V.value > @highLevel THEN 1 ELSE 0 END) / NULLIF(COUNT(V.value), 0) AS decimal(5, 2)),
+        CAST(100.0 * SUM(CASE WHEN V.value < @lowRange THEN 1 ELSE 0 END) / NULLIF(COUNT(V.value), 0) AS decimal(5, 2)),
+        CAST(100.0 * SUM(CASE WHEN V.value > @highRange THEN 1 ELSE 0 END) / NULLIF(COUNT(V.value), 0) AS decimal(5, 2))
+    FROM (SELECT CASE @channel WHEN 1 THEN channel1_Data WHEN 2 THEN channel2_Data WHEN 3 THEN channel3_Data WHEN 4 THEN channel4_Data END AS value
+          FROM dbo.sensordata
+          WHERE Sensor_sensorSerialNo = @sensorSerialNo AND captureTime >= @startTime AND captureTime < @endTime) V;
+END
+GO
+
+-- 002/003 Mobile App Data Service: the change queue it pushes to the middleware (001 AppUpdate)
+CREATE TABLE dbo.AppUpdates (
+    AppUpdateId int IDENTITY(1,1) NOT NULL,
+    SourceId nvarchar(50) NULL,
+    TargetType nvarchar(50) NOT NULL,
+    TargetId nvarchar(255) NULL,
+    Content nvarchar(max) NULL,
+    CreatedAt datetime2 NULL,
+    UpdatedAt datetime2 NULL,
+    DeletedAt datetime2 NULL,
+    CheckedAt datetime2 NULL,
+    Priority smallint NULL,
+    CONSTRAINT PK_AppUpdates PRIMARY KEY CLUSTERED (AppUpdateId)
+)
+GO
+
+-- 002 Mobile App Data Service: its registration with the middleware (001 SystemAppStatus, Entity Framework's table name)
+CREATE TABLE dbo.SystemAppStatuses (
+    Id int IDENTITY(1,1) NOT NULL,
+    Enabled bit NOT NULL,
+    LastUpdate datetime2 NULL,
+    AppKey nvarchar(255) NULL,
+    AppId nvarchar(150) NULL,
+    TargetUrl nvarchar(max) NULL,
+    CONSTRAINT PK_SystemAppStatuses PRIMARY KEY CLUSTERED (Id)
+)
+GO
+
+-- the zone (grid) a sensor sits in and a group's sensor sits in (007's inserts; 001 zone and group states)
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGrid' AND Object_ID = Object_ID(N'dbo.gridsensor')) ALTER TABLE dbo.gridsensor ADD idGrid int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGrid' AND Object_ID = Object_ID(N'dbo.logicalgroupssites')) ALTER TABLE dbo.logicalgroupssites ADD idGrid int NULL
+GO

@@ -110,7 +110,7 @@ namespace SqlServerStandIn
             {
                 using (var cmd = c.CreateCommand())
                 {
-                    cmd.CommandText = "PRAGMA journal_mode=DELETE; CREATE TABLE __columns (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT, ident INTEGER, ord INTEGER);" +
+                    cmd.CommandText = "PRAGMA journal_mode=DELETE; PRAGMA synchronous=OFF; CREATE TABLE __columns (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT, ident INTEGER, ord INTEGER);" +
                         "CREATE TABLE __procs (name TEXT COLLATE NOCASE PRIMARY KEY, body TEXT);" + SystemViews;
                     cmd.ExecuteNonQuery();
                 }
@@ -910,6 +910,10 @@ namespace SqlServerStandIn
                     value = v.Value;
                 else
                     throw new TsqlException(137, "Must declare the scalar variable \"" + n + "\".", 15);
+                // A text value in date/time form is stored as datetime text, as a literal is, so that
+                // comparing it with a datetime column compares the dates (SQL Server converts it).
+                if (value is string text && SqlType.LooksLikeDateTime(text) && SqlType.TryParseDate(text, out var date))
+                    value = SqlType.FormatDateTime(date);
                 cmd.Parameters.AddWithValue(n, value ?? DBNull.Value);
             }
         }

@@ -122,7 +122,7 @@ namespace ProductTests
                 Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 30, 0), zone), "-", 60f.ToString("f2")),
             }, body.Take(4));
             // The alarm limits follow: channel 1's high limit of 25 C in F.
-            Assert.Contains(body.Skip(4), l => l.StartsWith(Row("", "1: Temperature", 77f.ToString("F2"))));
+            Assert.Contains(body.Skip(4), l => l.StartsWith(Row("\"\"", "1: Temperature", 77f.ToString("F2"))));
         }
 
         [Fact]
