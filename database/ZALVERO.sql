@@ -1079,15 +1079,15 @@ CREATE TABLE dbo.AppUpdates (
 )
 GO
 
--- 002 Mobile App Data Service: its registration with the middleware (001 SystemAppStatus, Entity Framework's table name)
-CREATE TABLE dbo.SystemAppStatuses (
+-- 002 Mobile App Data Service: its registration with the middleware (001 SystemAppStatus; Entity Framework 6 keeps the class name as the table name)
+CREATE TABLE dbo.SystemAppStatus (
     Id int IDENTITY(1,1) NOT NULL,
     Enabled bit NOT NULL,
     LastUpdate datetime2 NULL,
     AppKey nvarchar(255) NULL,
     AppId nvarchar(150) NULL,
     TargetUrl nvarchar(max) NULL,
-    CONSTRAINT PK_SystemAppStatuses PRIMARY KEY CLUSTERED (Id)
+    CONSTRAINT PK_SystemAppStatus PRIMARY KEY CLUSTERED (Id)
 )
 GO
 
@@ -1095,4 +1095,49 @@ GO
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGrid' AND Object_ID = Object_ID(N'dbo.gridsensor')) ALTER TABLE dbo.gridsensor ADD idGrid int NULL
 GO
 IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'idGrid' AND Object_ID = Object_ID(N'dbo.logicalgroupssites')) ALTER TABLE dbo.logicalgroupssites ADD idGrid int NULL
+GO
+
+-- 016 Exception report: one row per alarm of the report's sensors (those listed in reportSettings,
+-- else those on its sites) raised in the period, read by position: idAlarmLog, sensor name,
+-- activation (UTC), end (UTC; the reset, NULL while active), duration in seconds, alarmType,
+-- @yes/@no for acknowledged, @note when the alarm has notes (else ''), then the max, min and mean
+-- (real) of the alarm's channel from activation to its end (or @endTime), and the channel's
+-- property name.
+CREATE PROCEDURE dbo.GetExceptionData
+    @reportID int,
+    @note nvarchar(100),
+    @yes nvarchar(100),
+    @no nvarchar(100),
+    @startTime datetime,
+    @endTime datetime
+AS
+BEGIN
+    SELECT AL.idAlarmLog,
+        SN.sensorName,
+        AL.alarmActivationDateTime,
+        AL.alarmResetDateTime,
+        DATEDIFF(SECOND, AL.alarmActivationDateTime, AL.alarmResetDateTime),
+        AL.alarmType,
+        CASE WHEN AL.alarmAcknowledged = 1 THEN @yes ELSE @no END,
+        CASE WHEN EXISTS (SELECT 1 FROM dbo.alarmNotes NT WHERE NT.idAlarmLog = AL.idAlarmLog) THEN @note ELSE N'' END,
+        CAST(MAX(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real),
+        CAST(MIN(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real),
+        CAST(AVG(CASE A.channelNumber WHEN 1 THEN SD.channel1_Data WHEN 2 THEN SD.channel2_Data WHEN 3 THEN SD.channel3_Data WHEN 4 THEN SD.channel4_Data END) AS real),
+        SP.propertyName
+    FROM dbo.alarmlog AL
+    JOIN dbo.sensor SN ON SN.sensorSerialNo = AL.sensorSerialNo
+    LEFT JOIN dbo.alarm A ON A.idAlarm = AL.Alarm_idAlarm
+    LEFT JOIN dbo.sensorproperties SP ON SP.idSensorProperties = A.idSensorProperties
+    LEFT JOIN dbo.sensordata SD ON SD.Sensor_sensorSerialNo = AL.sensorSerialNo
+        AND SD.captureTime >= AL.alarmActivationDateTime
+        AND SD.captureTime <= ISNULL(AL.alarmResetDateTime, @endTime)
+    WHERE AL.alarmActivationDateTime >= @startTime AND AL.alarmActivationDateTime <= @endTime
+        AND AL.sensorSerialNo IN (
+            SELECT RS.sensorSerialNo FROM dbo.reportSettings RS WHERE RS.idReport = @reportID AND RS.sensorSerialNo IS NOT NULL
+            UNION
+            SELECT GS.sensorSerialNo FROM dbo.gridsensor GS JOIN dbo.reportSettings RS ON RS.idSite = GS.idSites
+            WHERE RS.idReport = @reportID AND RS.sensorSerialNo IS NULL)
+    GROUP BY AL.idAlarmLog, SN.sensorName, AL.alarmActivationDateTime, AL.alarmResetDateTime, AL.alarmType, AL.alarmAcknowledged, SP.propertyName
+    ORDER BY AL.alarmActivationDateTime;
+END
 GO

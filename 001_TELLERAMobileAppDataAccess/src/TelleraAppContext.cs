@@ -7,6 +7,8 @@ namespace TELLERA.MobileApp.DataAccess
     using System.Globalization;
     using System.Linq;
     using System.Threading.Tasks;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
 
     /// <summary>
     /// The Mobile App Data Service's view of the TELLERA database: the update queue, the
@@ -87,7 +89,7 @@ namespace TELLERA.MobileApp.DataAccess
             state.TimeZone = await Database.SqlQuery<string>(
                 "SELECT TOP 1 timeZone FROM dbo.sites WHERE subSite IS NULL ORDER BY idSites").FirstOrDefaultAsync();
             state.IsValidated = await Database.SqlQuery<int>(
-                "SELECT COUNT(*) FROM dbo.SystemAppStatuses WHERE Enabled = 1").FirstAsync() > 0;
+                "SELECT COUNT(*) FROM dbo.SystemAppStatus WHERE Enabled = 1").FirstAsync() > 0;
             return state;
         }
 
@@ -211,9 +213,7 @@ namespace TELLERA.MobileApp.DataAccess
                 Units = r.Units,
                 DecimalPlaces = null,
                 Data = r.ChannelNumber == 1 ? r.Data1 : r.ChannelNumber == 2 ? r.Data2 : r.ChannelNumber == 3 ? r.Data3 : r.ChannelNumber == 4 ? r.Data4 : null,
-                Level = r.Threshold == null ? null
-                    : "{\"level\":\"" + r.Threshold.Value.ToString(CultureInfo.InvariantCulture) + "\"" +
-                      (r.Minutes != null ? ",\"minutes\":" + r.Minutes.Value.ToString(CultureInfo.InvariantCulture) : string.Empty) + "}",
+                Level = AlarmLevel(r.Threshold, r.Minutes),
                 TimeZone = r.TimeZone,
                 ChannelType = r.ChannelType,
                 AlarmInstructions = null
@@ -266,6 +266,45 @@ namespace TELLERA.MobileApp.DataAccess
             };
         }
 
+        /// <summary>
+        /// The alarm log's threshold ({"value":n}, {"change":n,"period":m} or {"digital":text}, as
+        /// the alarm handler writes it) as the app's alarm level: the level, with the period or
+        /// else the alarm's delay as its minutes. Null without a threshold.
+        /// </summary>
+        private static string AlarmLevel(string threshold, int? minutes)
+        {
+            if (string.IsNullOrWhiteSpace(threshold))
+            {
+                return null;
+            }
+
+            JToken parsed;
+            try
+            {
+                parsed = JToken.Parse(threshold);
+            }
+            catch (JsonReaderException)
+            {
+                return null;
+            }
+
+            var fields = parsed as JObject;
+            var level = fields == null ? parsed : fields["value"] ?? fields["change"] ?? fields["digital"];
+            if (level == null)
+            {
+                return null;
+            }
+
+            var result = new JObject { ["level"] = (string)level };
+            var period = (int?)fields?["period"] ?? minutes;
+            if (period != null)
+            {
+                result["minutes"] = period.Value;
+            }
+
+            return result.ToString(Formatting.None);
+        }
+
         private Task<string> SiteTimeZone(int siteId)
         {
             return Database.SqlQuery<string>("SELECT timeZone FROM dbo.sites WHERE idSites = @site", new SqlParameter("@site", siteId)).FirstOrDefaultAsync();
@@ -313,7 +352,7 @@ namespace TELLERA.MobileApp.DataAccess
             public DateTime? CreatedAt { get; set; }
             public string AlarmAcknowledgedBy { get; set; }
             public int? ChannelNumber { get; set; }
-            public double? Threshold { get; set; }
+            public string Threshold { get; set; }
             public int? Minutes { get; set; }
             public string Units { get; set; }
             public float? Data1 { get; set; }

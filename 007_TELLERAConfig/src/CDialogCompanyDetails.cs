@@ -46,9 +46,12 @@ namespace TELLERAConfig
 
             timeZones = new Dictionary<string, string>();
 
-            // Dictionary.Add throws ArgumentException if two system zones share a display name.
+            // Where two system zones share a display name (abbreviations on Linux), the first one
+            // is offered.
             foreach (TimeZoneInfo tzi in TimeZoneInfo.GetSystemTimeZones())
             {
+                if (timeZones.ContainsKey(tzi.DisplayName))
+                    continue;
                 comboBoxTimeZone.Items.Add(tzi.DisplayName);
                 timeZones.Add(tzi.DisplayName, tzi.Id);
             }

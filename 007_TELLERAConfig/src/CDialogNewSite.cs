@@ -39,8 +39,11 @@ namespace TELLERAConfig
 
             foreach (TimeZoneInfo timeZone in TimeZoneInfo.GetSystemTimeZones())
             {
+                // Where two system time zones share a display name (abbreviations on Linux), the
+                // first one is offered.
+                if (timeZones.ContainsKey(timeZone.DisplayName))
+                    continue;
                 comboBoxTimeZone.Items.Add(timeZone.DisplayName);
-                // Dictionary.Add throws if two system time zones share a display name.
                 timeZones.Add(timeZone.DisplayName, timeZone.Id);
             }
 

@@ -1178,7 +1178,11 @@ namespace SqlServerStandIn
                     }
                     return null;
                 case "ROUND":
-                    return args.Count > 0 ? Infer(args[0]) : null;
+                    {
+                        // ROUND of a real is a float on SQL Server.
+                        var t = args.Count > 0 ? Infer(args[0]) : null;
+                        return t != null && t.Kind == Kind.Real ? SqlType.Float : t;
+                    }
                 case "SUM":
                     {
                         var t = args.Count > 0 ? Infer(args[args.Count - 1]) : null;

@@ -147,5 +147,72 @@ namespace ProductTests
                     "1", 79.7f.ToString("F2") + " F", "25", "tester", Local(new DateTime(2024, 1, 10, 6, 45, 0)), "nurse", "door shut", Local(new DateTime(2024, 1, 10, 7, 0, 0))),
             }, body);
         }
+
+        [Fact]
+        public void SmsLogReportNamesTheRecipientsOfEachMessage()
+        {
+            string db = NewReport(6, "SMS Log CSV Report", "SMS January");
+            ReportHost.Exec(db, "INSERT INTO dbo.smsLog (smsDateTime, smsEntry, smsEntryLoc, idUsers, idSite) VALUES " +
+                "('2024-01-10T08:00:00', N'High alarm', NULL, '1|2', 1), " +
+                "('2024-01-10T09:00:00', N'Test message', N'Testnachricht', NULL, NULL), " +
+                "('2024-01-10T10:00:00', N'Other site', NULL, '1', 2)");
+
+            string[] body = Body(Run(db, 6), "SMS January");
+
+            Assert.Equal(new[]
+            {
+                Row("DateTime", "SMS Entry", "User Name", "Telephone No"),
+                Row(Local(new DateTime(2024, 1, 10, 8, 0, 0)), "High alarm", "tester|nurse", "0700111|N/A"),
+                Row(Local(new DateTime(2024, 1, 10, 9, 0, 0)), "Testnachricht", "N/A", "N/A"),
+            }, body);
+        }
+
+        [Fact]
+        public void DailyKwhReportIntegratesEachPhaseOverTheLocalDay()
+        {
+            string db = NewReport(7, "Daily kWh CSV Report", "Energy", forSite: false);
+            ReportHost.Exec(db, "INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (100, N'Main board', 58)");
+            ReportHost.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites) VALUES (100, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite) VALUES (1, 100, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.meterProperties (idSensor, voltage, powerFactor) VALUES (100, 230, 0.5)");
+            // Half-hourly currents of 2, 4 and 6 A over the local day (23:00 UTC to 23:00 UTC).
+            DateTime dayStartUtc = new DateTime(2024, 1, 9, 23, 0, 0);
+            for (int i = 1; i <= 48; i++)
+                ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data, channel3_Data) VALUES (100, @p0, 2, 4, 6)",
+                    dayStartUtc.AddMinutes(30 * i));
+
+            string[] body = Body(Run(db, 7), "Energy");
+
+            // 24 h at 2 A, 230 V and power factor 0.5 is 5.52 kWh.
+            Assert.Equal(new[]
+            {
+                Row("DateTime ", "Main board Channel 1kWh Consumption (kWh)", "Main board Channel 2kWh Consumption (kWh)", "Main board Channel 3kWh Consumption (kWh)", "Main board Total kWhkWh Consumption (kWh)"),
+                Row(TimeZoneInfo.ConvertTimeFromUtc(dayStartUtc, TimeZoneInfo.FindSystemTimeZoneById(Zone)), 5.52, 11.04, 16.56, 33.12),
+                Row("Minimum", "5.52", "11.04", "16.56", "33.12"),
+                Row("Maximum", "5.52", "11.04", "16.56", "33.12"),
+                Row("Average", "5.52", "11.04", "16.56", "33.12"),
+            }, body);
+        }
+
+        [Fact]
+        public void MinMaxReportGivesMinMaxAndAverageOfEachQuarterHour()
+        {
+            string db = NewReport(9, "Min Max CSV Report", "Freezer min max", forSite: false);
+            AddTemperatureHumiditySensor(db);
+            ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES " +
+                "(200, '2024-01-10T06:00:00', 20, 50), (200, '2024-01-10T06:05:00', 25, 52), (200, '2024-01-10T06:10:00', 30, 54), (200, '2024-01-10T06:20:00', 10, NULL)");
+
+            string[] lines = Run(db, 9);
+            Assert.Equal(Row("Report Period", Local(Start) + " to " + Local(End)), lines[4]);
+            string[] body = Body(lines, "Freezer min max");
+
+            TimeZoneInfo zone = TimeZoneInfo.FindSystemTimeZoneById(Zone);
+            Assert.Equal(new[]
+            {
+                Row("DateTime", "Freezer Ch 1 (F) Min", "Freezer Ch 1 (F) Max", "Freezer Ch 1 (F) Avg", "Freezer Ch 2 (%RH) Min", "Freezer Ch 2 (%RH) Max", "Freezer Ch 2 (%RH) Avg"),
+                Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 0, 0), zone), 68f.ToString("f1"), 86f.ToString("f1"), 77f.ToString("f1"), 50f.ToString("f1"), 54f.ToString("f1"), 52f.ToString("f1")),
+                Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 15, 0), zone), 50f.ToString("f1"), 50f.ToString("f1"), 50f.ToString("f1"), "-", "-", "-"),
+            }, body.Take(3));
+        }
     }
 }

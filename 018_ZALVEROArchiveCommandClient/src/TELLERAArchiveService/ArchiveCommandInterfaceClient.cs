@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 
 namespace ZALVERO.ArchiveCommandClient.TELLERAArchiveService
 {
@@ -86,6 +87,9 @@ namespace ZALVERO.ArchiveCommandClient.TELLERAArchiveService
     /// There is no application configuration file, so the binding is made here, the same as the
     /// service's: TCP without security (it carries the session the service's login needs) and
     /// about 20 MB for messages. The configuration name is kept for callers and not read.
+    /// The contract flows no transactions; Mono's TCP binding adds a transaction-flow element
+    /// anyway, whose channel factory leaves a transaction of its own as the ambient one on the
+    /// opening thread (every later SqlConnection there tries to enlist in it), so it is left out.
     /// </summary>
     public class ArchiveCommandInterfaceClient : ClientBase<IArchiveCommandInterface>, IArchiveCommandInterface
     {
@@ -94,14 +98,16 @@ namespace ZALVERO.ArchiveCommandClient.TELLERAArchiveService
         {
         }
 
-        private static NetTcpBinding CreateBinding()
+        private static Binding CreateBinding()
         {
             var binding = new NetTcpBinding(SecurityMode.None);
             binding.MaxReceivedMessageSize = 20000000;
             binding.MaxBufferPoolSize = 20000000;
             binding.ReaderQuotas.MaxArrayLength = 20000000;
             binding.ReaderQuotas.MaxStringContentLength = 20000000;
-            return binding;
+            var elements = binding.CreateBindingElements();
+            elements.Remove(elements.Find<TransactionFlowBindingElement>());
+            return new CustomBinding(elements);
         }
 
         public Result Archive(string sName, bool bWait) { return Channel.Archive(sName, bWait); }

@@ -1,0 +1,486 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TELLERAConfig;
+using Xunit;
+
+namespace ProductTests
+{
+    /// <summary>
+    /// Runs 007's windows on their own STA thread. While the code runs, a WinForms timer on that
+    /// thread hands every modal window that opens (dialogs and message boxes) to the test, which
+    /// fills it and answers it.
+    /// </summary>
+    internal sealed class ConfigUi
+    {
+        public readonly List<string> Seen = new List<string>();
+        private readonly Func<Form, DialogResult?> answer;
+
+        public ConfigUi(Func<Form, DialogResult?> answer = null)
+        {
+            this.answer = answer ?? (f => DialogResult.OK);
+        }
+
+        public void Run(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var handled = new HashSet<Form>();
+                var timer = new System.Windows.Forms.Timer { Interval = 150 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (!f.Modal || handled.Contains(f))
+                            continue;
+                        handled.Add(f);
+                        Seen.Add(f.GetType().Name + "|" + f.Text + "|" + string.Join("|", AllText(f)));
+                        DialogResult? r = answer(f);
+                        if (r.HasValue)
+                            f.DialogResult = r.Value;
+                    }
+                };
+                timer.Start();
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                finally { timer.Stop(); timer.Dispose(); }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "UI thread did not finish; windows seen: " + string.Join(" / ", Seen));
+            if (error != null)
+                throw new Exception("UI thread failed; windows seen: " + string.Join(" / ", Seen), error);
+        }
+
+        public static IEnumerable<string> AllText(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (!string.IsNullOrEmpty(child.Text))
+                    yield return child.Text;
+                foreach (string s in AllText(child))
+                    yield return s;
+            }
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == name && x.GetParameters().Length == args.Length &&
+                            x.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(b => b));
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, form, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>The database of one test on the SQL Server stand-in, with small helpers.</summary>
+    internal sealed class ConfigDb
+    {
+        public readonly string Connection;
+        public readonly SqlConnectionStringBuilder Builder;
+
+        public ConfigDb(string connection)
+        {
+            Connection = connection;
+            Builder = new SqlConnectionStringBuilder(Connection);
+            Scalar("SELECT 1");
+        }
+
+        public object Scalar(string sql, params object[] args)
+        {
+            using (var c = new SqlConnection(Connection))
+            using (var cmd = new SqlCommand(sql, c))
+            {
+                for (int i = 0; i < args.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+                c.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public int Count(string table, string where = "1 = 1", params object[] args)
+        {
+            return Convert.ToInt32(Scalar("SELECT COUNT(*) FROM dbo." + table + " WHERE " + where, args));
+        }
+
+        public int Insert(string sql, params object[] args)
+        {
+            return Convert.ToInt32(Scalar(sql + "; SELECT CAST(scope_identity() AS int)", args));
+        }
+    }
+
+    /// <summary>
+    /// Runs a test body in an AppDomain named after the program, as its log and data paths are
+    /// made from that name.
+    /// </summary>
+    public sealed class ConfigDomain : MarshalByRefObject
+    {
+        public string Run(string method, string connection)
+        {
+            try
+            {
+                typeof(TELLERAConfigTests).GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new ConfigDb(connection) });
+                return null;
+            }
+            catch (TargetInvocationException e)
+            {
+                return e.InnerException.ToString();
+            }
+        }
+
+        public static void InProgram(string method, string connection = null)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory };
+            AppDomain domain = AppDomain.CreateDomain("TELLERAConfig.exe", null, setup);
+            try
+            {
+                var runner = (ConfigDomain)domain.CreateInstanceAndUnwrap(typeof(ConfigDomain).Assembly.FullName, typeof(ConfigDomain).FullName);
+                string error = runner.Run(method, connection ?? TestDatabase.NewDatabase());
+                Assert.True(error == null, error);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
+    public class TELLERAConfigTests
+    {
+        /// <summary>Opens the main window and connects it to the database, as its Databases button does.</summary>
+        private static CDialogWebLoggerConfig OpenConnected(ConfigDb db)
+        {
+            var form = new CDialogWebLoggerConfig();
+            form.Show();
+            ConfigUi.Get<ComboBox>(form, "comboBoxSQLServer").Text = db.Builder.DataSource;
+            ConfigUi.Get<ComboBox>(form, "comboBoxDatabase").Text = db.Builder.InitialCatalog;
+            ConfigUi.Click(form, "btnDbConnect_Click");
+            return form;
+        }
+
+        /// <summary>Fills the SQL login dialog the Databases button opens for a server on another machine.</summary>
+        private static DialogResult? LoginAnswer(ConfigDb db, Form f)
+        {
+            if (f is CDialogLoginDetails)
+            {
+                ConfigUi.Get<TextBox>(f, "textBoxUsername").Text = db.Builder.UserID;
+                ConfigUi.Get<TextBox>(f, "textBoxPassword").Text = db.Builder.Password;
+                ConfigUi.Get<TextBox>(f, "textBoxConfirmPss").Text = db.Builder.Password;
+                return DialogResult.OK;
+            }
+            return null;
+        }
+
+        /// <summary>Presses Open on a file dialog (its file name is set before it opens).</summary>
+        private static DialogResult? FileDialogOpen(Form f)
+        {
+            if (f.GetType().Name != "DialogForm")
+                return null;
+            Button open = Descendants(f).OfType<Button>().First(b => b.Text == "Open");
+            f.BeginInvoke(new Action(() => open.PerformClick()));
+            return (DialogResult?)null;
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in Descendants(child))
+                    yield return d;
+            }
+        }
+
+        [Fact]
+        public void MainWindow_OpensAndConnectsToDatabase()
+        {
+            ConfigDomain.InProgram(nameof(MainWindowConnects));
+        }
+
+        private static void MainWindowConnects(ConfigDb db)
+        {
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.OK);
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                string connection = ConfigUi.Get<string>(form, "dbConnection");
+                Assert.True(connection.Contains(db.Builder.InitialCatalog), "connection [" + connection + "]; seen " + string.Join(" / ", ui.Seen));
+                Assert.True(ConfigUi.Get<Button>(form, "buttonSensorModel").Enabled, "sensor model button; seen " + string.Join(" / ", ui.Seen));
+                Assert.True(ConfigUi.Get<ToolStripMenuItem>(form, "hWServicesToolStripMenuItem").Enabled);
+                form.Close();
+            });
+            Assert.Contains(ui.Seen, s => s.StartsWith("CDialogLoginDetails"));
+        }
+
+        [Fact]
+        public void HardwareServices_AddAndEditStoreTheServiceRow()
+        {
+            ConfigDomain.InProgram(nameof(HardwareServicesAddEdit));
+        }
+
+        private static void HardwareServicesAddEdit(ConfigDb db)
+        {
+            int loggerId = db.Insert("INSERT INTO dbo.dbloggerservice (dbLoggerPortName, dbLoggerPortNo) VALUES ('Service Port', 4000)");
+            string name = "GPRS main";
+            var ui = new ConfigUi(f =>
+            {
+                if (f is CDialogAddEditHWService)
+                {
+                    ConfigUi.Get<TextBox>(f, "textBoxName").Text = name;
+                    ConfigUi.Get<CheckBox>(f, "checkBoxAcceptLegacy").Checked = true;
+                    f.BeginInvoke(new Action(() => ConfigUi.Click(f, "buttonAddEdit_Click")));
+                    return null;
+                }
+                return DialogResult.OK;
+            });
+            ui.Run(() =>
+            {
+                var list = new CDialogHWservices(db.Connection);
+                list.Show();
+                ConfigUi.Click(list, "buttonNew_Click");
+                Assert.True(db.Count("hardwareservices", "hardwareServiceName = @p0 AND idDbLoggerService = @p1", "GPRS main", loggerId) == 1, db.Count("hardwareservices") + " rows; " + string.Join(" / ", ui.Seen));
+
+                name = "GPRS renamed";
+                ConfigUi.Click(list, "buttonEdit_Click");
+                Assert.Equal(1, db.Count("hardwareservices"));
+                Assert.Equal("GPRS renamed", db.Scalar("SELECT hardwareServiceName FROM dbo.hardwareservices"));
+                Assert.Equal(new[] { "GPRS renamed" }, ConfigUi.Get<ListBox>(list, "listBoxServices").Items.Cast<string>());
+                list.Close();
+            });
+        }
+
+        [Fact]
+        public void NewSite_StoresTheSiteOfTheCompany()
+        {
+            ConfigDomain.InProgram(nameof(NewSiteStores));
+        }
+
+        private static void NewSiteStores(ConfigDb db)
+        {
+            int company = db.Insert("INSERT INTO dbo.company (companyName) VALUES ('Acme')");
+            new ConfigUi().Run(() =>
+            {
+                var dlg = new CDialogNewSite(db.Connection);
+                dlg.Show();
+                ConfigUi.Get<TextBox>(dlg, "textBoxSiteName").Text = "North Store";
+                ConfigUi.Get<TextBox>(dlg, "textBoxPostcode").Text = "AB1 2CD";
+                ConfigUi.Get<ComboBox>(dlg, "comboBoxCompany").Text = "Acme";
+                ConfigUi.Get<ComboBox>(dlg, "comboBoxTimeZone").SelectedIndex = 0;
+                ConfigUi.Click(dlg, "buttonAccept_Click");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            });
+            Assert.Equal(1, db.Count("sites", "siteName = 'North Store' AND idCompany = @p0 AND postCode = 'AB1 2CD' AND timeZone IS NOT NULL", company));
+        }
+
+        [Fact]
+        public void CompanyDetails_StoresCompanySiteAndFirstGrid()
+        {
+            ConfigDomain.InProgram(nameof(CompanyDetailsStore));
+        }
+
+        private static void CompanyDetailsStore(ConfigDb db)
+        {
+            new ConfigUi().Run(() =>
+            {
+                var dlg = new CDialogCompanyDetails(db.Connection);
+                dlg.Show();
+                ConfigUi.Get<TextBox>(dlg, "textBoxCompany").Text = "O'Brien Labs";
+                ConfigUi.Get<TextBox>(dlg, "textBoxSiteName").Text = "Main Lab";
+                ConfigUi.Get<ComboBox>(dlg, "comboBoxTimeZone").SelectedIndex = 0;
+                ConfigUi.Click(dlg, "buttonAccept_Click");
+            });
+            object company = db.Scalar("SELECT idCompany FROM dbo.company WHERE companyName = 'O''Brien Labs'");
+            Assert.NotNull(company);
+            object site = db.Scalar("SELECT idSites FROM dbo.sites WHERE siteName = 'Main Lab' AND idCompany = @p0", company);
+            Assert.NotNull(site);
+            Assert.Equal(1, db.Count("grid", "gridName = 'Zone1' AND grid_idSites = @p0", site));
+        }
+
+        [Fact]
+        public void NewSRGroup_StoresTheGroupAndItsControlDevice()
+        {
+            ConfigDomain.InProgram(nameof(NewSRGroupStores));
+        }
+
+        private static void NewSRGroupStores(ConfigDb db)
+        {
+            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            db.Insert("INSERT INTO dbo.hardwareservices (hardwareServiceName, acceptLegacy) VALUES ('CR2 service', 0)");
+            new ConfigUi().Run(() =>
+            {
+                var dlg = new CDialogNewSRGroup(db.Connection, ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, 3, "123456");
+                dlg.Show();
+                ConfigUi.Get<ComboBox>(dlg, "comboBoxSRGroup").Text = "Net 3";
+                ConfigUi.Click(dlg, "buttonAccept_Click");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal(site, dlg.SiteID);
+            });
+            object group = db.Scalar("SELECT idGroup FROM dbo.controlDeviceGroups WHERE groupName = 'Net 3'");
+            Assert.NotNull(group);
+            Assert.Equal(1, db.Count("controldevice", "idGroup = @p0 AND idSites = @p1 AND controlDeviceType = @p2 AND controlDeviceSerialNo = '123456' AND cdIpAddress = 'GPRS'",
+                group, site, (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2));
+        }
+
+        [Fact]
+        public void GprsGuidMenu_StoresTheGuidOfTheCompany()
+        {
+            ConfigDomain.InProgram(nameof(GprsGuidStores));
+        }
+
+        private static void GprsGuidStores(ConfigDb db)
+        {
+            db.Insert("INSERT INTO dbo.company (companyName) VALUES ('Acme')");
+            var guid = Guid.NewGuid();
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is CDialogGPRS_GUID)
+                {
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        ConfigUi.Get<TextBox>(f, "textBoxGUID").Text = "{" + guid.ToString().ToUpperInvariant() + "}";
+                        ConfigUi.Click(f, "buttonAccept_Click");
+                    }));
+                    return null;
+                }
+                return DialogResult.OK;
+            });
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                ConfigUi.Click(form, "gPRSGUIDToolStripMenuItem_Click");
+                form.Close();
+            });
+            Assert.Equal(guid.ToString(), db.Scalar("SELECT GPRSGuid FROM dbo.company WHERE companyName = 'Acme'"));
+        }
+
+        [Fact]
+        public void SensorModelsButton_LoadsTheModelsOfSensorDefs()
+        {
+            ConfigDomain.InProgram(nameof(SensorModelsLoad));
+        }
+
+        private static void SensorModelsLoad(ConfigDb db)
+        {
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.OK);
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                ConfigUi.Click(form, "buttonSensorModel_Click");
+                form.Close();
+            });
+            // SensorDefs.XML (050) defines type 2 as temperature and humidity on two channels.
+            Assert.True(db.Count("sensortype") >= 7, string.Join(" / ", ui.Seen));
+            Assert.Equal("Temperature and Humidity", db.Scalar("SELECT SensorTypeDescription FROM dbo.sensortype WHERE idSensorType = 2"));
+            Assert.Equal(2, db.Count("sensortypeproperties", "sensorType_idSensorType = 2"));
+            Assert.True(db.Count("sensormodel", "SensorType_idSensorType = 2") >= 1);
+        }
+
+        [Fact]
+        public void RL8Update_ImportsSensorListDataAndAuditFiles()
+        {
+            ConfigDomain.InProgram(nameof(RL8UpdateImports));
+        }
+
+        private static void RL8UpdateImports(ConfigDb db)
+        {
+            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
+            db.Insert("INSERT INTO dbo.controldevice (controlDeviceName, controlDeviceType, cdIpAddress, idGroup, idSites) VALUES ('CR2', @p0, 'GPRS', @p1, @p2)",
+                (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, group, site);
+            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+            int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
+            db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
+            db.Insert("INSERT INTO dbo.advancealarmproperties (sensorSerialNo, elapsedTimeEnable) VALUES (@p0, 1)", sensor);
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Data"));
+            Directory.CreateDirectory(Path.Combine(root, "Audit"));
+            // RadioLog ID 30012: network 3, point 12; type 2 (temperature and humidity), two channels.
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(sensorList, "PrimarySite,North Store\n30012," + sensor + ",2,2,SN1,Room 1\n");
+            File.WriteAllText(Path.Combine(root, "Data", "ROOM_12.XML"),
+                "<RLData><Name>Room 1</Name><IdNumber>30012</IdNumber><SensorSortCode>2</SensorSortCode><DataPoints>" +
+                "<P><T>2024-03-01T10:00:00</T><F>$00</F><D0>21.5</D0><D1>45</D1></P>" +
+                "<P><T>2024-03-01T10:15:00</T><F>$80</F><D0>99</D0><D1>99</D1></P>" +
+                "<P><T>2024-03-01T10:30:00</T><F>$00</F><D0>22</D0><D1>NaN</D1></P>" +
+                "<P><T>2024-03-01T11:00:00</T><F>$00</F><D0>22.5</D0><D1>47</D1></P>" +
+                "</DataPoints></RLData>");
+            File.WriteAllText(Path.Combine(root, "Audit", "10001AL.CSV"),
+                "2024-03-01 10:20:00,Room 1,Logger,Run,,,,\r\n" +
+                "Alarm raised at 10:30,\r\n" +
+                "2024-03-01 10:30:00,Room 1,Battery,Battery,2024-03-01 10:35:00,Jane,,\r\n");
+
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is DialogImportDateRange)
+                {
+                    ConfigUi.Get<CheckBox>(f, "checkBoxAllData").Checked = true;
+                    return DialogResult.OK;
+                }
+                if (f.GetType().Name.Contains("MessageBox"))
+                    return DialogResult.Yes;
+                if (f.GetType().Name == "DialogForm")
+                    return FileDialogOpen(f);
+                return DialogResult.OK;
+            });
+            CDialogWebLoggerConfig form = null;
+            try
+            {
+                ui.Run(() =>
+                {
+                    form = OpenConnected(db);
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRLDataImport_Click");
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            string seen = string.Join(" / ", ui.Seen);
+            // The flagged point is left out; a NaN channel is left out of its row.
+            Assert.True(db.Count("sensordata", "Sensor_sensorSerialNo = @p0", sensor) == 3, seen);
+            Assert.Equal(12, Convert.ToInt32(db.Scalar("SELECT physical_id FROM dbo.sensordata WHERE captureTime = '2024-03-01T10:00:00'")));
+            Assert.Equal(21.5, Convert.ToDouble(db.Scalar("SELECT channel1_Data FROM dbo.sensordata WHERE captureTime = '2024-03-01T10:00:00'")), 3);
+            Assert.Equal(DBNull.Value, db.Scalar("SELECT channel2_Data FROM dbo.sensordata WHERE captureTime = '2024-03-01T10:30:00'"));
+            Assert.True(db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Run, site) == 1, seen);
+            Assert.True(db.Count("alarmlog", "sensorSerialNo = @p0 AND alarmType = @p1 AND alarmAcknowledgedBy = 'Jane'",
+                sensor, (int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.BatteryWarn) == 1, seen);
+        }
+    }
+}
