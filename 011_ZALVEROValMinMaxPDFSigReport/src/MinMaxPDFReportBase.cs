@@ -15,7 +15,7 @@ namespace ZALVERO.ValMinMaxPDFSigReport
     /// Shared body of both min/max PDF reports; subclasses differ only in whether the signature,
     /// approval and comment boxes are shown.
     /// </summary>
-    public abstract class MinMaxPDFReportBase : CTelerikReport
+    public abstract class MinMaxPDFReportBase : CTelerikReport, IReportInterface
     {
         /// <summary>
         /// Select tail that floors each row's earliest capture time to its 15-minute slot, e.g.

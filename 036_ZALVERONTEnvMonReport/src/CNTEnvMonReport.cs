@@ -21,7 +21,7 @@ namespace ZALVERO.NTEnvMonReport
 {
     [Export(typeof(IReportInterface))]
     [ExportMetadata("ReportName", "NT Environment Monitoring Report")]
-    public class CNTEnvMonReport : CTelerikReport
+    public class CNTEnvMonReport : CTelerikReport, IReportInterface
     {
         public const double LO_LMT_TEMP = 5.0;
         public const double HI_LMT_TEMP = 22.0;

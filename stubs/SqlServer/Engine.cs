@@ -1208,7 +1208,12 @@ namespace SqlServerStandIn
                 Backup(toks);
                 return;
             }
-            if (verb == "RESTORE" || verb == "DBCC")
+            if (verb == "WAITFOR" && toks.Count > 2 && toks[1].Is("DELAY"))
+            {
+                System.Threading.Thread.Sleep(SqlType.ToDateTime(Eval(toks.GetRange(2, toks.Count - 2))).TimeOfDay);
+                return;
+            }
+            if (verb == "RESTORE" || verb == "DBCC" || verb == "WAITFOR")
                 throw new TsqlException(40000, verb + " is not supported by this server.");
             if (verb == "TRUNCATE")
             {

@@ -34,7 +34,7 @@ namespace SqlServerStandIn
         {
             "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END", "WHILE", "RETURN", "EXEC", "EXECUTE",
             "PRINT", "RAISERROR", "THROW", "CREATE", "DROP", "ALTER", "TRUNCATE", "COMMIT", "ROLLBACK", "SAVE", "USE", "MERGE", "BREAK",
-            "CONTINUE", "GOTO", "WITH", "GRANT", "DENY", "REVOKE", "BACKUP", "RESTORE", "DBCC",
+            "CONTINUE", "GOTO", "WITH", "GRANT", "DENY", "REVOKE", "BACKUP", "RESTORE", "DBCC", "WAITFOR",
         };
 
         public Parser(List<Tok> toks)
@@ -274,7 +274,7 @@ namespace SqlServerStandIn
                         }
                         return new DdlStmt { Toks = ReadUntilStatementStart(first: true) };
                     }
-                case "DROP": case "TRUNCATE": case "GRANT": case "DENY": case "REVOKE": case "BACKUP": case "RESTORE": case "DBCC":
+                case "DROP": case "TRUNCATE": case "GRANT": case "DENY": case "REVOKE": case "BACKUP": case "RESTORE": case "DBCC": case "WAITFOR":
                     return new DdlStmt { Toks = ReadUntilStatementStart(first: true) };
                 case "GOTO":
                     throw new TsqlException(40000, "GOTO is not supported by this server.");

@@ -1125,7 +1125,9 @@ namespace SqlServerStandIn
             var types = operands.Select(Infer).ToList();
             if (concat || types.Any(x => x != null && x.IsText)) return SqlType.NVarChar;
             if (types.Any(x => x != null && x.IsDateLike)) return SqlType.DateTime;
-            if (types.Any(x => x != null && (x.Kind == Kind.Float || x.Kind == Kind.Real))) return SqlType.Float;
+            if (types.Any(x => x != null && x.Kind == Kind.Float)) return SqlType.Float;
+            // real with real (or with integers) stays real, as on SQL Server
+            if (types.Any(x => x != null && x.Kind == Kind.Real)) return new SqlType(Kind.Real);
             var dec = types.FirstOrDefault(x => x != null && (x.Kind == Kind.Decimal || x.Kind == Kind.Money));
             if (dec != null) return dec;
             if (types.Any(x => x != null && x.Kind == Kind.BigInt)) return SqlType.BigInt;

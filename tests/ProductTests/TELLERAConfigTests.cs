@@ -482,5 +482,134 @@ namespace ProductTests
             Assert.True(db.Count("alarmlog", "sensorSerialNo = @p0 AND alarmType = @p1 AND alarmAcknowledgedBy = 'Jane'",
                 sensor, (int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.BatteryWarn) == 1, seen);
         }
+
+        [Fact]
+        public void LicenceMenu_StopsAtTheHiddenLicenceStringsAndStoresNoLicence()
+        {
+            ConfigDomain.InProgram(nameof(LicenceRefused));
+        }
+
+        /// <summary>
+        /// Activate Online opens 029's activation dialog, whose texts are among the hidden strings
+        /// (StringResolver): the job ends there, the window is enabled again and nothing is stored.
+        /// </summary>
+        private static void LicenceRefused(ConfigDb db)
+        {
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.Cancel);
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                var error = Assert.Throws<System.Resources.MissingManifestResourceException>(() => ConfigUi.Click(form, "activateOnlineToolStripMenuItem_Click"));
+                Assert.Contains("StringResolver", error.Message);
+                Assert.True(ConfigUi.Get<ToolStripMenuItem>(form, "licenceToolStripMenuItem").Enabled);
+                Assert.True(ConfigUi.Get<MenuStrip>(form, "menuStrip").Enabled);
+                form.Close();
+            });
+            Assert.Equal(0, db.Count("PPV"));
+        }
+
+        [Fact]
+        public void IniFile_ReadsSectionsAndTypedValuesWithDefaults()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "; RadioLog settings\r\n[SMSAlarm]\r\nRoundRobinMode=1\r\nAcknowledgeTimeout = 15\r\nacknowledgetimeout=99\r\n" +
+                    "SMSAlarmHeartbeatTime=08:30\r\nConfirmAcknowledge=no\r\nMaxRoundRobins=three\r\n[$SystemAlarms$]\r\nSysAlarmContacts=Jane, Bob\r\n[smsalarm]\r\nRadioBand=US\r\n");
+                var ini = new ZALVERO.IniFile.CIniFile(file);
+                Assert.Equal(new[] { "SMSAlarm", "$SystemAlarms$" }, ini.SectionNames());
+                Assert.True(ini.ReadValue("smsalarm", "RoundRobinMode", false));
+                Assert.Equal(15, ini.ReadValue("SMSAlarm", "AcknowledgeTimeout", 0));
+                Assert.Equal(3, ini.ReadValue("SMSAlarm", "MaxRoundRobins", 3));
+                Assert.False(ini.ReadValue("SMSAlarm", "ConfirmAcknowledge", true));
+                Assert.Equal(new TimeSpan(8, 30, 0), ini.ReadValue("SMSAlarm", "SMSAlarmHeartbeatTime", TimeSpan.MinValue));
+                Assert.Equal(TimeSpan.MinValue, ini.ReadValue("EAlarm", "EAlarmHeartbeatTime", TimeSpan.MinValue));
+                Assert.Equal("US", ini.IReadValue("SMSAlarm", "RadioBand", "EU"));
+                Assert.Equal("EU", ini.IReadValue("EAlarm", "RadioBand", "EU"));
+                Assert.Equal(string.Empty, ini.ReadValue("EAlarm", "MailServer"));
+                Assert.Equal("Jane, Bob", ini.ReadValue("$SystemAlarms$", "SysAlarmContacts"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Throws<FileNotFoundException>(() => new ZALVERO.IniFile.CIniFile(file));
+        }
+
+        [Fact]
+        public void AddressBook_LoadsContactsWithTheirActiveDays()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "[Jane]\r\nPhone=+441234567\r\nEmail=jane@example.org\r\nMonday=08:00-17:30\r\nTuesday=late\r\n[Bob]\r\nPhone=555\r\n");
+                CRLAddressBook book = CRLAddressBook.Load(file);
+                Assert.Equal(new[] { "Jane", "Bob" }, book.Keys.ToArray());
+                CRLContact jane = book["Jane"];
+                Assert.Equal("+441234567", jane.PhoneNumber);
+                Assert.Equal("jane@example.org", jane.EmailAddress);
+                Assert.Equal(new[] { DayOfWeek.Monday }, jane.Keys.ToArray());
+                Assert.Equal(new TimeSpan(17, 30, 0), jane[DayOfWeek.Monday].End);
+                Assert.Equal(-1, jane.iUserID);
+                Assert.Empty(book["Bob"]);
+                Assert.Equal(string.Empty, book["Bob"].EmailAddress);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AlarmGroups_ImportMatchesSensorsAndAlarmCodes()
+        {
+            ConfigDomain.InProgram(nameof(AlarmGroupsImport));
+        }
+
+        private static void AlarmGroupsImport(ConfigDb db)
+        {
+            int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
+            int onNet = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId) VALUES ('Room 1', 12, @p0)", group);
+            db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId) VALUES ('Room 2', 13, @p0)", group + 1);
+            int unlinked = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, HardwareSerialNo) VALUES ('Fridge', 0, 'SN9')");
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "[1]\r\nTitle=Night\r\nContacts=Jane, Bob\r\nSensors=30012,30013,40012,x\r\nAlarms=A,C,E,Z\r\n" +
+                "[2]\r\nTitle=Night\r\nContacts=Ann\r\nSensors=30012\r\nAlarms=B\r\n[$SystemAlarms$]\r\nSysAlarmContacts=Jane\r\n" +
+                "[3]\r\nTitle=Fridges\r\nContacts=Ann\r\nSensors=50001\r\nAlarms=D,F,G,H\r\n");
+            try
+            {
+                var form = new CDialogWebLoggerConfig();
+                ConfigUi.Set(form, "dbConnection", db.Connection);
+                var list = new CSensorList();
+                list.Add(30012, new CSensorDesc { dbSensorID = onNet, name = "Room 1" });
+                list.Add(50001, new CSensorDesc { dbSensorID = unlinked, name = "Fridge", serialNumber = "SN9" });
+                ConfigUi.Set(form, "SensorList", list);
+
+                // A network device finds sensors by point ID within the network's device group.
+                var nets = new CRLogNetToControlDevice(ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.MS1000);
+                nets.Add(3, new CONTROLDEVICEGROUP { iSRGroupID = group });
+                ConfigUi.Set(form, "RLogNetToControlDevice", nets);
+                var groups = (CAlarmGroups)ConfigUi.Call(form, "ReadAlarmGroups", file, true);
+                Assert.Equal(new[] { "Night", "Fridges" }, groups.Keys.ToArray());
+                Assert.Equal(new[] { onNet }, groups["Night"].SensorDBSNs.ToArray());
+                Assert.Equal(new[] { ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.SHIFTLIMIT, ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.CRITICALLIMIT,
+                    ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.LOWBATTERY }, groups["Night"].AlarmTypes.ToArray());
+                Assert.Equal(new Dictionary<string, int> { { "Jane", 1 }, { "Bob", 2 } }, groups["Night"].Contacts);
+                Assert.Empty(groups["Fridges"].SensorDBSNs);
+
+                // Without a network device, sensors are found by serial number and name.
+                ConfigUi.Set(form, "RLogNetToControlDevice", new CRLogNetToControlDevice(ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.UNSPECIFIED));
+                groups = (CAlarmGroups)ConfigUi.Call(form, "ReadAlarmGroups", file, false);
+                Assert.Equal(new[] { unlinked }, groups["Fridges"].SensorDBSNs.ToArray());
+                Assert.Equal(-1, groups["Fridges"].Contacts["Ann"]);
+                Assert.Equal(new[] { (int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.Elapsed, (int)ZALVERO.WebLogDatabaseTypes.DBAlarmlogAlarmType.Digital, 21, 22 },
+                    groups["Fridges"].AlarmTypes.Select(t => (int)t).ToArray());
+                form.Dispose();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
