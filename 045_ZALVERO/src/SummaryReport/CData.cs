@@ -385,23 +385,13 @@ namespace ZALVERO.SummaryReport
                                     cmd4.Parameters.Add("@startTime", SqlDbType.DateTime2).Value = dtStart;
                                     cmd4.Parameters.Add("@endTime", SqlDbType.DateTime2).Value = dtEnd;
                                     // The stored procedure receives the alarm and range limits as
-                                    // stored, before unit conversion. The conversion below only
-                                    // changes the values shown, so this order must be kept.
+                                    // stored; GetDisplayValue converts them for display below.
                                     cmd4.Parameters.Add("@lowLevel", SqlDbType.Float).Value = lowAlarm != null ? (object)lowAlarm : DBNull.Value;
                                     cmd4.Parameters.Add("@highLevel", SqlDbType.Float).Value = highAlarm != null ? (object)highAlarm : DBNull.Value;
                                     cmd4.Parameters.Add("@lowRange", SqlDbType.Float).Value = lowRange != null ? (object)lowRange : DBNull.Value;
                                     cmd4.Parameters.Add("@highRange", SqlDbType.Float).Value = highRange != null ? (object)highRange : DBNull.Value;
                                     cmd4.Parameters.Add("@channel", SqlDbType.Int).Value = channel;
                                     cmd4.Parameters.Add("@sensorSerialNo", SqlDbType.Int).Value = iSensorDBSN;
-
-                                    if (highAlarm != null)
-                                        highAlarm = CReport.UnitConversion(highAlarm.Value, chParams);
-                                    if (lowAlarm != null)
-                                        lowAlarm = CReport.UnitConversion(lowAlarm.Value, chParams);
-                                    if (highRange != null)
-                                        highRange = CReport.UnitConversion(highRange.Value, chParams);
-                                    if (lowRange != null)
-                                        lowRange = CReport.UnitConversion(lowRange.Value, chParams);
 
                                     using (SqlDataReader reader = cmd4.ExecuteReader())
                                     {
