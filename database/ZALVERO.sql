@@ -616,11 +616,11 @@ CREATE TABLE dbo.notificationGroup (
     emailSubject nvarchar(256) NULL,
     groupType int NOT NULL DEFAULT (3),
     emailTypeGroup bit NOT NULL DEFAULT (1),
-    acknowledgeTimeout int NULL,
+    acknowledgeTimeout time NULL,
     resetOnAck bit NOT NULL DEFAULT (0),
     confirmAcknowledge bit NOT NULL DEFAULT (0),
     roundRobinEnable bit NOT NULL DEFAULT (0),
-    roundRobinTimeout int NULL,
+    roundRobinTimeout time NULL,
     idSite int NULL,
     CONSTRAINT PK_notificationGroup PRIMARY KEY CLUSTERED (idNotificationGroup)
 )
@@ -725,7 +725,7 @@ GO
 
 -- 047/025/020/021: sensors' hardware serials, inputs and control device group; the devices' types;
 -- the site's alarm switch; readings' physical id and control channels
-ALTER TABLE dbo.sensor ADD HardwareSerialNo nvarchar(50) NULL, digital bit NOT NULL DEFAULT (0), sensorOutOfService bit NOT NULL DEFAULT (0), calibrationMode int NULL, inputType int NOT NULL DEFAULT (0), controlDeviceGroupId int NULL, physical_ID int NULL, deleted bit NOT NULL DEFAULT (0)
+ALTER TABLE dbo.sensor ADD HardwareSerialNo nvarchar(50) NULL, digital int NOT NULL DEFAULT (0), sensorOutOfService bit NOT NULL DEFAULT (0), calibrationMode bit NOT NULL DEFAULT (0), inputType int NOT NULL DEFAULT (0), controlDeviceGroupId int NULL, physical_ID int NULL, deleted bit NOT NULL DEFAULT (0)
 GO
 
 ALTER TABLE dbo.controldevice ADD controlDeviceType int NULL, idGroup int NULL, cdListeningPortNo int NULL
@@ -791,7 +791,7 @@ CREATE TABLE dbo.spikeFilterLimits (
     idSensorProperties int NOT NULL,
     filterOn bit NOT NULL DEFAULT (0),
     delta real NULL,
-    recovery int NULL,
+    recovery real NULL,
     CONSTRAINT PK_spikeFilterLimits PRIMARY KEY CLUSTERED (idSpikeFilterLimits)
 )
 GO
@@ -836,7 +836,7 @@ END
 GO
 
 -- 040 Calibration report: the sensors whose calibration falls due in the period
-ALTER TABLE dbo.sensor ADD calibrationDueDate datetime NULL
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'calibrationDueDate' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD calibrationDueDate datetime NULL
 GO
 
 -- 007 TELLERAConfig: the columns and tables its dialogs, RadioLog imports and sensor models write
@@ -1139,5 +1139,83 @@ BEGIN
             WHERE RS.idReport = @reportID AND RS.sensorSerialNo IS NULL)
     GROUP BY AL.idAlarmLog, SN.sensorName, AL.alarmActivationDateTime, AL.alarmResetDateTime, AL.alarmType, AL.alarmAcknowledged, SP.propertyName
     ORDER BY AL.alarmActivationDateTime;
+END
+GO
+
+-- 025 Notion bases: the firmware versions a base reports; a transmitter's battery indicator; the
+-- MM7000 probe's bar code
+ALTER TABLE dbo.controldevice ADD versions nvarchar(100) NULL
+GO
+
+ALTER TABLE dbo.sensor ADD batteryIndicator int NULL, barCode nvarchar(50) NULL
+GO
+
+-- 038 System configuration report: user roles, user-group names, SMS group texts and the sensors'
+-- logging settings
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'calibrationTechnician' AND Object_ID = Object_ID(N'dbo.users')) ALTER TABLE dbo.users ADD calibrationTechnician bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'groupName' AND Object_ID = Object_ID(N'dbo.userGroups')) ALTER TABLE dbo.userGroups ADD groupName nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'personalGroup' AND Object_ID = Object_ID(N'dbo.userGroups')) ALTER TABLE dbo.userGroups ADD personalGroup bit NOT NULL DEFAULT (0)
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'smsTextDescription' AND Object_ID = Object_ID(N'dbo.notificationGroup')) ALTER TABLE dbo.notificationGroup ADD smsTextDescription nvarchar(400) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'location' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD location nvarchar(100) NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'loggingInterval' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD loggingInterval int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'sendInterval' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD sendInterval int NULL
+GO
+IF NOT EXISTS (SELECT * FROM sys.columns WHERE Name = N'units' AND Object_ID = Object_ID(N'dbo.sensor')) ALTER TABLE dbo.sensor ADD units nvarchar(50) NULL
+GO
+
+-- 025 SpikeFilter: noise spikes in a sensor's readings from @CaptureTime on and the two readings
+-- before it (a spike just before the new data is judged by the reading after it). A reading that
+-- jumps by more than LimitD<n> from the one before while the one after is back within LimitR<n>
+-- of it is a spike and takes the value before it. A channel whose limits are not sent is left
+-- alone. Returns the number of values replaced, or -n when LimitD<n> < LimitR<n>.
+CREATE PROCEDURE dbo.NoiseSpikeFilter
+    @SensorSerialNo int,
+    @CaptureTime datetime,
+    @LimitD1 real = NULL, @LimitR1 real = NULL,
+    @LimitD2 real = NULL, @LimitR2 real = NULL,
+    @LimitD3 real = NULL, @LimitR3 real = NULL,
+    @LimitD4 real = NULL, @LimitR4 real = NULL
+AS
+BEGIN
+    SET NOCOUNT ON;
+    IF @LimitD1 < @LimitR1 RETURN -1;
+    IF @LimitD2 < @LimitR2 RETURN -2;
+    IF @LimitD3 < @LimitR3 RETURN -3;
+    IF @LimitD4 < @LimitR4 RETURN -4;
+
+    DECLARE @filtered int = 0;
+    DECLARE @start datetime;
+    SELECT @start = MIN(captureTime) FROM (SELECT TOP 2 captureTime FROM dbo.sensordata
+        WHERE Sensor_sensorSerialNo = @SensorSerialNo AND captureTime < @CaptureTime ORDER BY captureTime DESC) B;
+
+    DECLARE @readings TABLE (n int IDENTITY(1,1), idSensorData int, c1 real, c2 real, c3 real, c4 real);
+    INSERT INTO @readings (idSensorData, c1, c2, c3, c4)
+        SELECT idSensorData, channel1_Data, channel2_Data, channel3_Data, channel4_Data FROM dbo.sensordata
+        WHERE Sensor_sensorSerialNo = @SensorSerialNo AND captureTime >= ISNULL(@start, @CaptureTime)
+        ORDER BY captureTime;
+
+    UPDATE SD SET channel1_Data = P.c1 FROM dbo.sensordata SD
+        JOIN @readings R ON R.idSensorData = SD.idSensorData JOIN @readings P ON P.n = R.n - 1 JOIN @readings N ON N.n = R.n + 1
+        WHERE ABS(R.c1 - P.c1) > @LimitD1 AND ABS(N.c1 - P.c1) <= @LimitR1;
+    SET @filtered = @filtered + @@ROWCOUNT;
+    UPDATE SD SET channel2_Data = P.c2 FROM dbo.sensordata SD
+        JOIN @readings R ON R.idSensorData = SD.idSensorData JOIN @readings P ON P.n = R.n - 1 JOIN @readings N ON N.n = R.n + 1
+        WHERE ABS(R.c2 - P.c2) > @LimitD2 AND ABS(N.c2 - P.c2) <= @LimitR2;
+    SET @filtered = @filtered + @@ROWCOUNT;
+    UPDATE SD SET channel3_Data = P.c3 FROM dbo.sensordata SD
+        JOIN @readings R ON R.idSensorData = SD.idSensorData JOIN @readings P ON P.n = R.n - 1 JOIN @readings N ON N.n = R.n + 1
+        WHERE ABS(R.c3 - P.c3) > @LimitD3 AND ABS(N.c3 - P.c3) <= @LimitR3;
+    SET @filtered = @filtered + @@ROWCOUNT;
+    UPDATE SD SET channel4_Data = P.c4 FROM dbo.sensordata SD
+        JOIN @readings R ON R.idSensorData = SD.idSensorData JOIN @readings P ON P.n = R.n - 1 JOIN @readings N ON N.n = R.n + 1
+        WHERE ABS(R.c4 - P.c4) > @LimitD4 AND ABS(N.c4 - P.c4) <= @LimitR4;
+    SET @filtered = @filtered + @@ROWCOUNT;
+    RETURN @filtered;
 END
 GO

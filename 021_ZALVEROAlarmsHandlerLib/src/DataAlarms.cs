@@ -1050,7 +1050,8 @@ namespace ZALVERO.AlarmsHandlerLib
 
 						// Only the four level and range types can be reset from channel data.
 						// Rate-of-change and status alarms are left to other paths.
-						foreach (DBAlarmlogAlarmType alarmType in Enum.GetValues(typeof(DBAlarmlogAlarmType)))
+						// Once per type: the enum gives some values several names.
+						foreach (DBAlarmlogAlarmType alarmType in Enum.GetValues(typeof(DBAlarmlogAlarmType)).Cast<DBAlarmlogAlarmType>().Distinct())
 						{
 							if ((alarmType == DBAlarmlogAlarmType.AlarmHighLevel) || (alarmType == DBAlarmlogAlarmType.AlarmLowLevel)
 								|| (alarmType == DBAlarmlogAlarmType.AlarmHighRange) || (alarmType == DBAlarmlogAlarmType.AlarmLowRange))
@@ -1204,7 +1205,8 @@ namespace ZALVERO.AlarmsHandlerLib
 							chargerAlarmAdapter.Fill(webLogger.alarm);
 						}
 
-						foreach (DBAlarmlogAlarmType alarmType in Enum.GetValues(typeof(DBAlarmlogAlarmType)))
+						// Once per type: the enum gives some values several names.
+						foreach (DBAlarmlogAlarmType alarmType in Enum.GetValues(typeof(DBAlarmlogAlarmType)).Cast<DBAlarmlogAlarmType>().Distinct())
 						{
 							//the Alarm attribute defines what can and cannot be done for reactivation of 
 							//State enabled alarms

@@ -5,6 +5,7 @@
 //
 // <folder>/<serial>/*.dat are the queued data files of a device (oldest first), cleared by name;
 // <folder>/<serial>/settings.bin is the settings block ReadSettings returns and WriteSettings replaces.
+// Each file served and cleared is logged on standard output ("GetData <serial> <file>", "ClearData <file>").
 using System;
 using System.IO;
 using System.Linq;
@@ -37,6 +38,7 @@ namespace DataRoutingStandIn
             if (file == null)
                 return null;
 
+            Console.WriteLine("GetData " + serial + " " + Path.Combine(serial, file.Name));
             return new DataFile
             {
                 Data = File.ReadAllBytes(file.FullName),
@@ -52,6 +54,7 @@ namespace DataRoutingStandIn
             if (!path.StartsWith(Path.GetFullPath(this.folder), StringComparison.Ordinal) || !File.Exists(path))
                 return false;
             File.Delete(path);
+            Console.WriteLine("ClearData " + filename);
             return true;
         }
 
@@ -91,6 +94,7 @@ namespace DataRoutingStandIn
             using (new DataRoutingService(new Uri(args[0]), args[1]))
             {
                 Console.WriteLine("Listening on " + args[0]);
+                Console.Out.Flush();
                 System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             }
         }

@@ -370,7 +370,43 @@ namespace SqlServerStandIn
                 return r;
             }
             r.Toks = RewriteList(t);
+            ConvertBitValues(r.Toks, r.Target);
             return r;
+        }
+
+        /// <summary>
+        /// INSERT ... (cols) VALUES (...): text or a parameter given for a bit column is stored as
+        /// 1/0, as SQL Server converts 'TRUE'/'FALSE' on insert (SQLite would keep the text).
+        /// </summary>
+        void ConvertBitValues(List<Tok> t, string table)
+        {
+            System.IO.File.AppendAllText("/tmp/sqldbg.txt", "DBG " + table + " | " + string.Join(" ", t.Select(x => x.Kind + ":" + x.Text)) + "\n");
+            int valuesAt = FindAtDepth0(t, 1, k => k.Is("VALUES"));
+            int open = FindAtDepth0(t, 1, k => k.IsOp("("));
+            if (valuesAt >= t.Count || open > valuesAt)
+                return;
+            var columns = Parser.SplitCommas(t.GetRange(open + 1, MatchParen(t, open) - open - 1));
+            var target = new List<string> { table };
+            for (int g = valuesAt + 1; g < t.Count && t[g].IsOp("("); )
+            {
+                int close = MatchParen(t, g);
+                var values = Parser.SplitCommas(t.GetRange(g + 1, close - g - 1));
+                var group = new List<Tok>();
+                for (int v = 0; v < values.Count; v++)
+                {
+                    if (v > 0) group.Add(Tok.Op(","));
+                    var value = values[v];
+                    if (v < columns.Count && columns[v].Count > 0 && value.Count == 1 && (value[0].Kind == TokKind.String || value[0].Kind == TokKind.Variable) &&
+                        ctx.ColumnType(columns[v][columns[v].Count - 1].Text, target)?.Kind == Kind.Bit)
+                        value = Call("tsql_convert", new List<Tok> { Tok.Str("bit") }, value);
+                    group.AddRange(value);
+                }
+                t.RemoveRange(g + 1, close - g - 1);
+                t.InsertRange(g + 1, group);
+                g = g + group.Count + 2;
+                if (g < t.Count && t[g].IsOp(","))
+                    g++;
+            }
         }
 
         /// <summary>OUTPUT inserted.x [INTO target] => RETURNING x (the engine copies the rows INTO).</summary>

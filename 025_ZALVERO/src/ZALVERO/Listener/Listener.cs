@@ -21,6 +21,8 @@ namespace ZALVERO.Listener
         internal Listener(IPEndPoint localEndPoint, AsyncCallback AcceptCallback)
         {
             socket = new Socket(localEndPoint.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            // IPv6 only, the .NET Framework default (Mono makes it dual-mode), so [::] can share the port with 0.0.0.0.
+            if (localEndPoint.AddressFamily == AddressFamily.InterNetworkV6) socket.SetSocketOption(SocketOptionLevel.IPv6, SocketOptionName.IPv6Only, true);
 
             socket.Bind(localEndPoint);
             // Allows up to 10 pending connections.
