@@ -380,10 +380,9 @@ namespace SqlServerStandIn
         /// </summary>
         void ConvertBitValues(List<Tok> t, string table)
         {
-            System.IO.File.AppendAllText("/tmp/sqldbg.txt", "DBG " + table + " | " + string.Join(" ", t.Select(x => x.Kind + ":" + x.Text)) + "\n");
             int valuesAt = FindAtDepth0(t, 1, k => k.Is("VALUES"));
-            int open = FindAtDepth0(t, 1, k => k.IsOp("("));
-            if (valuesAt >= t.Count || open > valuesAt)
+            int open = t.FindIndex(1, k => k.IsOp("("));
+            if (valuesAt >= t.Count || open < 0 || open > valuesAt)
                 return;
             var columns = Parser.SplitCommas(t.GetRange(open + 1, MatchParen(t, open) - open - 1));
             var target = new List<string> { table };

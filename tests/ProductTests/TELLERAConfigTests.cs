@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using TELLERAConfig;
 using Xunit;
 
@@ -92,7 +93,11 @@ namespace ProductTests
                 .First(x => x.Name == name && x.GetParameters().Length == args.Length &&
                             x.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(b => b));
             try { return m.Invoke(o, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
         }
 
         public static void Click(object form, string handler)
@@ -156,12 +161,16 @@ namespace ProductTests
             }
         }
 
-        public static void InProgram(string method, string connection = null)
+        /// <summary>The port of an archive service the test started, for 018's client settings in the program.</summary>
+        public const string ArchivePortKey = "ArchiveServicePort";
+
+        public static void InProgram(string method, string connection = null, int archivePort = 0)
         {
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory };
             AppDomain domain = AppDomain.CreateDomain("TELLERAConfig.exe", null, setup);
             try
             {
+                domain.SetData(ArchivePortKey, archivePort);
                 var runner = (ConfigDomain)domain.CreateInstanceAndUnwrap(typeof(ConfigDomain).Assembly.FullName, typeof(ConfigDomain).FullName);
                 string error = runner.Run(method, connection ?? TestDatabase.NewDatabase());
                 Assert.True(error == null, error);
@@ -173,6 +182,7 @@ namespace ProductTests
         }
     }
 
+    [Collection(ArchiveServiceProcess.Collection)]
     public class TELLERAConfigTests
     {
         /// <summary>Opens the main window and connects it to the database, as its Databases button does.</summary>
@@ -484,6 +494,129 @@ namespace ProductTests
         }
 
         [Fact]
+        public void RL8Import_ImportsDeviceGroupGridsCalibrationAlarmsAndAlertGroups()
+        {
+            ConfigDomain.InProgram(nameof(RL8ImportSetup));
+        }
+
+        /// <summary>
+        /// RL8 Import with a CR2 as control device: a device group for the sensor list's network,
+        /// the layout's grid with its sensor, the sensor's limits, calibration and alarms, then the
+        /// SMS and e-mail settings, groups and recipients of the RadioLog folder.
+        /// </summary>
+        private static void RL8ImportSetup(ConfigDb db)
+        {
+            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            db.Insert("INSERT INTO dbo.hardwareservices (hardwareServiceName, acceptLegacy) VALUES ('CR2 service', 0)");
+            // Sensors behind a device that is not connected are found by serial number and name.
+            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, idSensorType, HardwareSerialNo) VALUES ('Room 1', 0, 2, 'SN1')");
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8i_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Data"));
+            Directory.CreateDirectory(Path.Combine(root, "Layout"));
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(sensorList, "30012," + sensor + ",2,2,SN1,Room 1\n");
+            // Type 2: channel 0 thermistor, channel 1 humidity (SensorDefs.XML). The layout is saved
+            // indented, as RadioLog writes it.
+            Func<int, string, XElement> alarms = (channel, high) => new XElement("Channel" + channel,
+                new XElement("OutOfService", "false"), new XElement("AlarmEnable", "true"),
+                new XElement("Alarm", new XElement("High", high), new XElement("Low", "2")),
+                new XElement("Range", new XElement("High", "40"), new XElement("Low", "")), new XElement("AlarmOnDesired", "true"),
+                new XElement("OutOfRangeMinutes", "5"), new XElement("Delta", ""),
+                new XElement("DailyDisable", new XElement("Start", "0.25"), new XElement("End", "0.75")),
+                new XElement("DaysActive", "false,true,true,true,true,true,false"));
+            new XDocument(new XElement("Layout",
+                new XElement("GridDefinitions", new XElement("Grid", new XElement("Name", "Cold Room"), new XElement("Columns", "2"),
+                    new XElement("MSAlarmChannel", "0"), new XElement("ColumnTitle", "Temp,"))),
+                new XElement("SensorDefinitions", new XElement("Sensor",
+                    new XElement("Common", new XElement("IdNumber", "30012"), new XElement("Name", "Room 1"), new XElement("SensorSortCode", "2"),
+                        new XElement("SensorGridLine", "0"),
+                        new XElement("Channel0", new XElement("Limit", new XElement("High", "60"), new XElement("Low", "-20"))),
+                        new XElement("Channel1", new XElement("Limit", new XElement("High", "100"), new XElement("Low", "")))),
+                    new XElement("Specifications", new XElement("ElapsedMax", "45"), new XElement("AlarmReactivationTime", "30"),
+                        new XElement("AutoReset", "true"), alarms(0, "25"), alarms(1, "")),
+                    new XElement("Calibration",
+                        new XElement("Channel0", new XElement("OFFSET", "0.5"), new XElement("GAIN", "1k02")),
+                        new XElement("Channel1", new XElement("LOWRAW", "100"), new XElement("HIGHRAW", "")))))))
+                .Save(Path.Combine(root, "Layout", "Layout.xml"));
+            File.WriteAllText(Path.Combine(root, "dorvabex.ini"),
+                "[SMSAlarm]\r\nRadioBand=EU\r\nSMSAlarmHeartbeatTime=08:30\r\nAcknowledgeTimeout=15\r\nRoundRobinMode=1\r\nStart Up=1\r\n" +
+                "[EAlarm]\r\nMailServer=smtp.example.org\r\nSenderEmailAddress=alarms@example.org\r\nAlarmEmailTitle=RadioLog alarm\r\n");
+            File.WriteAllText(Path.Combine(root, "SMSAlarmAlarmGroups.txt"),
+                "[1]\r\nTitle=Night\r\nContacts=Jane,Bob\r\nSensors=30012\r\nAlarms=A,E\r\n[$SystemAlarms$]\r\nSysAlarmContacts=Jane\r\n");
+            File.WriteAllText(Path.Combine(root, "EAlarmAlarmGroups.txt"),
+                "[1]\r\nTitle=Day mail\r\nContacts=Bob\r\nSensors=30012\r\nAlarms=C\r\n");
+            File.WriteAllText(Path.Combine(root, "Data", "Abook.txt"),
+                "[Jane]\r\nPhone=+441234567\r\nEmail=jane@example.org\r\nMonday=08:00-17:30\r\n[Bob]\r\nPhone=555\r\nEmail=bob@example.org\r\n");
+
+            var messages = new List<string>();
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is CDialogControlDevice)
+                {
+                    ConfigUi.Get<ComboBox>(f, "comboBoxCtrlDev").SelectedItem = ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2;
+                    ConfigUi.Get<MaskedTextBox>(f, "maskedTextBoxCR2SN").Text = "1234-56789";
+                    return DialogResult.OK;
+                }
+                if (f is CDialogNewSRGroup)
+                {
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        ConfigUi.Get<ComboBox>(f, "comboBoxSRGroup").Text = "Net 3";
+                        ConfigUi.Click(f, "buttonAccept_Click");
+                    }));
+                    return null;
+                }
+                if (f.GetType().Name.Contains("MessageBox"))
+                {
+                    messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    return DialogResult.Yes;
+                }
+                if (f.GetType().Name == "DialogForm")
+                    return FileDialogOpen(f);
+                return DialogResult.OK;
+            });
+            try
+            {
+                ui.Run(() =>
+                {
+                    CDialogWebLoggerConfig form = OpenConnected(db);
+                    ConfigUi.Click(form, "buttonSensorModel_Click");
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRLImportSetup_Click");
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            Assert.True(messages.Last() == "Import Success", string.Join(" / ", messages));
+            // The network's device group and CR2; the layout's grid with its sensor.
+            object group = db.Scalar("SELECT idGroup FROM dbo.controlDeviceGroups WHERE groupName = 'Net 3'");
+            Assert.Equal(1, db.Count("controldevice", "idGroup = @p0 AND idSites = @p1 AND controlDeviceSerialNo = '1234-56789'", group, site));
+            object grid = db.Scalar("SELECT idGrid FROM dbo.grid WHERE gridName = 'Cold Room' AND grid_idSites = @p0", site);
+            Assert.Equal(1, db.Count("gridsensor", "idGrid = @p0 AND sensorSerialNo = @p1", grid, sensor));
+            // Limits, calibration and alarms of each channel.
+            Assert.Equal(-20.0, Convert.ToDouble(db.Scalar("SELECT minValue FROM dbo.filter WHERE Sensor_sensorSerialNo = @p0 AND channelNumber = 1", sensor)), 3);
+            Assert.Equal("1.02", db.Scalar("SELECT value FROM dbo.calibrationdata WHERE Sensor_sensorSerialNo = @p0 AND channelNo = 1 AND idCalibrationDescription = (SELECT idCalibrationDescription FROM dbo.calibrationdescription WHERE description = 'GAIN')", sensor).ToString());
+            Assert.Equal(1, db.Count("advancealarmproperties", "sensorSerialNo = @p0 AND elapsedTimeWarning = 45", sensor));
+            Assert.Equal(1, db.Count("alarm", "Sensor_sensorSerialNo = @p0 AND channelNumber = 1 AND highAlarm = 25 AND highRangeEnable = 1 AND enableOnSunday = 0 AND enableOnMonday = 1 AND alarmDisableStartTime = '06:00:00'", sensor));
+            // The SMS and e-mail settings, groups, their alarms and recipients.
+            Assert.Equal(1, db.Count("notificationSMSGlobalSettings", "heartbeatEnable = 1"));
+            Assert.Equal(1, db.Count("notificationEmailGlobalSettings", "SMTPServer = 'smtp.example.org'"));
+            object night = db.Scalar("SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'Night' AND emailTypeGroup = 0");
+            Assert.Equal(2, db.Count("notificationAlarm", "Notification_idNotificationGroup = @p0 AND Sensor_sensorSerialNo = @p1", night, sensor));
+            Assert.Equal(2, db.Count("notificationRecipient", "Notification_idNotificationGroup = @p0", night));
+            object mail = db.Scalar("SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'Day mail' AND emailTypeGroup = 1 AND emailSubject = 'RadioLog alarm'");
+            Assert.Equal(1, db.Count("notificationRecipient", "Notification_idNotificationGroup = @p0", mail));
+            Assert.Equal(1, db.Count("systemGroupSettings", "idNotificationGroup = (SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'RL Import System SMS')"));
+        }
+
+        [Fact]
         public void LicenceMenu_StopsAtTheHiddenLicenceStringsAndStoresNoLicence()
         {
             ConfigDomain.InProgram(nameof(LicenceRefused));
@@ -506,6 +639,63 @@ namespace ProductTests
                 form.Close();
             });
             Assert.Equal(0, db.Count("PPV"));
+        }
+
+        [Fact]
+        public void ArchiveMenu_OpensRestoreBackupAndScheduleAgainstTheArchiveService()
+        {
+            var archive = new ArchiveDatabases();
+            archive.AddUser(ArchiveServiceTests.Admin, ArchiveServiceTests.AdminPassword, "Y");
+            int nightly = archive.AddSchedule("Nightly", false, DateTime.Now.AddDays(1), new DateTime(1900, 1, 2));
+            archive.Execute(archive.Archive, "INSERT INTO dbo.archiveJobLog (idArchiveSchedule, archiveTime, jobStatus, archiveFileName) VALUES (@s, @t, 0, N'Nightly.bak')",
+                new SqlParameter("@s", nightly), new SqlParameter("@t", DateTime.Now.AddDays(-1)));
+            using (var service = new ArchiveServiceProcess(archive))
+                ConfigDomain.InProgram(nameof(ArchiveMenuOpensDialogs), archive.Tellera, service.Port);
+        }
+
+        /// <summary>
+        /// Restore Backup asks for the archive service's admin login (a database admin has a
+        /// password), lists the finished backups of its job log and enables the schedule menu,
+        /// whose dialog shows the schedule read from the service. The menu item then looks up the
+        /// data service's account through WMI, which Mono does not implement.
+        /// </summary>
+        private static void ArchiveMenuOpensDialogs(ConfigDb db)
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(ZALVERO.ArchiveCommandClient.CArchiveCommandClient).Assembly
+                .GetType("ZALVERO.ArchiveCommandClient.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["ArchiveServiceHost"] = "127.0.0.1";
+            settings["ArchiveServicePort"] = (int)AppDomain.CurrentDomain.GetData(ConfigDomain.ArchivePortKey);
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is ZALVERO.ArchiveCommandClient.CDialogAdminLogin)
+                {
+                    ConfigUi.Get<TextBox>(f, "textBoxUsername").Text = ArchiveServiceTests.Admin;
+                    ConfigUi.Get<TextBox>(f, "textBoxPassword").Text = ArchiveServiceTests.AdminPassword;
+                    return DialogResult.OK;
+                }
+                return f.GetType().Name.Contains("MessageBox") ? DialogResult.Yes : DialogResult.OK;
+            });
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                Assert.False(ConfigUi.Get<ToolStripMenuItem>(form, "scheduleToolStripMenuItem").Enabled);
+                var wmi = Assert.Throws<NotImplementedException>(() => ConfigUi.Click(form, "restoreBackupToolStripMenuItem_Click"));
+                Assert.Contains("System.Management", wmi.StackTrace);
+                var restore = Application.OpenForms.OfType<ZALVERO.ArchiveCommandClient.CDialogRestoreBackup>().Single();
+                Assert.True(restore.BackupRun);
+                Assert.Equal(new[] { "Nightly.bak" }, ConfigUi.Get<DataGridView>(restore, "dataGridViewBackups").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
+                Assert.True(ConfigUi.Get<ToolStripMenuItem>(form, "scheduleToolStripMenuItem").Enabled);
+
+                ConfigUi.Click(form, "scheduleToolStripMenuItem_Click");
+                var schedule = Application.OpenForms.OfType<ZALVERO.ArchiveCommandClient.CDialogArchSchedule>().Single();
+                Assert.Equal(new[] { "Nightly" }, ConfigUi.Get<DataGridView>(schedule, "dataGridViewSchedule").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                schedule.Close();
+                restore.Close();
+                form.Close();
+            });
+            Assert.Contains(ui.Seen, s => s.StartsWith("CDialogAdminLogin"));
         }
 
         [Fact]

@@ -198,7 +198,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                         using (SqlDataReader reader = command.ExecuteReader())
                         {
                             reader.Read();
-                            siteID = reader.GetInt32(7);
+                            siteID = reader.IsDBNull(7) ? -1 : reader.GetInt32(7);
 
                             if (reader.GetBoolean(5)) // if roundRobinEnable
                             {

@@ -233,8 +233,9 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
             {
                 lock (timerLock)
                 {
-                    // A period of -1 ms (infinite) makes the timer fire only once.
-                    if (timerAck == null)
+                    // A period of -1 ms (infinite) makes the timer fire only once. A notification
+                    // that takes no acknowledgement has no callback and so no timer.
+                    if (timerAck == null && AckTimeoutCallback != null)
                         timerAck = new Timer(AckTimeoutCallback, this.Identifier, tsAckTimeout, TimeSpan.FromMilliseconds(-1));
                 }
 
