@@ -602,7 +602,7 @@ CREATE TABLE dbo.advancealarmproperties (
     globalDigitalEnable bit NOT NULL DEFAULT (0),
     digitalEnable bit NOT NULL DEFAULT (0),
     batteryWarnEnable bit NOT NULL DEFAULT (0),
-    alarmReactivationTime datetime NULL,
+    alarmReactivationTime int NULL,
     alarmReactivationTimeOverride datetime NULL,
     CONSTRAINT PK_advancealarmproperties PRIMARY KEY CLUSTERED (idAdvanceAlarmProperty)
 )

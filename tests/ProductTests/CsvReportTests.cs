@@ -2,13 +2,16 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
+using MimeKit;
 using Xunit;
 
 namespace ProductTests
 {
     /// <summary>
     /// Each CSV report plug-in run from its dbo.customReports row by 012's CReportHandler (as 052's
-    /// RunReportNow does), checking the rows of the CSV file it saves in Setup.XML's reports folder.
+    /// RunReportNow does), checking the rows of the CSV file it saves in Setup.XML's reports folder
+    /// and, for a report with a destination user, the mail that reaches the user through MailServer.
     /// </summary>
     public partial class CsvReportTests
     {
@@ -213,6 +216,32 @@ namespace ProductTests
                 Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 0, 0), zone), 68f.ToString("f1"), 86f.ToString("f1"), 77f.ToString("f1"), 50f.ToString("f1"), 54f.ToString("f1"), 52f.ToString("f1")),
                 Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 15, 0), zone), 50f.ToString("f1"), 50f.ToString("f1"), 50f.ToString("f1"), "-", "-", "-"),
             }, body.Take(3));
+        }
+
+        [Fact]
+        public void ReportIsMailedToItsDestinationUserWithTheCsvAttached()
+        {
+            MailEndpoints mail = MailServer.Endpoints;
+            string recipient = MailServer.NewAddress("reports");
+            string db = NewReport(5, "Activity Log CSV Report", "Activity January");
+            ReportHost.Exec(db, "INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idSites) VALUES (N'Sensor renamed', '2024-01-10T09:30:00', N'alice', 1)");
+            ReportHost.Exec(db, "UPDATE dbo.users SET userEmail = @p0 WHERE idUser = 1", recipient);
+            ReportHost.Exec(db, "INSERT INTO dbo.reportDestinations (idReport, idUser) VALUES (1, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.entraSettings (enableEntra) VALUES (0)");
+            ReportHost.Exec(db, "INSERT INTO dbo.notificationEmailGlobalSettings (SMTPServer, fromAddress, SMTPOverSSL) VALUES (@p0, @p1, 0)",
+                "127.0.0.1:" + mail.SmtpPort, MailServer.NewAddress("service"));
+
+            // the file still lands in the reports folder
+            string[] saved = Run(db, 5);
+
+            MimeMessage message = Assert.Single(mail.WaitForMessages(recipient, 1));
+            MimePart attachment = Assert.Single(message.Attachments.OfType<MimePart>());
+            Assert.EndsWith(".CSV", attachment.FileName);
+            var content = new MemoryStream();
+            attachment.Content.DecodeTo(content);
+            // mailed as UTF-16, saved as UTF-8 after one blank line: the same records
+            Assert.Equal(saved.Skip(1), Encoding.Unicode.GetString(content.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            Assert.Contains(saved, l => l.Contains("Sensor renamed"));
         }
     }
 }

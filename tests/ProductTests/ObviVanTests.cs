@@ -1,133 +1,280 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
+using System.ServiceModel;
 using System.Text;
+using System.Threading;
+using System.Diagnostics;
 using Xunit;
+using ZALVERO.WCFService;
 
 namespace ProductTests
 {
     /// <summary>
-    /// ObviVan (008): the service started as mono-service starts it, in an AppDomain named
-    /// "ObviVan.exe" whose entry assembly is ObviVan.exe, against the SQL Server stand-in.
+    /// ObviVan (008) under mono-service against the SQL Server stand-in, each test playing the
+    /// logger, web client, routing service or device the job talks to.
     /// </summary>
     public class ObviVanTests
     {
-        internal static int FreePort()
+        private static string NewReportsFolder()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
+            return Path.Combine(Path.GetTempPath(), "obvivan_reports_" + Guid.NewGuid().ToString("N"));
         }
 
-        /// <summary>
-        /// Writes the service's server.cnf (PINGTIME 0: start at once) and its SensorDefs into its
-        /// app data folder.
-        /// </summary>
-        internal static void WriteSettings(string conn, string reports, int wcfPort)
+        /// <summary>A database whose data collector listens on a free port.</summary>
+        private static string NewDatabase(out int port)
         {
-            string dir = IsolatedApp.AppData("ObviVan");
-            File.WriteAllText(Path.Combine(dir, "server.cnf"),
-                "<SERVER><PINGTIME>0</PINGTIME><DBCONNECT>" + conn + "</DBCONNECT><CULTURE>en-GB</CULTURE><DBSERVER>" + reports + "</DBSERVER><PORT>" + wcfPort + "</PORT></SERVER>");
-            File.Copy(Path.Combine(IsolatedApp.RepoRoot, "bin", "SensorDefs.XML"), Path.Combine(dir, "SensorDefs.XML"), true);
-            File.Copy(Path.Combine(IsolatedApp.RepoRoot, "bin", "SensorDefs.xsd"), Path.Combine(dir, "SensorDefs.xsd"), true);
-        }
-
-        internal static void Execute(string conn, string sql)
-        {
-            using (var c = new SqlConnection(conn))
-            using (var cmd = new SqlCommand(sql, c))
-            {
-                c.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
-
-        /// <summary>
-        /// Runs action in an AppDomain named like the service, whose entry assembly is ObviVan.exe
-        /// as under mono-service.
-        /// </summary>
-        internal static AppDomain ServiceDomain(string configFile)
-        {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            var setup = new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = configFile ?? Path.Combine(bin, "ObviVan.exe.config") };
-            AppDomain domain = AppDomain.CreateDomain("ObviVan.exe", null, setup);
-            domain.ExecuteAssembly(Path.Combine(bin, "ObviVan.exe"));
-            return domain;
+            string db = TestDatabase.NewDatabase();
+            port = ObviVanService.FreePort();
+            ObviVanService.Exec(db, "INSERT INTO dbo.dbloggerservice (dbLoggerPortNo) VALUES (@p0)", port);
+            return db;
         }
 
         [Fact]
         public void ServiceOpensItsListenersAndAnswersALogger()
         {
-            string conn = TestDatabase.NewDatabase();
-            int port = FreePort();
-            Execute(conn, "INSERT INTO dbo.dbloggerservice (dbLoggerPortNo) VALUES (" + port + ")");
-            WriteSettings(conn, Path.GetTempPath(), FreePort());
-
-            AppDomain domain = ServiceDomain(null);
-            try
+            string db = NewDatabase(out int port);
+            using (new ObviVanService(db, NewReportsFolder()))
             {
-                domain.SetData("port", port);
-                domain.DoCallBack(StartAndSendLogMsg);
-                Assert.Null(domain.GetData("error"));
-                Assert.Equal("HTTP/1.1 200 OK\r\n", domain.GetData("reply4"));
-                Assert.Equal("HTTP/1.1 200 OK\r\n", domain.GetData("reply6"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
-        }
-
-        private static object StartService()
-        {
-            var service = new WebLoggerDataService.ObviVan();
-            try
-            {
-                typeof(WebLoggerDataService.ObviVan).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { new string[0] });
-            }
-            catch (TargetInvocationException e) when (e.InnerException is ArgumentException && e.InnerException.StackTrace.Contains("Cr2Ethernet"))
-            {
-                // The CR2 poller needs the hidden ResourceStrings: its start fails there, after
-                // everything else is up.
-            }
-            return service;
-        }
-
-        private static string SendFramed(IPAddress address, int port, string xml)
-        {
-            using (var client = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp))
-            {
-                client.Connect(new IPEndPoint(address, port));
-                client.Send(Encoding.ASCII.GetBytes("EasiLog" + xml + "EasiLogEnd"));
-                client.ReceiveTimeout = 20000;
-                byte[] reply = new byte[256];
-                int n = client.Receive(reply);
-                return Encoding.ASCII.GetString(reply, 0, n);
-            }
-        }
-
-        private static void StartAndSendLogMsg()
-        {
-            object service = StartService();
-            try
-            {
-                int port = (int)AppDomain.CurrentDomain.GetData("port");
                 string msg = "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>";
-                AppDomain.CurrentDomain.SetData("reply4", SendFramed(IPAddress.Loopback, port, msg));
-                AppDomain.CurrentDomain.SetData("reply6", SendFramed(IPAddress.IPv6Loopback, port, msg));
+                Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.Loopback, port, msg));
+                Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.IPv6Loopback, port, msg));
             }
-            catch (Exception e)
+        }
+
+        /// <summary>
+        /// A logger's sample (LOGMSG) is answered at once and decoded for the sensor its serial and
+        /// physical id name; storing it needs the statement text ResourceStrings hides (entry
+        /// 25770, the date format of the raw-value statement), so it stops there: the message is
+        /// kept as .argerr in the spool and no reading is stored.
+        /// </summary>
+        [Fact]
+        public void LoggerSampleIsAnsweredAndStopsAtTheHiddenStatementText()
+        {
+            string db = NewDatabase(out int port);
+            ObviVanService.Exec(db, "INSERT INTO dbo.sites (idSites, siteName, timeZone) VALUES (1, N'North Wing', N'Europe/Berlin')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.metersERT (ixMeter, vchSerialNumber) VALUES (7, N'LOGGER7')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.controldevice (controlDeviceName, idGroup, controlDeviceType) VALUES (N'Hub', 7, 0)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType, controlDeviceGroupId, physical_ID) VALUES (301, N'Freezer', 1, 7, 3)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites) VALUES (301, 1)");
+
+            using (var service = new ObviVanService(db, NewReportsFolder()))
             {
-                AppDomain.CurrentDomain.SetData("error", e.ToString());
+                string msg = "<LOGMSG><IMEI>LOGGER7</IMEI><MSGBODY><LASTSENSED>2024-01-10T06:30:00Z</LASTSENSED><Configind>3</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>63</Sens3></MSGBODY></LOGMSG>";
+                Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.Loopback, port, msg));
+
+                Assert.True(ObviVanService.WaitFor(() => service.Log.Contains("ObviVan.ResourceStrings for 25770"), 30), service.Log);
+                string kept = Assert.Single(Directory.GetFiles(Path.Combine(service.AppData, "ConvertXML"), "*.argerr"));
+                Assert.Equal(msg, File.ReadAllText(kept));
+                Assert.Empty(ObviVanService.Rows(db, "SELECT idSensorData FROM dbo.sensordata"));
+            }
+        }
+
+        /// <summary>
+        /// One raw health record as a device sends it: the packing code twice, then one
+        /// character ('0' + value) per field, then the samples and the trailer (CR LF last).
+        /// </summary>
+        internal static byte[] HealthRecord(byte packingCode, int[] fields, byte[] samples)
+        {
+            var record = new byte[2 + fields.Length + samples.Length + 3];
+            record[0] = record[1] = packingCode;
+            for (int i = 0; i < fields.Length; i++)
+                record[2 + i] = (byte)('0' + fields[i]);
+            Array.Copy(samples, 0, record, 2 + fields.Length, samples.Length);
+            record[record.Length - 3] = (byte)'0';
+            record[record.Length - 2] = (byte)'\r';
+            record[record.Length - 1] = (byte)'\n';
+            return record;
+        }
+
+        /// <summary>
+        /// A HEALTH message from device 16-00005 with one utility count (packing code UTIL_CNT) is
+        /// decoded, converted by the sensor's linear calibration and stored under the device's
+        /// sensor at the record's time.
+        /// </summary>
+        [Fact]
+        public void HealthCountIsDecodedCalibratedAndStored()
+        {
+            string db = NewDatabase(out int port);
+            ObviVanService.Exec(db, "INSERT INTO dbo.sites (idSites, siteName, timeZone) VALUES (1, N'North Wing', N'Europe/Berlin')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (300, N'Meter', 5)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.Device (iDDevice, MId, siteName, iDSite, sensorType) VALUES (300, N'16-00005', N'North Wing', 1, 5)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.calibrationdescription (idCalibrationDescription, description) VALUES (1, N'Offset'), (2, N'Gain'), (3, N'DecimalPlaces')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.calibrationdata (Sensor_sensorSerialNo, idCalibrationDescription, channelNo, value) VALUES (300, 1, 1, 40), (300, 2, 1, 0.5)");
+
+            // serial digits 0,0,16,1 (16-00005); 15 minutes between packets; kind 0; one
+            // channel; 2024-01-10 06:30:00; then the count's five digits, the first being the
+            // seconds digit: 10 << 6 = 640.
+            byte[] record = HealthRecord((byte)WebLoggerDataService.PACKINGCODE.UTIL_CNT,
+                new[] { 0, 0, 16, 1, 15, 0, 0, 0, 24, 1, 10, 6, 30, 0 }, Encoding.ASCII.GetBytes(":000"));
+            string msg = "<HEALTH><MSGBODY>" + Convert.ToBase64String(record) + "</MSGBODY><DigData>false</DigData></HEALTH>";
+
+            using (var service = new ObviVanService(db, NewReportsFolder()))
+            {
+                Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.Loopback, port, msg));
+
+                var row = Assert.Single(ObviVanService.Rows(db, "SELECT Sensor_sensorSerialNo, captureTime, channel1_Data, physical_id FROM dbo.sensordata"));
+                Assert.Equal(300, row[0]);
+                Assert.Equal(new DateTime(2024, 1, 10, 6, 30, 0), row[1]);
+                Assert.Equal((640 - 40) * 0.5f, row[2]);
+                Assert.Equal(-1, row[3]);
+            }
+        }
+
+        /// <summary>
+        /// The web UI's calls over HTTP: RunReportNow runs report 1 (Activity Log CSV) through the
+        /// report handler, which saves it in the reports folder; GetReportFiles lists it.
+        /// </summary>
+        [Fact]
+        public void WebServiceRunsAReportNowAndListsTheReportFiles()
+        {
+            string db = NewDatabase(out int port);
+            ObviVanService.Exec(db, "INSERT INTO dbo.sites (idSites, siteName, timeZone) VALUES (1, N'North Wing', N'Europe/Berlin')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.users (idUser, userName, userFullName, admin) VALUES (1, N'tester', N'Test User', 'Y')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.reportTypes (idReportType, reportName) VALUES (5, N'Activity Log CSV Report')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.customReports (idReportType, idUser, reportUserTitle, reportStart, reportEnd) VALUES (5, 1, N'Activity January', '2024-01-10T00:00:00', '2024-01-11T00:00:00')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.reportSettings (idReport, idSite) VALUES (1, 1)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idSites) VALUES (N'Sensor renamed', '2024-01-10T09:30:00', N'alice', 1)");
+            string reports = NewReportsFolder();
+
+            using (var service = new ObviVanService(db, reports))
+            {
+                var address = new EndpointAddress("http://127.0.0.1:" + service.WcfPort + "/Design_Time_Addresses/ZALVERO.WCFService/EMSWCFService/");
+                var factory = new ChannelFactory<IEMSWCFService>(new BasicHttpBinding(), address);
+                try
+                {
+                    IEMSWCFService client = factory.CreateChannel();
+                    WcfCallStatus status = client.RunReportNow(1, 5);
+                    Assert.False(status.Failed, status.Message);
+
+                    Assert.True(ObviVanService.WaitFor(() => Directory.GetFiles(reports, "*.CSV").Length > 0, 60), service.Log);
+                    string saved = Directory.GetFiles(reports, "*.CSV").Single();
+                    Assert.Contains("Sensor renamed", File.ReadAllText(saved));
+
+                    string today = DateTime.Now.ToString("yyyy-MM-dd");
+                    ReportFile listed = Assert.Single(client.GetReportFiles(today, today));
+                    Assert.Equal(Path.GetFileNameWithoutExtension(saved), listed.FileName);
+                    Assert.Equal(".CSV", listed.FileType, ignoreCase: true);
+                    Assert.Equal(new FileInfo(saved).Length, listed.FileSize);
+                    Assert.Empty(client.GetReportFiles("2000-01-01", "2000-01-02"));
+                }
+                finally
+                {
+                    factory.Abort();
+                }
+            }
+        }
+
+        /// <summary>The data routing stand-in (stubs/DataRoutingService) run as its own program.</summary>
+        private sealed class RoutingService : IDisposable
+        {
+            private readonly Process process;
+            private readonly StringBuilder lines = new StringBuilder();
+            public readonly string Address;
+            public readonly string Folder;
+
+            public RoutingService()
+            {
+                Folder = Path.Combine(Path.GetTempPath(), "routing_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(Folder);
+                Address = "http://127.0.0.1:" + ObviVanService.FreePort() + "/DataRoutingService/";
+                string exe = Path.Combine(IsolatedApp.RepoRoot, "stubs", "DataRoutingService", "bin", "DataRoutingService.exe");
+                process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Address + " \"" + Folder + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                });
+                process.OutputDataReceived += (s, e) => { lock (lines) lines.AppendLine(e.Data); };
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                Assert.True(ObviVanService.WaitFor(() => Lines.Contains("Listening on"), 30), "data routing stand-in did not start");
+            }
+
+            public string Lines
+            {
+                get { lock (lines) return lines.ToString(); }
+            }
+
+            public void Dispose()
+            {
+                if (!process.HasExited)
+                    process.Kill();
+                Directory.Delete(Folder, true);
+            }
+        }
+
+        /// <summary>
+        /// The GPRS collector's first collection (about 3.5 s after start) asks the routing service
+        /// for the system's data files, oldest first. A file without a line terminator is
+        /// discarded and cleared; a file of valid records is fetched and handed on as XML whose
+        /// element names are hidden (PacketBuilder.BuildXmlStream, ResourceStrings), so it stops
+        /// there: that file is not cleared and nothing is stored.
+        /// </summary>
+        [Fact]
+        public void GprsCollectorFetchesDataFilesAndStopsAtTheHiddenXmlNames()
+        {
+            string db = NewDatabase(out int port);
+            string system = Guid.NewGuid().ToString();
+            ObviVanService.Exec(db, "INSERT INTO dbo.RemoteServers (RemoteServerGUID, RemoteServerType) VALUES (@p0, 103)", system);
+
+            using (var routing = new RoutingService())
+            {
+                string queue = Path.Combine(routing.Folder, system);
+                Directory.CreateDirectory(queue);
+                File.WriteAllBytes(Path.Combine(queue, "a.dat"), new byte[] { 7, 7, 48, 48, 48, 48 });
+                File.SetLastWriteTimeUtc(Path.Combine(queue, "a.dat"), DateTime.UtcNow.AddMinutes(-2));
+                byte[] record = HealthRecord((byte)WebLoggerDataService.PACKINGCODE.UTIL_CNT,
+                    new[] { 0, 0, 16, 1, 15, 0, 0, 0, 24, 1, 10, 6, 30, 0 }, Encoding.ASCII.GetBytes(":000"));
+                record[record.Length - 3] = 4;
+                File.WriteAllBytes(Path.Combine(queue, "b.dat"), record);
+                File.SetLastWriteTimeUtc(Path.Combine(queue, "b.dat"), DateTime.UtcNow.AddMinutes(-1));
+
+                using (var service = new ObviVanService(db, NewReportsFolder(), routing.Address))
+                {
+                    Assert.True(ObviVanService.WaitFor(() => routing.Lines.Contains("GetData " + system + " " + Path.Combine(system, "b.dat")), 30), routing.Lines + service.Log);
+                    Thread.Sleep(2000);
+                    string log = routing.Lines;
+                    Assert.Contains("ClearData " + Path.Combine(system, "a.dat"), log);
+                    Assert.False(File.Exists(Path.Combine(queue, "a.dat")));
+                    Assert.DoesNotContain("ClearData " + Path.Combine(system, "b.dat"), log);
+                    Assert.True(File.Exists(Path.Combine(queue, "b.dat")));
+                    Assert.Empty(ObviVanService.Rows(db, "SELECT idSensorData FROM dbo.sensordata"));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The CR2 Ethernet poller: its construction reads its settings names from the hidden
+        /// ResourceStrings, so the service never has one; and each exchange with a device (here
+        /// the acknowledgement, played by the test) connects, then stops at the hidden log text
+        /// before any byte is sent.
+        /// </summary>
+        [Fact]
+        public void Cr2PollerStopsAtTheHiddenStrings()
+        {
+            var ctor = Assert.Throws<ArgumentException>(() => new WebLoggerDataService.Cr2Ethernet(null, TestDatabase.NewDatabase()));
+            Assert.Contains("ObviVan.ResourceStrings", ctor.Message);
+
+            var device = new TcpListener(IPAddress.Loopback, 0);
+            device.Start();
+            try
+            {
+                var connection = new DeviceConnection((IPEndPoint)device.LocalEndpoint);
+                var exchange = Assert.Throws<ArgumentException>(() => connection.VerifyAck());
+                Assert.Contains("ObviVan.ResourceStrings", exchange.Message);
+
+                using (Socket accepted = device.AcceptSocket())
+                {
+                    accepted.ReceiveTimeout = 5000;
+                    Assert.Equal(0, accepted.Receive(new byte[16]));
+                }
             }
             finally
             {
-                typeof(WebLoggerDataService.ObviVan).GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
+                device.Stop();
             }
         }
     }

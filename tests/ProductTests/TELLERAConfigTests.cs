@@ -536,8 +536,8 @@ namespace ProductTests
                     new XElement("Specifications", new XElement("ElapsedMax", "45"), new XElement("AlarmReactivationTime", "30"),
                         new XElement("AutoReset", "true"), alarms(0, "25"), alarms(1, "")),
                     new XElement("Calibration",
-                        new XElement("Channel0", new XElement("OFFSET", "0.5"), new XElement("GAIN", "1k02")),
-                        new XElement("Channel1", new XElement("LOWRAW", "100"), new XElement("HIGHRAW", "")))))))
+                        new XElement("Channel0", new XElement("Offset", "0.5"), new XElement("Gain", "1k02")),
+                        new XElement("Channel1", new XElement("RawL", "100"), new XElement("RawH", "")))))))
                 .Save(Path.Combine(root, "Layout", "Layout.xml"));
             File.WriteAllText(Path.Combine(root, "dorvabex.ini"),
                 "[SMSAlarm]\r\nRadioBand=EU\r\nSMSAlarmHeartbeatTime=08:30\r\nAcknowledgeTimeout=15\r\nRoundRobinMode=1\r\nStart Up=1\r\n" +

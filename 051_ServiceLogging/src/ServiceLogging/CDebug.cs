@@ -154,6 +154,10 @@ namespace ServiceLogging
                 foreach (var endpoint in endpoints)
                 {
                     var Socket = new Socket(endpoint.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    // An IPv6 listener takes IPv6 only, as .NET Framework sockets do by default on
+                    // Windows (Mono makes them dual-mode), so [::] and 0.0.0.0 can share the port.
+                    if (endpoint.AddressFamily == AddressFamily.InterNetworkV6)
+                        Socket.DualMode = false;
                     Socket.Bind(endpoint);
                     Socket.Listen(10);
                     var Listener = new CListener(Socket);

@@ -57,6 +57,10 @@ namespace ZALVERO.WCFService
             service.selfHost.Description.Behaviors.Add(smb);
             // Start the Service
             service.selfHost.Open();
+            // Mono's ServiceHost.Open leaves a transaction of its own as this thread's ambient
+            // transaction (.NET Framework leaves none): the database connections the caller opens
+            // next would enlist in it and keep their locks.
+            System.Transactions.Transaction.Current = null;
 
             return service;
         }

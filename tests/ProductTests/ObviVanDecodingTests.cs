@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using WebLoggerDataService;
+using Xunit;
+
+namespace ProductTests
+{
+    /// <summary>
+    /// The rules ObviVan's (008) decoding of logger records rests on: packing codes, the record
+    /// fields and timestamps (PacketParser), and the unpacking of raw samples into channels
+    /// (SensorDecoder).
+    /// </summary>
+    public class ObviVanDecodingTests
+    {
+        /// <summary>serial 16-00005, 15 min CCAC, index 3, two channels, period 10 s, 2024-01-10 06:30:45</summary>
+        private static readonly int[] Fields = { 0, 0, 16, 1, 15, 0, 3, 0x15, 24, 1, 10, 6, 30, 45 };
+
+        private static SensorRecord Parse(byte[] record)
+        {
+            return PacketParser.ParseRecord(ref record, record.Length);
+        }
+
+        [Fact]
+        public void PackingCodeIsTheFirstByteWhenDoubledAndDefined()
+        {
+            Assert.Equal(PACKINGCODE.STD_TIM, PacketParser.GetPackingCode(new byte[] { 6, 6, 48 }));
+            Assert.Equal(PACKINGCODE.CC_TIM, PacketParser.GetPackingCode(new byte[] { 11, 11 }));
+            Assert.Equal(PACKINGCODE.INVALID, PacketParser.GetPackingCode(new byte[] { 6, 5, 48 }));
+            Assert.Equal(PACKINGCODE.INVALID, PacketParser.GetPackingCode(new byte[] { 0x41, 0x41, 48 }));
+            Assert.Equal(PACKINGCODE.INVALID, PacketParser.GetPackingCode(new byte[] { 6 }));
+            Assert.True(PacketParser.HasPackingCode(new byte[] { 7, 7 }));
+            Assert.False(PacketParser.HasPackingCode(new byte[] { 0, 0 }));
+        }
+
+        [Fact]
+        public void RecordFieldsAndTimestampAreDecodedFromOneCharacterEach()
+        {
+            SensorRecord r = Parse(ObviVanTests.HealthRecord((byte)PACKINGCODE.STD_TIM, Fields, Encoding.ASCII.GetBytes("0000")));
+
+            Assert.Equal(PACKINGCODE.STD_TIM, r.PackingCode);
+            Assert.False(r.IsExtended);
+            Assert.Equal("16-00005", r.SerialNo);
+            Assert.Equal(15 * 60, r.CcacInSec);
+            Assert.Equal(3, r.Index);
+            Assert.Equal(2, r.ChannelCount);
+            Assert.Equal(10, r.Period);
+            Assert.Equal(new DateTime(2024, 1, 10, 6, 30, 45), r.Timestamp);
+
+            // a GID_ID1 record carries no time; an impossible date decodes as no time
+            Assert.Equal(DateTime.MinValue, Parse(ObviVanTests.HealthRecord((byte)PACKINGCODE.GID_ID1, Fields, new byte[0])).Timestamp);
+            int[] badMonth = (int[])Fields.Clone();
+            badMonth[9] = 13;
+            Assert.Equal(default(DateTime), Parse(ObviVanTests.HealthRecord((byte)PACKINGCODE.STD_TIM, badMonth, new byte[0])).Timestamp);
+
+            // too short for the time fields
+            Assert.Equal(PACKINGCODE.INVALID, Parse(ObviVanTests.HealthRecord((byte)PACKINGCODE.STD_TIM, new[] { 0, 0, 16, 1, 15 }, new byte[0])).PackingCode);
+        }
+
+        [Fact]
+        public void CharactersFrom114StandFor24LessExceptInHexRecords()
+        {
+            byte[] plain = ObviVanTests.HealthRecord((byte)PACKINGCODE.STD_TIM, Fields, new byte[0]);
+            byte[] shifted = (byte[])plain.Clone();
+            shifted[2 + 12] = (byte)('0' + 42 + 24); // the minute 42, written 24 higher ('r')
+            Assert.Equal(new DateTime(2024, 1, 10, 6, 42, 45), Parse(shifted).Timestamp);
+
+            byte[] hex = (byte[])shifted.Clone();
+            hex[0] = hex[1] = (byte)PACKINGCODE.STD_HEX;
+            Assert.Equal(default(DateTime), Parse(hex).Timestamp);
+        }
+
+        [Fact]
+        public void ExtensionBlockCarriesAlarmLimitsAndTimes()
+        {
+            string block = "0100FF" + "000ABC" + "123456" + "000FFF" + "00F" + "030" + "005" + "021";
+            block = block.PadRight(64, '0');
+            byte[] head = ObviVanTests.HealthRecord((byte)PACKINGCODE.STD_TIM, Fields, new byte[0]);
+            var record = new byte[head.Length - 3 + 64 + 3];
+            Array.Copy(head, record, head.Length - 3);
+            Encoding.ASCII.GetBytes(block).CopyTo(record, head.Length - 3);
+            record[record.Length - 3] = 4;
+            record[record.Length - 2] = (byte)'\r';
+            record[record.Length - 1] = (byte)'\n';
+
+            SensorRecord r = Parse(record);
+
+            Assert.True(r.IsExtended);
+            Assert.Equal(new[,] { { 0x010, 0x0FF }, { 0x000, 0xABC }, { 0x123, 0x456 }, { 0x000, 0xFFF } }, r.AlarmLimits);
+            Assert.Equal(0x00F, r.SampleTime);
+            Assert.Equal(0x030, r.TotalTime);
+            Assert.Equal(5, r.Ccac);
+            Assert.Equal(3.3, r.SampleT);
+            Assert.Equal(new DateTime(2024, 1, 10, 6, 30, 45), r.Timestamp);
+        }
+
+        /// <summary>Unpacks raw bytes with a decoder made as the service makes it, in a domain named like a program.</summary>
+        private static void Unpack()
+        {
+            var decoder = new SensorDecoder(null, (string)AppDomain.CurrentDomain.GetData("db"));
+            MethodInfo decode = typeof(SensorDecoder).GetMethod("DecodeRawValues", BindingFlags.NonPublic | BindingFlags.Instance);
+            Func<int[], int, bool, double[]> run = (raw, type, pass) => (double[])decode.Invoke(decoder, new object[] { raw, type, pass });
+            AppDomain.CurrentDomain.SetData("result", string.Join(";",
+                string.Join(",", run(new[] { 0x12, 0x34, 0x56 }, 2, false)),
+                string.Join(",", run(new[] { 0x12, 0x34, 0x56 }, 1, false)),
+                string.Join(",", run(new[] { 0x12, 0x34, 0x56 }, 2, true))));
+        }
+
+        [Fact]
+        public void RawSamplesUnpackIntoTwelveBitChannels()
+        {
+            string appData = IsolatedApp.AppData("ObviVanDecode");
+            foreach (string file in new[] { "SensorDefs.XML", "SensorDefs.xsd" })
+                File.Copy(Path.Combine(IsolatedApp.RepoRoot, "bin", file), Path.Combine(appData, file), true);
+            string db = TestDatabase.NewDatabase();
+
+            AppDomain domain = AppDomain.CreateDomain("ObviVanDecode.exe", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                domain.SetData("db", db);
+                domain.DoCallBack(Unpack);
+                // channel 1: byte 1 and the low nibble of byte 2; channel 2: byte 0 and the high
+                // nibble of byte 2; pass-through copies the bytes
+                Assert.Equal(string.Join(";", (0x34 << 4) + 0x6 + "," + ((0x12 << 4) + 0x5), (0x34 << 4) + 0x6, "18,52"), domain.GetData("result"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+}
