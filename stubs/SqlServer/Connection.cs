@@ -448,7 +448,5 @@ namespace SqlServerStandIn
             // the session calls the sink only through batches; transaction requests report here
             w.Done(0xFD, status, 0, 0);
         }
-
-        public Session SessionForSink => session;
     }
 }

@@ -13,11 +13,11 @@ namespace SqlServerStandIn
         public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         public const byte PacketSqlBatch = 0x01, PacketRpc = 0x03, PacketReply = 0x04, PacketAttention = 0x06,
-            PacketTransaction = 0x0E, PacketLogin7 = 0x10, PacketSspi = 0x11, PacketPrelogin = 0x12;
+            PacketTransaction = 0x0E, PacketLogin7 = 0x10, PacketPrelogin = 0x12;
 
         public const byte StatusEom = 0x01, StatusResetConnection = 0x08, StatusResetConnectionSkipTran = 0x10;
 
-        public const ushort DoneFinal = 0x00, DoneMore = 0x01, DoneError = 0x02, DoneInXact = 0x04, DoneCount = 0x10, DoneAttn = 0x20;
+        public const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
 
         public const ushort CmdSelect = 0xC1, CmdInsert = 0xC3, CmdDelete = 0xC4, CmdUpdate = 0xC5;
     }
@@ -102,7 +102,6 @@ namespace SqlServerStandIn
         public byte[] Bytes(int n) { Need(n); var b = new byte[n]; Array.Copy(data, Pos, b, 0, n); Pos += n; return b; }
         public string Unicode(int chars) => Encoding.Unicode.GetString(Bytes(chars * 2));
         public string BVarChar() => Unicode(Byte());
-        public string UsVarChar() => Unicode(UShort());
     }
 
     /// <summary>Builds the server's reply (a token stream) and sends it split into packets.</summary>

@@ -294,23 +294,13 @@ namespace Telerik.Reporting.Drawing.Shapes
     {
         public LineShape(LineDirection direction)
         {
-            Direction = direction;
         }
-
-        public LineDirection Direction { get; private set; }
     }
 
     public class PolygonShape : IShapeType
     {
         public PolygonShape(int sides, double startAngle, int bendFactor)
         {
-            Sides = sides;
-            StartAngle = startAngle;
-            BendFactor = bendFactor;
         }
-
-        public int Sides { get; private set; }
-        public double StartAngle { get; private set; }
-        public int BendFactor { get; private set; }
     }
 }

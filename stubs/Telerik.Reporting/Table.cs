@@ -59,7 +59,7 @@ namespace Telerik.Reporting
 
         public void SetCellContent(int rowIndex, int columnIndex, ReportItem item, int rowSpan, int columnSpan)
         {
-            cells[Key(rowIndex, columnIndex)] = new TableCell(item, rowSpan, columnSpan);
+            cells[Key(rowIndex, columnIndex)] = new TableCell(item);
         }
 
         /// <summary>The cell whose content starts at this row and column, or null.</summary>
@@ -77,16 +77,12 @@ namespace Telerik.Reporting
 
     internal class TableCell
     {
-        internal TableCell(ReportItem item, int rowSpan, int columnSpan)
+        internal TableCell(ReportItem item)
         {
             Item = item;
-            RowSpan = rowSpan;
-            ColumnSpan = columnSpan;
         }
 
         internal ReportItem Item { get; private set; }
-        internal int RowSpan { get; private set; }
-        internal int ColumnSpan { get; private set; }
     }
 
     public class TableBodyColumn

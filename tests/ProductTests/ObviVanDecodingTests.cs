@@ -112,7 +112,7 @@ namespace ProductTests
         {
             string appData = IsolatedApp.AppData("ObviVanDecode");
             foreach (string file in new[] { "SensorDefs.XML", "SensorDefs.xsd" })
-                File.Copy(Path.Combine(IsolatedApp.RepoRoot, "bin", file), Path.Combine(appData, file), true);
+                File.Copy(Path.Combine(IsolatedApp.RepoRoot, "050_ZALVERO", "data", file), Path.Combine(appData, file), true);
             string db = TestDatabase.NewDatabase();
 
             AppDomain domain = AppDomain.CreateDomain("ObviVanDecode.exe", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });

@@ -15,7 +15,8 @@ namespace ProductTests
     /// ObviVan.exe` from a folder holding the built program (links to bin/) with its own
     /// ObviVan.exe.config, against a database of the SQL Server stand-in. Its app data folder
     /// (/usr/share/ObviVan) is a new folder mounted there for this process alone (a mount
-    /// namespace), holding its settings (server.cnf with PINGTIME 1, Setup.xml, SensorDefs), log
+    /// namespace, where `unshare -m` is allowed; else the shared folder with its log and spool
+    /// emptied), holding its settings (server.cnf with PINGTIME 1, Setup.xml, SensorDefs), log
     /// and spool. Disposing ends the service as its stop does (SIGTERM).
     /// </summary>
     internal sealed class ObviVanService : IDisposable
@@ -23,6 +24,7 @@ namespace ProductTests
         private readonly Process process;
         private readonly string folder;
         private readonly StringBuilder output = new StringBuilder();
+        private static readonly Lazy<bool> Isolated = new Lazy<bool>(() => Run("unshare", "-m true") == 0);
 
         public string Db { get; }
         public int WcfPort { get; }
@@ -43,8 +45,16 @@ namespace ProductTests
             Directory.CreateDirectory(reports);
 
             string mountPoint = IsolatedApp.AppData("ObviVan");
-            string appData = AppData = Path.Combine(Path.GetTempPath(), "obvivan_appdata_" + Guid.NewGuid().ToString("N"));
+            string appData = AppData = Isolated.Value ? Path.Combine(Path.GetTempPath(), "obvivan_appdata_" + Guid.NewGuid().ToString("N")) : mountPoint;
             Directory.CreateDirectory(appData);
+            string spool = Path.Combine(appData, "ConvertXML");
+            if (!Isolated.Value && Directory.Exists(spool))
+            {
+                foreach (string f in Directory.GetFiles(spool))
+                    File.Delete(f);
+            }
+            if (!Isolated.Value && File.Exists(LogFile))
+                File.Delete(LogFile);
             File.WriteAllText(Path.Combine(appData, "server.cnf"),
                 "<SERVER><PINGTIME>1</PINGTIME><DBCONNECT>" + db + "</DBCONNECT><CULTURE>en-GB</CULTURE><DBSERVER>" + reports + "</DBSERVER><PORT>" + WcfPort + "</PORT></SERVER>");
             string setup = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Setup>\n  <Debug x=\"false\">\n    <VerboseLog>true</VerboseLog>\n  </Debug>\n  <ReportsFolder>" + reports + "</ReportsFolder>\n</Setup>\n";
@@ -52,8 +62,8 @@ namespace ProductTests
             if (!File.Exists(Path.Combine(appData, "Setup.XML")))
                 File.WriteAllText(Path.Combine(appData, "Setup.XML"), setup);
             string bin = Path.Combine(IsolatedApp.RepoRoot, "bin");
-            File.Copy(Path.Combine(bin, "SensorDefs.XML"), Path.Combine(appData, "SensorDefs.XML"), true);
-            File.Copy(Path.Combine(bin, "SensorDefs.xsd"), Path.Combine(appData, "SensorDefs.xsd"), true);
+            foreach (string file in new[] { "SensorDefs.XML", "SensorDefs.xsd" })
+                File.Copy(Path.Combine(IsolatedApp.RepoRoot, "050_ZALVERO", "data", file), Path.Combine(appData, file), true);
 
             folder = Path.Combine(Path.GetTempPath(), "obvivan_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -63,13 +73,14 @@ namespace ProductTests
                 config = config.Replace("http://127.0.0.1:8090/DataRoutingService/", routingAddress);
             File.WriteAllText(Path.Combine(folder, "ObviVan.exe.config"), config);
 
-            var psi = new ProcessStartInfo("unshare", "-m sh -c \"mount --bind '" + appData + "' '" + mountPoint + "' && exec mono-service --no-daemon -l:" + Path.Combine(folder, "service.lock") + " ObviVan.exe\"")
-            {
-                UseShellExecute = false,
-                WorkingDirectory = folder,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
+            string start = "mono-service --no-daemon -l:" + Path.Combine(folder, "service.lock") + " ObviVan.exe";
+            var psi = Isolated.Value
+                ? new ProcessStartInfo("unshare", "-m sh -c \"mount --bind '" + appData + "' '" + mountPoint + "' && exec " + start + "\"")
+                : new ProcessStartInfo("sh", "-c \"exec " + start + "\"");
+            psi.UseShellExecute = false;
+            psi.WorkingDirectory = folder;
+            psi.RedirectStandardOutput = true;
+            psi.RedirectStandardError = true;
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             process = Process.Start(psi);
             process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
@@ -116,7 +127,7 @@ namespace ProductTests
                 if (!process.WaitForExit(30000))
                     process.Kill();
             }
-            Run("rm", "-rf '" + folder + "' '" + AppData + "'");
+            Run("rm", "-rf '" + folder + "'" + (Isolated.Value ? " '" + AppData + "'" : ""));
         }
 
         internal static int FreePort()
@@ -144,10 +155,21 @@ namespace ProductTests
             }
         }
 
-        private static void Run(string file, string arguments)
+        private static int Run(string file, string arguments)
         {
-            using (var p = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false }))
-                p.WaitForExit();
+            try
+            {
+                using (var p = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    p.StandardError.ReadToEnd();
+                    p.WaitForExit();
+                    return p.ExitCode;
+                }
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return -1;
+            }
         }
 
         /// <summary>Sends one message framed as a logger frames it and returns the reply.</summary>

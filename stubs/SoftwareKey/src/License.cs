@@ -11,13 +11,8 @@ namespace com.softwarekey.Client.Licensing
 {
     public class License
     {
-        private readonly AuthorEncryptionKey encryptionKey;
-        private readonly List<SystemIdentifierAlgorithm> identifierAlgorithms;
-
         public License(AuthorEncryptionKey key, bool verifySignature, bool encrypted, int productId, string productVersion, List<SystemIdentifierAlgorithm> algorithms)
         {
-            encryptionKey = key;
-            identifierAlgorithms = algorithms;
             ThisProductID = productId;
             ProductVersion = productVersion;
             ProductOption = new LicenseProductOption();
@@ -141,11 +136,8 @@ namespace com.softwarekey.Client.Licensing
     /// </summary>
     public class AuthorEncryptionKey
     {
-        private readonly uint[] parts;
-
         public AuthorEncryptionKey(uint part1, uint part2, uint part3, uint part4)
         {
-            parts = new[] { part1, part2, part3, part4 };
         }
     }
 

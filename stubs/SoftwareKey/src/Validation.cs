@@ -30,12 +30,10 @@ namespace com.softwarekey.Client.Licensing
 
     public class LicenseProductValidation : SystemValidation
     {
-        private readonly License license;
         private readonly int productId;
 
         public LicenseProductValidation(License license, int productId)
         {
-            this.license = license;
             this.productId = productId;
         }
 
@@ -47,11 +45,8 @@ namespace com.softwarekey.Client.Licensing
 
     public class LicenseEffectiveDateValidation : SystemValidation
     {
-        private readonly License license;
-
         public LicenseEffectiveDateValidation(License license)
         {
-            this.license = license;
         }
 
         public override bool Validate()
@@ -62,15 +57,8 @@ namespace com.softwarekey.Client.Licensing
 
     public class SystemIdentifierValidation : SystemValidation
     {
-        private readonly List<string> authorized;
-        private readonly List<string> current;
-        private readonly int matchesRequired;
-
         public SystemIdentifierValidation(List<string> authorizedIdentifiers, List<string> currentIdentifiers, int matchesRequired)
         {
-            authorized = authorizedIdentifiers;
-            current = currentIdentifiers;
-            this.matchesRequired = matchesRequired;
         }
 
         public override bool Validate()
