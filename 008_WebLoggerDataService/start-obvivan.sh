@@ -16,4 +16,4 @@ done
 cp "$ROOT/bin/SensorDefs.XML" "$ROOT/bin/SensorDefs.xsd" "$APPDATA/"
 dotnet "$ROOT/stubs/SqlServer/bin/SqlServer.dll" --port 1433 --data "$SQL_DATA" --schema "$ROOT/database" --parent $$ &
 cd "$ROOT/bin"
-MONO_IOMAP=all exec mono-service --debug -l:/tmp/ObviVan.lock ObviVan.exe
+MONO_IOMAP=all exec mono-service --debug --no-daemon -l:/tmp/ObviVan.lock ObviVan.exe
