@@ -105,8 +105,7 @@ namespace ZALVERO.AlarmUnitLib
 					}
 				}
 				
-				// Single-bit text keeps glyph pixels pure black or white, so the blue test in the
-				// encoder picks them up.
+				// Single-bit text keeps glyph pixels pure black or white where the renderer honours it.
 				g.TextRenderingHint = TextRenderingHint.SingleBitPerPixel;
 				g.DrawString(sensorName, channelFont, blackBrush, new Rectangle(0, 0, 254, 31));
 				g.DrawString(parameter, channelFont, blackBrush, new Rectangle(0, 33, 167, 15));
@@ -197,9 +196,9 @@ namespace ZALVERO.AlarmUnitLib
 
 						for (int k = 0; k < 32; k++)
 						{
-							// A pixel counts as set only when its blue component is 0, so only
-							// pure black is sent.
-							if (bmp.GetPixel(j * 32 + k, i).B == 0)
+							// A dark pixel (blue component below half) counts as set, so anti-aliased
+							// text (libgdiplus ignores SingleBitPerPixel) is sent as well as pure black.
+							if (bmp.GetPixel(j * 32 + k, i).B < 128)
 							{
 								val |= (1 << (31 - k));
 							}

@@ -247,5 +247,23 @@ namespace ProductTests
             replies.Add(Exchange(port, "{\"cd\":\"nm\"," + bs + "}"));
             return replies.ToArray();
         }
+
+        [Fact]
+        public void AlarmUnitScreenOfARaisedAlarmCarriesItsTexts()
+        {
+            string db = SiteWithNotionBase();
+            AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.alarm (Sensor_sensorSerialNo, channelNumber, globalEnable, highAlarmEnable, highAlarm) VALUES (1, 1, 1, 1, 30)");
+            AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.alarmlog (sensorSerialNo, alarmType, Alarm_idAlarm) VALUES (1, @p0, 1)", (int)DBAlarmlogAlarmType.AlarmHighLevel);
+
+            // channel 1's screen: 256x64, one bit a pixel, 32 bytes a row, the divider on row 32
+            string[] replies = PlayBase("NotionJob", db, null, "{\"cd\":\"as\",\"bs\":\"" + BaseSerial + "\",\"id\":1,\"ns\":1}");
+            byte[] bitmap = Convert.FromBase64String((string)JObject.Parse(replies[0])["bm"]);
+            Func<int, int, int> setPixels = (fromRow, toRow) => bitmap.Skip(fromRow * 32).Take((toRow - fromRow) * 32).Sum(b => Convert.ToString(b, 2).Count(c => c == '1'));
+
+            Assert.Equal(256, setPixels(32, 33));
+            // "Fridge" above the divider; the channel type, its number and the mark's placeholder below
+            Assert.True(setPixels(0, 32) > 100, "name: " + setPixels(0, 32));
+            Assert.True(setPixels(33, 64) > 100, "alarm texts: " + setPixels(33, 64));
+        }
     }
 }
