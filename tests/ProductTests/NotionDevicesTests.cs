@@ -261,7 +261,7 @@ namespace ProductTests
             Func<int, int, int> setPixels = (fromRow, toRow) => bitmap.Skip(fromRow * 32).Take((toRow - fromRow) * 32).Sum(b => Convert.ToString(b, 2).Count(c => c == '1'));
 
             Assert.Equal(256, setPixels(32, 33));
-            // "Fridge" above the divider; the channel type, its number and the mark's placeholder below
+            // "Fridge" above the divider; the channel type and its number below (the marks are blank placeholders)
             Assert.True(setPixels(0, 32) > 100, "name: " + setPixels(0, 32));
             Assert.True(setPixels(33, 64) > 100, "alarm texts: " + setPixels(33, 64));
         }
