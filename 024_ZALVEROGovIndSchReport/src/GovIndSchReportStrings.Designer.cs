@@ -57,7 +57,7 @@ namespace ZALVERO.GovIndSchReport {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Parameter.
+        ///   Looks up a localized string similar to {0} ({1}).
         /// </summary>
         internal static string AxisParam {
             get {
@@ -66,7 +66,7 @@ namespace ZALVERO.GovIndSchReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Sensor.
+        ///   Looks up a localized string similar to Sensor: {0}.
         /// </summary>
         internal static string AxisSensor {
             get {
@@ -138,7 +138,7 @@ namespace ZALVERO.GovIndSchReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Parameter.
+        ///   Looks up a localized string similar to {0} ({1}) .
         /// </summary>
         internal static string GraphParameter {
             get {
@@ -156,8 +156,7 @@ namespace ZALVERO.GovIndSchReport {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to 
-        ///Report date and time: .
+        ///   Looks up a localized string similar to Report date and time: {0}.
         /// </summary>
         internal static string HDReportDate {
             get {
@@ -166,8 +165,7 @@ namespace ZALVERO.GovIndSchReport {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to 
-        ///Report Period: .
+        ///   Looks up a localized string similar to Report Period: {0} - {1}.
         /// </summary>
         internal static string HDReportPeriod {
             get {
@@ -203,7 +201,7 @@ namespace ZALVERO.GovIndSchReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Site: .
+        ///   Looks up a localized string similar to Site: {0}.
         /// </summary>
         internal static string HDSite {
             get {
@@ -258,7 +256,7 @@ namespace ZALVERO.GovIndSchReport {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Max.
+        ///   Looks up a localized string similar to Max: {0}.
         /// </summary>
         internal static string Max {
             get {
@@ -267,7 +265,7 @@ namespace ZALVERO.GovIndSchReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Mean.
+        ///   Looks up a localized string similar to Mean: {0}.
         /// </summary>
         internal static string Mean {
             get {
@@ -276,7 +274,7 @@ namespace ZALVERO.GovIndSchReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Min.
+        ///   Looks up a localized string similar to Min: {0}.
         /// </summary>
         internal static string Min {
             get {

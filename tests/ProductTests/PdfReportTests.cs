@@ -222,9 +222,11 @@ namespace ProductTests
 
             // Under 48 hours every reading is a point, at its site time; the day after is left out.
             Func<int, int, string> at = (h, m) => new DateTime(2024, 1, 10, h, m, 0).ToString("t", CultureInfo.CurrentCulture);
-            int chart = InOrder(texts, 0, "Gallery GIS", "Freezer0:", at(7, 0) + " 20; " + at(7, 30) + " 25; " + at(8, 0) + " 15",
+            int chart = InOrder(texts, 0, "Gallery GIS", "Site: North Wing", "Report Period: 10 January 2024 - 11 January 2024",
+                "Freezer0:", at(7, 0) + " 20; " + at(7, 30) + " 25; " + at(8, 0) + " 15",
                 "Freezer1:", at(7, 0) + " 50; " + at(7, 30) + " 55; " + at(8, 0) + " 45");
-            InOrder(texts, chart, "Date-Time", "Freezer", "2024-01-10 07:30", "Max", "Freezer", "2024-01-10 08:00", "Min");
+            chart = InOrder(texts, chart, "Sensor: Freezer", "Temperature (C)", "Min: 15.0", "Max: 25.0", "Mean: 20.0");
+            InOrder(texts, chart, "Date-Time", "Freezer", "Temperature (C)", "2024-01-10 07:30", "Max: 25.0", "Freezer", "Temperature (C)", "2024-01-10 08:00", "Min: 15.0");
             Assert.DoesNotContain(texts, x => x.Contains(" 40"));
         }
     
@@ -245,7 +247,7 @@ namespace ProductTests
             Assert.Contains("Freezer0:}", rtf);
             Assert.Contains(" " + day1 + " 26; " + day1 + " 18; " + day2 + " 22; " + day2 + " 22}", rtf);
             // The minimum's time comes from the reading itself, in site time.
-            Assert.Contains("Freezer}\\tab {\\f0\\fs20 Parameter}\\tab {\\f0\\fs20 2024-01-10 07:05}\\tab {\\f0\\fs20 Min}", rtf);
+            Assert.Contains("Freezer}\\tab {\\f0\\fs20 Temperature (C)}\\tab {\\f0\\fs20 2024-01-10 07:05}\\tab {\\f0\\fs20 Min: 18.0}", rtf);
         }
     
         // The rules the rendered reports rest on: the slices of the min/max report follow the
