@@ -121,7 +121,7 @@ namespace ProductTests
 
             List<string> texts = Run(db, 21);
 
-            int row = InOrder(texts, 0, "Activity January", "Sensor renamed", "Alice Smith", "Note");
+            int row = InOrder(texts, 0, "Title", "Activity January", "Sensor renamed", "Alice Smith", "Note");
             InOrder(texts, row, "System start", "service", "Performed by:");
             Assert.DoesNotContain("Other site", texts);
             Assert.DoesNotContain("Too late", texts);

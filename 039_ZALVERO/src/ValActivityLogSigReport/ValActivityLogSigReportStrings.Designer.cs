@@ -132,7 +132,7 @@ namespace ZALVERO.ValActivityLogSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ..
+        ///   Looks up a localized string similar to Title.
         /// </summary>
         internal static string HDTitle {
             get {
