@@ -354,7 +354,7 @@ namespace ZALVERO.ValExtendedExcepSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to # ID.
+        ///   Looks up a localized string similar to ID: {0}.
         /// </summary>
         internal static string ID {
             get {
@@ -363,7 +363,7 @@ namespace ZALVERO.ValExtendedExcepSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to In Service.
+        ///   Looks up a localized string similar to In Service: {0}.
         /// </summary>
         internal static string InService {
             get {
@@ -624,7 +624,7 @@ namespace ZALVERO.ValExtendedExcepSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Sensor.
+        ///   Looks up a localized string similar to Sensor: {0}.
         /// </summary>
         internal static string Sensor {
             get {
@@ -633,7 +633,7 @@ namespace ZALVERO.ValExtendedExcepSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Time Span.
+        ///   Looks up a localized string similar to Time Span: {0} - {1}.
         /// </summary>
         internal static string TimeSpan {
             get {
