@@ -252,7 +252,7 @@ namespace ZALVERO.ValUsersSigReport
             this.textBoxComment.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Cm(11.799699783325195D), Telerik.Reporting.Drawing.Unit.Cm(1.399201512336731D));
             this.textBoxComment.Style.BorderStyle.Default = Telerik.Reporting.Drawing.BorderType.Solid;
             this.textBoxComment.Style.Font.Name = "Segoe UI";
-            this.textBoxComment.Value = "textBox2";
+            this.textBoxComment.Value = "Comment:";
             // 
             // textBoxApprBy
             // 
@@ -261,7 +261,7 @@ namespace ZALVERO.ValUsersSigReport
             this.textBoxApprBy.Size = new Telerik.Reporting.Drawing.SizeU(Telerik.Reporting.Drawing.Unit.Cm(6.799999713897705D), Telerik.Reporting.Drawing.Unit.Cm(0.6995010375976562D));
             this.textBoxApprBy.Style.BorderStyle.Default = Telerik.Reporting.Drawing.BorderType.Solid;
             this.textBoxApprBy.Style.Font.Name = "Segoe UI";
-            this.textBoxApprBy.Value = "textBox2";
+            this.textBoxApprBy.Value = "Approved by:";
             // 
             // textBoxPerfBy
             // 
@@ -271,7 +271,7 @@ namespace ZALVERO.ValUsersSigReport
             this.textBoxPerfBy.Style.BorderStyle.Default = Telerik.Reporting.Drawing.BorderType.Solid;
             this.textBoxPerfBy.Style.BorderStyle.Left = Telerik.Reporting.Drawing.BorderType.Solid;
             this.textBoxPerfBy.Style.Font.Name = "Segoe UI";
-            this.textBoxPerfBy.Value = "textBox2";
+            this.textBoxPerfBy.Value = "Performed by:";
             // 
             // textBoxPage
             // 

@@ -272,7 +272,7 @@ namespace ZALVERO.ValUsersSigReport {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Rep. Date.
+        ///   Looks up a localized string similar to dd/MM/yyyy.
         /// </summary>
         internal static string RepDate {
             get {
