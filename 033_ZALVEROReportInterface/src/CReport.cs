@@ -509,14 +509,14 @@ namespace ZALVERO.ReportInterface
         /// With no unit info the value is only rounded. Otherwise it is converted, rounded and
         /// followed by the units. For example, 12.345 with 1 decimal place gives "12.3".
         /// </summary>
-        public static string GetDisplayValue(float value, ParameterUnits parameterUnits, int decimalPlaces = 1)
+        public static string GetDisplayValue(float value, ParameterUnits parameterUnits, int decimalPlaces = 1, bool relativeConversion = false)
         {
             if (parameterUnits == null)
             {
                 return Math.Round(value, decimalPlaces).ToString(string.Format($"F{decimalPlaces}"));
             }
 
-            return Math.Round(UnitConversion(value, parameterUnits), decimalPlaces)
+            return Math.Round(UnitConversion(value, parameterUnits, relativeConversion), decimalPlaces)
                 .ToString(string.Format($"F{decimalPlaces}")) + " " + GetUnits(parameterUnits);
         }
     }

@@ -152,7 +152,7 @@ namespace ZALVERO.SummaryReport
                                     // AVG of a real column is returned as float(53), so it is read
                                     // as double and narrowed before display.
                                     data.Mean1 = reader.IsDBNull(4) ? LocRM.GetString("NA") : CReport.GetDisplayValue((float)reader.GetDouble(4), chParams);
-                                    data.Spread1 = reader.IsDBNull(5) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(5), chParams);
+                                    data.Spread1 = reader.IsDBNull(5) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(5), chParams, 1, true);
 
                                     // In this layout the channel 2 fields take columns 10 to 13,
                                     // which are the channel 3 statistics. They are rounded to one
@@ -173,20 +173,20 @@ namespace ZALVERO.SummaryReport
                                         data.Min2 = reader.IsDBNull(6) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(6), chParams);
                                         data.Max2 = reader.IsDBNull(7) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(7), chParams);
                                         data.Mean2 = reader.IsDBNull(8) ? LocRM.GetString("NA") : CReport.GetDisplayValue((float)reader.GetDouble(8), chParams);
-                                        data.Spread2 = reader.IsDBNull(9) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(9), chParams);
+                                        data.Spread2 = reader.IsDBNull(9) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(9), chParams, 1, true);
                                     }
 
                                     chParams = listChannelParams.Where(p => p.channelNumber == 3).FirstOrDefault();
                                     data.Min3 = reader.IsDBNull(10) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(10), chParams);
                                     data.Max3 = reader.IsDBNull(11) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(11), chParams);
                                     data.Mean3 = reader.IsDBNull(12) ? LocRM.GetString("NA") : CReport.GetDisplayValue((float)reader.GetDouble(12), chParams);
-                                    data.Spread3 = reader.IsDBNull(13) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(13), chParams);
+                                    data.Spread3 = reader.IsDBNull(13) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(13), chParams, 1, true);
 
                                     chParams = listChannelParams.Where(p => p.channelNumber == 4).FirstOrDefault();
                                     data.Min4 = reader.IsDBNull(14) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(14), chParams);
                                     data.Max4 = reader.IsDBNull(15) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(15), chParams);
                                     data.Mean4 = reader.IsDBNull(16) ? LocRM.GetString("NA") : CReport.GetDisplayValue((float)reader.GetDouble(16), chParams);
-                                    data.Spread4 = reader.IsDBNull(17) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(17), chParams);
+                                    data.Spread4 = reader.IsDBNull(17) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(17), chParams, 1, true);
 
                                     bDataFound = true;
                                 }
