@@ -24,7 +24,7 @@ namespace ProductTests
         [Fact]
         public void UsersReportListsEveryUserWithStatusAndEveryRoleWithItsUsers()
         {
-            string db = PdfReportTests.NewReport(30, "Administrator only Users Report", "Staff list", Start, End);
+            string db = PdfReportTests.NewReport(30, "Administrator only Users Signature Report", "Staff list", Start, End);
             ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, idSite) VALUES (1, 1)");
             ReportHost.Exec(db, "UPDATE dbo.users SET userCreateDateTime = '2023-05-01T08:00:00', passwordNeverExpires = 1 WHERE idUser = 1");
             ReportHost.Exec(db, "INSERT INTO dbo.users (idUser, userName, userFullName, admin, userCreateDateTime, passwordNeverExpires, passwordChangeDateTime, lockedOut, lockedOutDateTime) " +
@@ -35,14 +35,14 @@ namespace ProductTests
             List<string> texts = PdfReportTests.Run(db, 30);
 
             int users = PdfReportTests.InOrder(texts, 0, "Staff list", "User Name", "Full Name", "Acct Created", "Status");
-            // (the dates are formatted with the resource "RepDate", whose shipped text is no date pattern)
-            users = PdfReportTests.InOrder(texts, users, "tester", "Test User");
+            users = PdfReportTests.InOrder(texts, users, "tester", "Test User", "01/05/2023");
             users = PdfReportTests.InOrder(texts, users, "Active", "No Expiry", "N/A");
-            users = PdfReportTests.InOrder(texts, users, "alice", "Alice Smith");
-            users = PdfReportTests.InOrder(texts, users, "Locked Out");
+            users = PdfReportTests.InOrder(texts, users, "alice", "Alice Smith", "01/06/2023");
+            users = PdfReportTests.InOrder(texts, users, "Locked Out", "01/12/2023", "05/01/2024");
             int roles = PdfReportTests.InOrder(texts, users, "Role", "User Role Uses");
             Assert.Contains("tester, alice", texts.GetRange(roles, texts.Count - roles));
             Assert.Contains("Not Set", texts.GetRange(roles, texts.Count - roles));
+            PdfReportTests.InOrder(texts, roles, "Performed by:", "Comment:", "Approved by:");
         }
     
         /// <summary>PdfReportTests' sensor 200 (channel 1 in the site's F, channel 2 in %RH) with its physical id 7, its type's name and its place in the report.</summary>
@@ -90,7 +90,7 @@ namespace ProductTests
             // Channel 1 (0, 10, 20, 30 C in the period) in F: min, max, mean, spread, MKT, then the
             // shares above 25 C and below 5 C; channel 2 in %RH; then the limits in F.
             int row = PdfReportTests.InOrder(texts, 0, "Summary January", "Sensor Type: Temperature and Humidity", "Thermistor", "Humidity", "Freezer", "7",
-                "32.0 F", "86.0 F", "59.0 F");
+                "32.0 F", "86.0 F", "59.0 F", "54.0 F");
             row = PdfReportTests.InOrder(texts, row, "25.00", "N/A", "25.00", "N/A", "40.0 %RH", "50.0 %RH", "46.4 %RH", "10.0 %RH");
             PdfReportTests.InOrder(texts, row, "Alarm Limits: Temperature and Humidity", "Freezer", "7", "77.0 F", "Not Set", "41.0 F", "Not Set");
         }
@@ -112,7 +112,8 @@ namespace ProductTests
 
             // Site times (UTC+1) and the site's F: the limit, min/max/mean of channel 1 from raise
             // to reset, the note as footnote 1.
-            int row = PdfReportTests.InOrder(texts, 0, "Exceptions January", "High", "53.6 F", "Type", "Raise Time");
+            int row = PdfReportTests.InOrder(texts, 0, "Exceptions January", "Time Span: 10-Jan-2024 01:00:00 - 11-Jan-2024 01:00:00",
+                "Sensor: Freezer", "ID: 7", "In Service: Yes", "High", "53.6 F", "Type", "Raise Time");
             row = PdfReportTests.InOrder(texts, row, "High Alarm", "10-Jan-2024 11:30:00", "10-Jan-2024 12:00:00", "10-Jan-2024 13:30:00",
                 "0d 00h 30m 00s", "0d 02h 00m 00s", "59.00 F/68.00 F/63.50 F");
             PdfReportTests.InOrder(texts, row, "alice", "1", "Comment:", "1", "alice", "10-Jan-2024 12:05:00", "door left open");
