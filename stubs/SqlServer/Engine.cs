@@ -36,6 +36,7 @@ namespace SqlServerStandIn
         public Dictionary<string, string> Identity;                        // table -> identity column
         public Dictionary<string, string> Procedures;                      // name -> CREATE text
         public int Version;
+        public bool Offline;                                               // ALTER DATABASE ... SET OFFLINE, until SET ONLINE or RESTORE
 
         public void Invalidate()
         {
@@ -83,17 +84,12 @@ namespace SqlServerStandIn
         public string SchemaPath;
         readonly Dictionary<string, DbInfo> dbs = new Dictionary<string, DbInfo>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>A database by name, made from the schema script(s) when it doesn't exist yet.</summary>
         public DbInfo Open(string name)
         {
-            if (string.IsNullOrWhiteSpace(name)) name = "master";
-            if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name.Contains(".."))
-                throw new TsqlException(911, "Database '" + name + "' does not exist. Make sure that the name is entered correctly.");
-            DbInfo db;
-            lock (dbs)
-            {
-                if (!dbs.TryGetValue(name, out db))
-                    dbs[name] = db = new DbInfo { Name = name, File = Path.Combine(DataFolder, name.ToLowerInvariant() + ".db") };
-            }
+            var db = Find(name);
+            if (db.Offline)
+                throw new TsqlException(942, "Database '" + db.Name + "' cannot be opened because it is offline.");
             lock (db.Sync)
             {
                 if (!System.IO.File.Exists(db.File))
@@ -102,7 +98,108 @@ namespace SqlServerStandIn
             return db;
         }
 
-        void Create(DbInfo db)
+        DbInfo Find(string name)
+        {
+            if (string.IsNullOrWhiteSpace(name)) name = "master";
+            if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name.Contains(".."))
+                throw new TsqlException(911, "Database '" + name + "' does not exist. Make sure that the name is entered correctly.");
+            lock (dbs)
+            {
+                if (!dbs.TryGetValue(name, out var db))
+                    dbs[name] = db = new DbInfo { Name = name, File = Path.Combine(DataFolder, name.ToLowerInvariant() + ".db") };
+                return db;
+            }
+        }
+
+        /// <summary>CREATE DATABASE: a new database holding the system views only.</summary>
+        public void CreateDatabase(string name)
+        {
+            var db = Find(name);
+            lock (db.Sync)
+            {
+                if (System.IO.File.Exists(db.File))
+                    throw new TsqlException(1801, "Database '" + name + "' already exists. Choose a different database name.");
+                Create(db, false);
+            }
+        }
+
+        /// <summary>DROP DATABASE: its file goes; connections still on it keep the old file until they close.</summary>
+        public void DropDatabase(string name)
+        {
+            var db = Find(name);
+            lock (db.Sync)
+            {
+                if (!System.IO.File.Exists(db.File))
+                    throw new TsqlException(3701, "Cannot drop the database '" + name + "', because it does not exist or you do not have permission.");
+                foreach (string f in new[] { db.File, db.File + "-wal", db.File + "-shm" })
+                    System.IO.File.Delete(f);
+                db.Offline = false;
+            }
+            db.Invalidate();
+        }
+
+        public void SetOffline(string name, bool offline)
+        {
+            var db = Find(name);
+            if (!System.IO.File.Exists(db.File))
+                throw new TsqlException(5011, "User does not have permission to alter database '" + name + "', the database does not exist, or the database is not in a state that allows access checks.");
+            db.Offline = offline;
+        }
+
+        public bool IsOffline(string name) => Find(name).Offline;
+
+        /// <summary>RESTORE DATABASE: the backup's content becomes the named database through SQLite's online
+        /// backup, so connections already on it see the restored data; the database is online again.</summary>
+        public void Restore(string name, SqliteConnection backup)
+        {
+            var db = Find(name);
+            lock (db.Sync)
+            {
+                using (var c = Session.OpenSqlite(db.File))
+                {
+                    backup.BackupDatabase(c);
+                    using (var cmd = c.CreateCommand())
+                    {
+                        cmd.CommandText = "DROP TABLE __backup; PRAGMA journal_mode=WAL;";
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                db.Offline = false;
+            }
+            db.Invalidate();
+        }
+
+        // the logins (sys.server_principals) are kept in master, as SQL Server keeps them
+        public List<(string Name, long Id, string Type)> Logins()
+        {
+            var list = new List<(string, long, string)>();
+            using (var c = Session.OpenSqlite(Open("master").File))
+            using (var cmd = c.CreateCommand())
+            {
+                cmd.CommandText = "SELECT name, principal_id, type FROM __logins ORDER BY principal_id";
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                        list.Add((r.GetString(0), r.GetInt64(1), r.GetString(2)));
+            }
+            return list;
+        }
+
+        /// <summary>CREATE LOGIN: type S (SQL login) or U (Windows login); the password is not kept, as any login may connect.</summary>
+        public void AddLogin(string name, string type)
+        {
+            if (Logins().Any(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)))
+                throw new TsqlException(15025, "The server principal '" + name + "' already exists.");
+            using (var c = Session.OpenSqlite(Open("master").File))
+            using (var cmd = c.CreateCommand())
+            {
+                cmd.CommandText = "INSERT INTO __logins (principal_id, name, type) SELECT MAX(MAX(principal_id) + 1, 256), @n, @t FROM __logins";
+                cmd.Parameters.AddWithValue("@n", name);
+                cmd.Parameters.AddWithValue("@t", type);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        void Create(DbInfo db, bool schema = true)
         {
             string tmp = db.File + ".new";
             if (System.IO.File.Exists(tmp)) System.IO.File.Delete(tmp);
@@ -118,7 +215,7 @@ namespace SqlServerStandIn
                 db.Identity = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 db.Procedures = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 var s = new Session(this, db, c);
-                foreach (string script in SchemaScripts())
+                foreach (string script in schema ? SchemaScripts() : new string[0])
                 {
                     foreach (string batch in SplitGo(System.IO.File.ReadAllText(script)))
                     {
@@ -189,6 +286,15 @@ namespace SqlServerStandIn
             "CREATE VIEW \"sys.procedures\" AS SELECT name AS name, tsql_objid(name) AS object_id, 'P' AS type, 1 AS schema_id FROM __procs;" +
             "CREATE VIEW \"sys.columns\" AS SELECT c.col AS name, tsql_objid(c.tbl) AS object_id, c.ord AS column_id, c.ident AS is_identity, 1 AS is_nullable FROM __columns c;" +
             "CREATE VIEW \"sys.schemas\" AS SELECT 'dbo' AS name, 1 AS schema_id;" +
+            // users and roles of the database (the fixed roles that the product names), logins of the server (master's are used)
+            "CREATE TABLE __principals (principal_id INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE UNIQUE, type TEXT, login TEXT COLLATE NOCASE);" +
+            "INSERT INTO __principals VALUES (0, 'public', 'R', NULL), (1, 'dbo', 'S', 'sa'), (2, 'guest', 'S', NULL), (16384, 'db_owner', 'R', NULL), (16390, 'db_datareader', 'R', NULL), (16391, 'db_datawriter', 'R', NULL);" +
+            "CREATE TABLE __role_members (role_principal_id INTEGER, member_principal_id INTEGER, PRIMARY KEY (role_principal_id, member_principal_id));" +
+            "INSERT INTO __role_members VALUES (16384, 1);" +
+            "CREATE VIEW \"sys.database_principals\" AS SELECT name, principal_id, type, CASE type WHEN 'R' THEN 'DATABASE_ROLE' WHEN 'U' THEN 'WINDOWS_USER' ELSE 'SQL_USER' END AS type_desc FROM __principals;" +
+            "CREATE VIEW \"sys.database_role_members\" AS SELECT role_principal_id, member_principal_id FROM __role_members;" +
+            "CREATE TABLE __logins (principal_id INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE UNIQUE, type TEXT);" +
+            "INSERT INTO __logins VALUES (1, 'sa', 'S');" +
             // statements run to their end before the next one starts, and SQLite keeps no log file to count
             "CREATE VIEW \"sys.dm_exec_requests\" AS SELECT 0 AS session_id, '' AS command, 0 AS database_id WHERE 0;" +
             "CREATE VIEW \"sys.dm_os_performance_counters\" AS SELECT '' AS object_name, '' AS counter_name, '' AS instance_name, 0 AS cntr_value WHERE 0;" +
@@ -703,8 +809,6 @@ namespace SqlServerStandIn
         void Query(List<Tok> toks)
         {
             var tr = new Translator(this).Translate(toks);
-            if (tr.Sql.IndexOf("\"sys.databases\"", StringComparison.OrdinalIgnoreCase) >= 0)
-                RefreshDatabases();
             RunTranslated(tr);
             if (tr.Then != null)
                 foreach (var next in tr.Then)
@@ -812,6 +916,10 @@ namespace SqlServerStandIn
         {
             var rows = new List<object[]>();
             decl = null;
+            if (tr.Sql.IndexOf("\"sys.databases\"", StringComparison.OrdinalIgnoreCase) >= 0)
+                RefreshDatabases();
+            if (tr.Sql.IndexOf("\"sys.server_principals\"", StringComparison.OrdinalIgnoreCase) >= 0)
+                RefreshLogins();
             using (var cmd = conn.CreateCommand())
             {
                 cmd.CommandText = tr.Sql;
@@ -1099,8 +1207,24 @@ namespace SqlServerStandIn
                 }
                 return;
             }
+            if (shortName.Equals("xp_instance_regread", StringComparison.OrdinalIgnoreCase) && args.Count > 3 && args[3].OutVar != null
+                && string.Equals(SqlType.ToText(args[2].Value), "BackupDirectory", StringComparison.OrdinalIgnoreCase))
+            {
+                // the instance's backup folder, as SERVERPROPERTY('InstanceDefaultBackupPath') gives it
+                var v = vars[args[3].OutVar];
+                v.Value = v.Type.ToStorage(Functions.ServerProperty(conn, "InstanceDefaultBackupPath"));
+                return;
+            }
+            if (shortName.Equals("sp_addrolemember", StringComparison.OrdinalIgnoreCase))
+            {
+                string role = SqlType.ToText(args[0].Value), member = SqlType.ToText(args[1].Value);
+                long roleId = PrincipalId(role, "R") ?? throw new TsqlException(15014, "The role '" + role + "' does not exist in the current database.");
+                long memberId = PrincipalId(member) ?? throw new TsqlException(15410, "User or role '" + member + "' does not exist in this database.");
+                Scalar("INSERT OR IGNORE INTO __role_members VALUES (@p0, @p1)", roleId, memberId);
+                return;
+            }
             if (shortName.StartsWith("xp_", StringComparison.OrdinalIgnoreCase) || shortName.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase))
-                return;   // extended procedures (registry reads and the like) have nothing to report here
+                return;   // other extended procedures (registry reads and the like) have nothing to report here
             var outVars = CallProcedure(name, args.Select(a => (a.Name, a.Value, a.Type)).ToList(), out int status);
             if (e.ReturnVar != null && vars.TryGetValue(e.ReturnVar, out var rv))
                 rv.Value = (long)status;
@@ -1166,7 +1290,10 @@ namespace SqlServerStandIn
                 while (k < toks.Count && (toks[k].Is("UNIQUE") || toks[k].Is("CLUSTERED") || toks[k].Is("NONCLUSTERED"))) k++;
                 if (toks[k].Is("TABLE")) { CreateTable(toks); return; }
                 if (toks[k].Is("INDEX")) { CreateIndex(toks, toks.Take(k).Any(t => t.Is("UNIQUE")), k); return; }
-                return;   // SCHEMA, TYPE, DATABASE, LOGIN, USER, STATISTICS ...: nothing to do
+                if (toks[k].Is("DATABASE")) { server.CreateDatabase(toks[k + 1].Text); return; }
+                if (toks[k].Is("LOGIN")) { server.AddLogin(toks[k + 1].Text, toks.Skip(k + 2).Any(t => t.Is("WINDOWS")) ? "U" : "S"); return; }
+                if (toks[k].Is("USER")) { User("CREATE", toks[k + 1].Text, toks); return; }
+                return;   // SCHEMA, TYPE, STATISTICS ...: nothing to do
             }
             if (verb == "DROP")
             {
@@ -1187,6 +1314,12 @@ namespace SqlServerStandIn
                             break;
                         case "VIEW":
                             Exec("DROP VIEW IF EXISTS " + Translator.Quote(name));
+                            break;
+                        case "DATABASE":
+                            server.DropDatabase(name);
+                            break;
+                        case "USER":
+                            User("DROP", name, toks);
                             break;
                         case "PROC": case "PROCEDURE":
                             Exec("DELETE FROM __procs WHERE name = '" + Functions.ObjectName(name).Replace("'", "''") + "'");
@@ -1213,8 +1346,28 @@ namespace SqlServerStandIn
                 System.Threading.Thread.Sleep(SqlType.ToDateTime(Eval(toks.GetRange(2, toks.Count - 2))).TimeOfDay);
                 return;
             }
-            if (verb == "RESTORE" || verb == "DBCC" || verb == "WAITFOR")
+            if (verb == "RESTORE")
+            {
+                Restore(toks);
+                return;
+            }
+            if (verb == "DBCC" && toks.Count > 4 && toks[1].Is("CHECKIDENT") && toks[2].IsOp("("))
+            {
+                CheckIdent(toks);
+                return;
+            }
+            if (verb == "DBCC" || verb == "WAITFOR")
                 throw new TsqlException(40000, verb + " is not supported by this server.");
+            if (verb == "ALTER" && toks.Count > 2 && toks[1].Is("USER"))
+            {
+                User("ALTER", toks[2].Text, toks);
+                return;
+            }
+            if (verb == "ALTER" && toks.Count > 4 && toks[1].Is("DATABASE") && toks[3].Is("SET") && (toks[4].Is("OFFLINE") || toks[4].Is("ONLINE")))
+            {
+                server.SetOffline(toks[2].Text, toks[4].Is("OFFLINE"));
+                return;
+            }
             if (verb == "TRUNCATE")
             {
                 string name = toks[2].Text;
@@ -1264,7 +1417,7 @@ namespace SqlServerStandIn
                 }
                 return;   // constraints, triggers on/off, ALTER COLUMN: SQLite keeps its columns as they are
             }
-            // GRANT / DENY / REVOKE and other ALTERs: nothing to do
+            // GRANT / DENY / REVOKE (any login may do anything here) and other ALTERs: nothing to do
         }
 
         // BACKUP DATABASE name TO DISK = 'file' [WITH ...]: a copy of the database's SQLite file at that path
@@ -1289,25 +1442,143 @@ namespace SqlServerStandIn
                 cmd.Parameters.AddWithValue("@path", path);
                 cmd.ExecuteNonQuery();
             }
+            using (var c = OpenSqlite(path))
+            using (var cmd = c.CreateCommand())
+            {
+                // the database it was made from, which RESTORE FILELISTONLY gives as its logical file name
+                cmd.CommandText = "CREATE TABLE __backup (name TEXT); INSERT INTO __backup VALUES (@name)";
+                cmd.Parameters.AddWithValue("@name", db.Name);
+                cmd.ExecuteNonQuery();
+            }
             sink?.Info("BACKUP DATABASE successfully processed.");
         }
 
-        // sys.databases: the databases in the data folder, master first and the others from 5 on
+        // sys.databases: the databases in the data folder, master first and the others from 5 on, all owned by sa
         void RefreshDatabases()
         {
-            Exec("CREATE TEMP TABLE IF NOT EXISTS \"sys.databases\" (name nvarchar(128) COLLATE NOCASE, database_id int, state_desc nvarchar(60))");
+            Exec("CREATE TEMP TABLE IF NOT EXISTS \"sys.databases\" (name nvarchar(128) COLLATE NOCASE, database_id int, state_desc nvarchar(60), owner_sid varbinary(85))");
             Exec("DELETE FROM temp.\"sys.databases\"");
             int id = 5;
             foreach (string name in server.DatabaseNames())
+                Scalar("INSERT INTO temp.\"sys.databases\" VALUES (@p0, @p1, @p2, X'01')", name, string.Equals(name, "master", StringComparison.OrdinalIgnoreCase) ? 1 : id++, server.IsOffline(name) ? "OFFLINE" : "ONLINE");
+        }
+
+        // sys.server_principals: the server's logins
+        void RefreshLogins()
+        {
+            Exec("CREATE TEMP TABLE IF NOT EXISTS \"sys.server_principals\" (name nvarchar(128) COLLATE NOCASE, principal_id int, type nchar(1), type_desc nvarchar(60))");
+            Exec("DELETE FROM temp.\"sys.server_principals\"");
+            foreach (var l in server.Logins())
+                Scalar("INSERT INTO temp.\"sys.server_principals\" VALUES (@p0, @p1, @p2, @p3)", l.Name, l.Id, l.Type, l.Type == "U" ? "WINDOWS_LOGIN" : "SQL_LOGIN");
+        }
+
+        long? PrincipalId(string name, string type = null)
+        {
+            var id = Scalar("SELECT principal_id FROM __principals WHERE name = @p0 AND (type = @p1 OR @p1 IS NULL)", name, type);
+            return id == null ? (long?)null : (long)id;
+        }
+
+        string LoginType(string login)
+        {
+            var l = server.Logins().FirstOrDefault(x => string.Equals(x.Name, login, StringComparison.OrdinalIgnoreCase));
+            return l.Type ?? throw new TsqlException(15007, "'" + login + "' is not a valid login or you do not have permission.");
+        }
+
+        // CREATE USER name [FOR|FROM LOGIN login], ALTER USER name WITH LOGIN = login, DROP USER name
+        void User(string verb, string name, List<Tok> toks)
+        {
+            int at = toks.FindIndex(t => t.Is("LOGIN"));
+            string login = at < 0 ? (verb == "CREATE" ? name : null) : toks[at + (toks[at + 1].IsOp("=") ? 2 : 1)].Text;
+            long? id = PrincipalId(name);
+            if (verb == "CREATE" && id != null)
+                throw new TsqlException(15023, "User, group, or role '" + name + "' already exists in the current database.");
+            if (verb != "CREATE" && id == null)
+                throw new TsqlException(15151, "Cannot " + verb.ToLowerInvariant() + " the user '" + name + "', because it does not exist or you do not have permission.");
+            if (verb == "DROP")
             {
-                using (var c = conn.CreateCommand())
+                Scalar("DELETE FROM __role_members WHERE member_principal_id = @p0", id);
+                Scalar("DELETE FROM __principals WHERE principal_id = @p0", id);
+            }
+            else if (verb == "CREATE")
+                Scalar("INSERT INTO __principals (principal_id, name, type, login) SELECT MAX(MAX(principal_id) + 1, 5), @p0, @p1, @p2 FROM __principals WHERE principal_id < 16384", name, LoginType(login), login);
+            else if (login != null)
+                Scalar("UPDATE __principals SET login = @p1, type = @p2 WHERE principal_id = @p0", id, login, LoginType(login));
+        }
+
+        object Scalar(string sql, params object[] args)
+        {
+            using (var c = conn.CreateCommand())
+            {
+                c.CommandText = sql;
+                for (int i = 0; i < args.Length; i++)
+                    c.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+                return c.ExecuteScalar();
+            }
+        }
+
+        // RESTORE FILELISTONLY | DATABASE name FROM DISK = 'file' [WITH ...]: the file is a copy that BACKUP wrote, and
+        // restoring puts it in place as the named database (MOVE is left aside: each database is one file in the data folder)
+        void Restore(List<Tok> toks)
+        {
+            int disk = toks.FindIndex(t => t.Is("DISK"));
+            bool fileList = toks[1].Is("FILELISTONLY");
+            if (disk < 0 || disk + 2 >= toks.Count || !fileList && !toks[1].Is("DATABASE"))
+                throw new TsqlException(40000, "This RESTORE form is not supported by this server.");
+            string path = SqlType.ToText(Eval(new List<Tok> { toks[disk + 2] })).Replace('\\', '/');
+            if (!File.Exists(path))
+                throw new TsqlException(3201, "Cannot open backup device '" + path + "'. Operating system error 2(The system cannot find the file specified.).");
+            SqliteConnection backup = null;
+            string source;
+            try
+            {
+                backup = OpenSqlite(path);
+                using (var c = backup.CreateCommand())
                 {
-                    c.CommandText = "INSERT INTO temp.\"sys.databases\" VALUES (@name, @id, 'ONLINE')";
-                    c.Parameters.AddWithValue("@name", name);
-                    c.Parameters.AddWithValue("@id", string.Equals(name, "master", StringComparison.OrdinalIgnoreCase) ? 1 : id++);
-                    c.ExecuteNonQuery();
+                    c.CommandText = "SELECT name FROM __backup";
+                    source = (string)c.ExecuteScalar();
                 }
             }
+            catch (SqliteException)
+            {
+                backup?.Dispose();
+                throw new TsqlException(3241, "The media family on device '" + path + "' is incorrectly formed. SQL Server cannot process this media family.");
+            }
+            using (backup)
+            {
+                if (fileList)
+                {
+                    // the database's file, and SQLite's write-ahead log as its log file
+                    string file = Path.Combine(server.DataFolder, source.ToLowerInvariant() + ".db");
+                    sink.ResultSet(new List<string> { "LogicalName", "PhysicalName", "Type", "Size" }, new List<SqlType> { SqlType.NVarChar, SqlType.NVarChar, SqlType.NVarChar, SqlType.BigInt },
+                        new List<object[]> { new object[] { source, file, "D", new FileInfo(path).Length }, new object[] { source + "_log", file + "-wal", "L", 0L } }, Tds.CmdSelect, !NoCount);
+                    return;
+                }
+                string name = toks[2].Kind == TokKind.Variable ? SqlType.ToText(Eval(new List<Tok> { toks[2] })) : toks[2].Text;
+                server.Restore(name, backup);
+            }
+            sink?.Info("RESTORE DATABASE successfully processed.");
+        }
+
+        // DBCC CHECKIDENT (table, RESEED, n): the next row takes n + 1, or n itself when the table never had a row
+        void CheckIdent(List<Tok> toks)
+        {
+            var args = Parser.SplitCommas(toks.GetRange(3, toks.Count - 4));
+            string table = Functions.ObjectName(args[0][0].Text);
+            var real = Scalar("SELECT name FROM sqlite_master WHERE type = 'table' AND name = @p0 COLLATE NOCASE", table);
+            if (real == null)
+                throw new TsqlException(2501, "Cannot find a table or object with the name \"" + table + "\". Check the system catalog.");
+            if (Identity((string)real) == null)
+                throw new TsqlException(7997, "'" + table + "' does not contain an identity column.");
+            var current = Scalar("SELECT seq FROM sqlite_sequence WHERE name = @p0", real);
+            if (args.Count >= 3 && args[1].Count == 1 && args[1][0].Is("RESEED"))
+            {
+                long seed = Convert.ToInt64(Eval(args[2]), CultureInfo.InvariantCulture);
+                if (current == null)
+                    Scalar("INSERT INTO sqlite_sequence (name, seq) VALUES (@p0, @p1)", real, seed - 1);
+                else
+                    Scalar("UPDATE sqlite_sequence SET seq = @p1 WHERE name = @p0", real, seed);
+            }
+            sink?.Info("Checking identity information: current identity value '" + (current ?? "NULL") + "'.");
         }
 
         void CreateIndex(List<Tok> toks, bool unique, int k)

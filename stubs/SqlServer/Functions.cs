@@ -37,7 +37,7 @@ namespace SqlServerStandIn
         static double Days(object v) => v is string ? (SqlType.ToDateTime(v) - new DateTime(1900, 1, 1)).TotalDays : Convert.ToDouble(v, CultureInfo.InvariantCulture);
 
         // a default instance's folders: the data folder holds the databases (and their logs), backups go to Backup in it
-        static object ServerProperty(SqliteConnection c, string p)
+        public static object ServerProperty(SqliteConnection c, string p)
         {
             string data = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(c.DataSource));
             switch ((p ?? "").ToLowerInvariant())
@@ -339,6 +339,8 @@ namespace SqlServerStandIn
             c.CreateFunction("tsql_dateplus", (object a, object b) => IsNull(a) || IsNull(b) ? null : (object)SqlType.FormatDateTime(SqlType.ToDateTime(Days(a) + Days(b))));
             c.CreateFunction("tsql_dateminus", (object a, object b) => IsNull(a) || IsNull(b) ? null : (object)SqlType.FormatDateTime(SqlType.ToDateTime(Days(a) - Days(b))));
             c.CreateFunction("serverproperty", (string p) => ServerProperty(c, p));
+            // text compares without regard to case here, as under this collation
+            c.CreateFunction("databasepropertyex", (object db, string p) => string.Equals(p, "Collation", StringComparison.OrdinalIgnoreCase) ? "SQL_Latin1_General_CP1_CI_AS" : null);
             c.CreateFunction("isnumeric", (object v) => IsNull(v) ? 0L : v is long || v is double ? 1L : double.TryParse(SqlType.ToText(v), NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? 1L : 0L);
             c.CreateFunction("isdate", (object v) => IsNull(v) ? 0L : v is string s && SqlType.TryParseDate(s, out _) ? 1L : 0L);
             c.CreateFunction("tsql_ceiling", (object v) => IsNull(v) ? null : v is long ? v : (object)Math.Ceiling(Convert.ToDouble(v)));

@@ -443,8 +443,11 @@ namespace SqlServerStandIn
                     if (k.Kind == TokKind.Word && StatementStarts.Contains(k.Text) && !(first && list.Count == 0) && !(k.Is("WITH") && Peek() != null && Peek().IsOp("(")) && !(k.Is("SET") && list.Count > 0 && list[0].Is("ALTER")))
                     {
                         // "ALTER TABLE x ADD c int NOT NULL DEFAULT 0", "DROP TABLE IF EXISTS x": not statements
+                        // "... WITH ROLLBACK IMMEDIATE", and the permissions of GRANT/DENY/REVOKE before their TO/FROM: not statements either
                         if (!(list.Count > 0 && (list[0].Is("ALTER") || list[0].Is("CREATE")) && (k.Is("WITH") || k.Is("SET")))
-                            && !(list.Count > 0 && (list[0].Is("BACKUP") || list[0].Is("RESTORE")) && k.Is("WITH")))
+                            && !(list.Count > 0 && (list[0].Is("BACKUP") || list[0].Is("RESTORE")) && k.Is("WITH"))
+                            && !(k.Is("ROLLBACK") && list.Count > 0 && list[list.Count - 1].Is("WITH"))
+                            && !(list.Count > 0 && (list[0].Is("GRANT") || list[0].Is("DENY") || list[0].Is("REVOKE")) && !list.Any(x => x.Is("TO") || x.Is("FROM"))))
                             break;
                     }
                 }
