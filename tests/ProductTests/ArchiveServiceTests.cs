@@ -129,6 +129,68 @@ namespace ProductTests
                 Assert.Equal(1, db.Scalar<int>(db.Tellera, "SELECT COUNT(*) FROM dbo.users WHERE admin = N'A' AND salt IS NOT NULL AND userPassword IS NOT NULL"));
             }
         }
+
+        /// <summary>
+        /// Restore Archive, as 018's archive jobs dialog asks for it: the archive the scheduler
+        /// wrote, holding the data its run then deleted, comes back as a database named after the file.
+        /// </summary>
+        [Fact]
+        public void RestoreArchiveBringsBackTheArchivedDataAsADatabase()
+        {
+            var db = new ArchiveDatabases();
+            db.AddUser(Admin, AdminPassword, "Y");
+            int archive = db.AddSchedule("Yearly", true, DateTime.Now.AddHours(-1), null);
+            db.Execute(db.Archive, "UPDATE dbo.archiveSchedule SET archiveOverlap = '1900-01-11' WHERE idArchiveSchedule = @id", new SqlParameter("@id", archive));
+            db.Execute(db.Tellera, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data) VALUES (7, @t, 30)", new SqlParameter("@t", DateTime.UtcNow.AddDays(-30)));
+            using (var service = new ArchiveServiceProcess(db))
+            using (var client = service.Client())
+            {
+                string file = Assert.Single(db.WaitForJobLog(1, TimeSpan.FromSeconds(60))).FileName;
+                Assert.Equal(0, db.Scalar<int>(db.Tellera, "SELECT COUNT(*) FROM dbo.sensordata"));
+                Assert.True(client.AdminLogin(Admin, AdminPassword));
+
+                string name = Path.GetFileNameWithoutExtension(file);
+                Assert.Empty(MessageBoxes.WhileClosing(() => Assert.True(ArchiveServiceProcess.Call<bool>(client, "RestoreArchive", file, name, true))));
+                Assert.Equal(30.0, db.Scalar<double>(TestDatabase.ConnectionString(name), "SELECT channel1_Data FROM dbo.sensordata"));
+            }
+        }
+
+        /// <summary>
+        /// Restore Backup, as 018's dialog asks for it (in the background): the TELLERA database is
+        /// taken offline and replaced by the scheduler's backup, so a user added since is gone.
+        /// </summary>
+        [Fact]
+        public void RestoreBackupPutsTheBackedUpDatabaseBackInPlace()
+        {
+            var db = new ArchiveDatabases();
+            db.AddUser(Admin, AdminPassword, "Y");
+            db.AddSchedule("Nightly", false, DateTime.Now.AddHours(-1), null, overwrite: true);
+            using (var service = new ArchiveServiceProcess(db))
+            using (var client = service.Client())
+            {
+                Assert.Equal("Nightly.bak", Assert.Single(db.WaitForJobLog(1, TimeSpan.FromSeconds(60))).FileName);
+                db.AddUser("operator", "0perator-pass", "N");
+                Assert.True(client.AdminLogin(Admin, AdminPassword));
+
+                Assert.True(ArchiveServiceProcess.Call<bool>(client, "RestoreBackup", "Nightly.bak"));
+                var until = DateTime.Now.AddSeconds(30);
+                while (Users(db) != 2 && DateTime.Now < until)
+                    Thread.Sleep(250);
+                Assert.Equal(2, Users(db));   // the admin and the archive user that the backup run added
+            }
+        }
+
+        private static int Users(ArchiveDatabases db)
+        {
+            try
+            {
+                return db.Scalar<int>(db.Tellera, "SELECT COUNT(*) FROM dbo.users");
+            }
+            catch (SqlException)
+            {
+                return -1;   // offline while it is restored
+            }
+        }
     }
 
     /// <summary>A TELLERA database and an archive database on the stand-in.</summary>

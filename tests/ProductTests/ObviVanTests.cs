@@ -167,6 +167,38 @@ namespace ProductTests
             }
         }
 
+        /// <summary>
+        /// The web UI's CreateArchiveUser: the users table is reseeded (DBCC CHECKIDENT) so the
+        /// archive user takes the id asked for; it gets every permission but privileged access and
+        /// counter signature, and its name hashed with the salt the database gave it as password.
+        /// </summary>
+        [Fact]
+        public void WebServiceCreatesTheArchiveUserUnderTheIdAskedFor()
+        {
+            string db = NewDatabase(out int port);
+            ObviVanService.Exec(db, "INSERT INTO dbo.users (userName, admin) VALUES (N'tester', 'Y')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.permissions (permKey) VALUES (N'edit_sites'), (N'counter_signature')");
+
+            using (var service = new ObviVanService(db, NewReportsFolder()))
+            {
+                var address = new EndpointAddress("http://127.0.0.1:" + service.WcfPort + "/Design_Time_Addresses/ZALVERO.WCFService/EMSWCFService/");
+                var factory = new ChannelFactory<IEMSWCFService>(new BasicHttpBinding(), address);
+                try
+                {
+                    WcfCallStatus status = factory.CreateChannel().CreateArchiveUser(new System.Data.SqlClient.SqlConnectionStringBuilder(db).InitialCatalog, 5);
+                    Assert.False(status.Failed, status.Message);
+                }
+                finally
+                {
+                    factory.Abort();
+                }
+            }
+            object[] user = Assert.Single(ObviVanService.Rows(db, "SELECT idUser, userName, salt, userPassword FROM dbo.users WHERE admin = N'A'"));
+            Assert.Equal(5, user[0]);
+            Assert.Equal(TELLERA.Encryption.Encryption.GetPasswordHash((string)user[1], (string)user[2]), user[3]);
+            Assert.Equal(new object[] { "edit_sites" }, ObviVanService.Rows(db, "SELECT p.permKey FROM dbo.user_perms u JOIN dbo.permissions p ON p.ID = u.permID WHERE u.userID = 5").Select(r => r[0]));
+        }
+
         /// <summary>The data routing stand-in (stubs/DataRoutingService) run as its own program.</summary>
         private sealed class RoutingService : IDisposable
         {
