@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (the server that the product reaches through System.Data.SqlClient):
 // listens on 127.0.0.1, speaks TDS 7.4 and runs the T-SQL it receives on SQLite, one file per database,
-// each new database made from the schema script(s) in database/.
+// each database first opened by name made from the schema script(s) in database/ (CREATE DATABASE makes an empty one).
 //
 //   dotnet stubs/SqlServer/bin/SqlServer.dll [--port 1433] [--data <folder>] [--schema <file.sql or folder>] [--parent <pid>]
 using System;
