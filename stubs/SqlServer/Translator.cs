@@ -937,6 +937,18 @@ namespace SqlServerStandIn
                     }
                 case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": case "ORIGINAL_LOGIN": return new List<Tok> { Tok.Str("sa") };
                 case "HOST_NAME": return new List<Tok> { Tok.Str("localhost") };
+                case "FN_MY_PERMISSIONS":
+                    {
+                        // permissions are not enforced, so every login holds these on every database
+                        var l = new List<Tok> { Tok.Op("(") };
+                        foreach (string permission in new[] { "CONNECT", "SELECT", "INSERT", "UPDATE", "DELETE", "EXECUTE", "ALTER", "CREATE TABLE" })
+                        {
+                            if (l.Count > 1) { l.Add(Tok.Word("UNION")); l.Add(Tok.Word("ALL")); }
+                            l.AddRange(new[] { Tok.Word("SELECT"), Tok.Str(permission), Tok.Word("AS"), Tok.Word("permission_name") });
+                        }
+                        l.Add(Tok.Op(")"));
+                        return l;
+                    }
                 case "APP_NAME": return new List<Tok> { Tok.Str("") };
                 case "ERROR_MESSAGE": case "ERROR_NUMBER": case "ERROR_SEVERITY": case "ERROR_STATE": case "ERROR_LINE": case "ERROR_PROCEDURE":
                     return new List<Tok> { new Tok(TokKind.Variable, "@__" + n.ToLowerInvariant()) };
