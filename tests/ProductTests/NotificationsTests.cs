@@ -129,17 +129,34 @@ namespace ProductTests
             KeyFolder();
             var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
             job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            // the group is also told of the sensor's elapsed-time alarm (silent for 30 minutes, warned at 10)
+            Exec(job.Db, "INSERT INTO dbo.notificationAlarm (Notification_idNotificationGroup, Sensor_sensorSerialNo, AlarmLog_alarmType) VALUES (1, 1, @p0)", (int)DBAlarmlogAlarmType.AlarmElapsedTime);
+            Exec(job.Db, "UPDATE dbo.advancealarmproperties SET elapsedTimeEnable = 1, elapsedTimeWarning = 10");
+            Exec(job.Db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data) VALUES (1, @p0, 20)", DateTime.UtcNow.AddMinutes(-30));
 
-            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, LevelAlarm);
+            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, ElapsedTimeAndLevelAlarms);
 
-            List<MimeMessage> mails = job.Mail.WaitForMessages(job.OperatorAddress, 1);
-            Assert.True(mails.Count == 1, "e-mail log:" + EmailLog(job.Db) + Environment.NewLine + MailServer.Logs());
-            MimeMessage mail = mails[0];
+            List<MimeMessage> mails = job.Mail.WaitForMessages(job.OperatorAddress, 2);
+            Assert.True(mails.Count == 2, "e-mail log:" + EmailLog(job.Db) + Environment.NewLine + MailServer.Logs());
+            MimeMessage mail = mails.Single(m => m.TextBody.Contains("High level alarm"));
             Assert.Equal(job.ServiceAddress, mail.From.Mailboxes.Single().Address);
             Assert.Contains("[Lab]", mail.Subject);
             Assert.Contains("Fridge", mail.Subject);
             Assert.Contains("Cold rooms", mail.TextBody);
             Assert.Contains("Alarm ID:", mail.TextBody);
+            MimeMessage elapsed = mails.Single(m => m.TextBody.Contains("Elapsed time alarm"));
+            Assert.Contains("Fridge", elapsed.Subject);
+        }
+
+        /// <summary>The pass of CElaspedTimeAlarms' 60 s timer, then a high-level alarm.</summary>
+        private static void ElapsedTimeAndLevelAlarms(string db)
+        {
+            using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))
+            {
+                object elapsed = typeof(CAlarmsHandlerLib).GetField("ElaspedTimeAlarms", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler);
+                elapsed.GetType().GetMethod("CheckAlarms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(elapsed, null);
+                RaiseLevelAlarm(db, handler);
+            }
         }
 
         [Fact]

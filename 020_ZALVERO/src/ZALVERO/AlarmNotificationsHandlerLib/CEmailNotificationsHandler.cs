@@ -291,7 +291,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                         {
                             notification.sBody += LocRM.GetString("Hardware") + System.Environment.NewLine;
                         }
-                        else
+                        else if (DatabaseTypes.IsChannelAlarm(eDBAlarmlogAlarmType))
                         {
                             command.CommandText = "SELECT idSensorProperties, channelNumber, idSensorType, " +
                                                    $"{DatabaseTypes.AlarmLevelColumns(eDBAlarmlogAlarmType)} " +
