@@ -125,7 +125,8 @@ namespace ProductTests
 
         /// <summary>
         /// The web UI's calls over HTTP: RunReportNow runs report 1 (Activity Log CSV) through the
-        /// report handler, which saves it in the reports folder; GetReportFiles lists it.
+        /// report handler, which saves it in the reports folder; GetReportFiles lists it. SendEmail
+        /// and SendTestSMS report and log what happened.
         /// </summary>
         [Fact]
         public void WebServiceRunsAReportNowAndListsTheReportFiles()
@@ -138,6 +139,10 @@ namespace ProductTests
             ObviVanService.Exec(db, "INSERT INTO dbo.reportSettings (idReport, idSite) VALUES (1, 1)");
             ObviVanService.Exec(db, "INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idSites) VALUES (N'Sensor renamed', '2024-01-10T09:30:00', N'alice', 1)");
             string reports = NewReportsFolder();
+            MailEndpoints mail = MailServer.Endpoints;
+            string operatorAddress = MailServer.NewAddress("operator");
+            ObviVanService.Exec(db, "INSERT INTO dbo.entraSettings (enableEntra) VALUES (0)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.notificationEmailGlobalSettings (SMTPServer, fromAddress, SMTPOverSSL) VALUES (@p0, @p1, 0)", "127.0.0.1:" + mail.SmtpPort, MailServer.NewAddress("obvivan"));
 
             using (var service = new ObviVanService(db, reports))
             {
@@ -159,6 +164,17 @@ namespace ProductTests
                     Assert.Equal(".CSV", listed.FileType, ignoreCase: true);
                     Assert.Equal(new FileInfo(saved).Length, listed.FileSize);
                     Assert.Empty(client.GetReportFiles("2000-01-01", "2000-01-02"));
+
+                    status = client.SendEmail(new System.Collections.Generic.List<string> { operatorAddress }, "Weekly summary", "All sensors in range.");
+                    Assert.False(status.Failed, status.Message);
+                    Assert.Equal("Weekly summary", Assert.Single(mail.WaitForMessages(operatorAddress, 1)).Subject);
+                    string emailLog = (string)ObviVanService.Rows(db, "SELECT emailEntry FROM dbo.emailLog ORDER BY idEmailLog DESC").First()[0];
+                    Assert.Contains("sent to " + operatorAddress, emailLog);
+                    Assert.DoesNotContain("failed", emailLog);
+
+                    status = client.SendTestSMS("+441234567890");
+                    Assert.False(status.Failed, status.Message);
+                    Assert.Contains("+441234567890", (string)ObviVanService.Rows(db, "SELECT smsEntry FROM dbo.smsLog").Single()[0]);
                 }
                 finally
                 {

@@ -115,8 +115,8 @@ namespace ZALVERO.WCFService
                 String bodyLog = body.Length > 120 ? body.Substring(0, 117) + "..." : body;
                 foreach (string email in addresses)
                 {
-                    CAlarmNotificationsHandlerLib.WriteEmailLogEntry(dbConnection, string.Format(locRM.GetString("OutGoingEmailFailedLog"), subjectLog, email, bodyLog),
-                                                                                   string.Format(locRM.GetString("OutGoingEmailFailedLog", CultureInfo.InvariantCulture), subjectLog, email, bodyLog));
+                    CAlarmNotificationsHandlerLib.WriteEmailLogEntry(dbConnection, string.Format(locRM.GetString("OutGoingEmailLog"), subjectLog, email, bodyLog),
+                                                                                   string.Format(locRM.GetString("OutGoingEmailLog", CultureInfo.InvariantCulture), subjectLog, email, bodyLog));
                 }
             }
 
