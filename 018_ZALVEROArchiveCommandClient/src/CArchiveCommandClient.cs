@@ -225,6 +225,13 @@ namespace ZALVERO.ArchiveCommandClient
 				Close();
 				return false;
 			}
+			catch (System.Net.Sockets.SocketException socketException)
+			{
+				// Mono's net.tcp channel throws this unwrapped, where .NET wraps it in a CommunicationException.
+				MessageBox.Show(String.Format(LocRM.GetString("ACCConnectionError"), socketException.Message), LocRM.GetString("ACCServiceLogin"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				Close();
+				return false;
+			}
 			catch (CommunicationException commException)
 			{
 				// A WebException inside usually means the host or port could not be reached, so

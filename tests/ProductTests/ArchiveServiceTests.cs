@@ -44,6 +44,7 @@ namespace ProductTests
                 {
                     var grid = (DataGridView)dialog.Controls.Find("dataGridViewSchedule", true).Single();
                     Assert.Equal(new[] { "Nightly" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                    Assert.Equal("Every 1 Days", grid.Rows[0].Cells[3].Value);
                 }
             }
         }
@@ -85,6 +86,19 @@ namespace ProductTests
                 Assert.Equal(new[] { "Incorrect Username or Password. Service denies requested task" }, shown);
                 // The service answers the session's later calls with an authentication failure.
                 Assert.Empty(ArchiveServiceProcess.Call<List<CScheduleEntry>>(client, "GetSchedule"));
+            }
+        }
+
+        [Fact]
+        public void LoginToAHostThatDoesNotResolveShowsTheConnectionError()
+        {
+            var settings = (ApplicationSettingsBase)typeof(CArchiveCommandClient).Assembly.GetType("ZALVERO.ArchiveCommandClient.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["ArchiveServiceHost"] = "no-such-host.invalid";
+            using (var client = new CArchiveCommandClient(true))
+            {
+                var shown = MessageBoxes.WhileClosing(() => Assert.False(client.AdminLogin(Admin, AdminPassword)));
+
+                Assert.Contains("Likely cause: Incorrect Host or port.", Assert.Single(shown));
             }
         }
 
