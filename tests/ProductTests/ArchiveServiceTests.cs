@@ -46,6 +46,8 @@ namespace ProductTests
                     Assert.Equal(new[] { "Nightly" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
                     Assert.Equal("Every 1 Days", grid.Rows[0].Cells[3].Value);
                 }
+                // the shipped settings log to VerboseLog.txt
+                Assert.Contains("Archive Scheduler created.", File.ReadAllText(Path.Combine(service.Upper, "TELLERAArchiveService", "VerboseLog.txt")));
             }
         }
 
@@ -268,6 +270,8 @@ namespace ProductTests
             setup.Root.Element("EMSDBConnection").Value = db.Tellera;
             setup.Root.Element("ArchiveServicePort").Value = Port.ToString();
             setup.Save(Path.Combine(Upper, "TELLERAArchiveService", "Setup.xml"));
+            // under the name the log reads too, as start-archiveservice.sh puts it
+            setup.Save(Path.Combine(Upper, "TELLERAArchiveService", "Setup.XML"));
 
             process = OverlayProcess.Start(Folder, "mono-service -l:" + Path.Combine(Folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
             var until = DateTime.Now.AddSeconds(60);
