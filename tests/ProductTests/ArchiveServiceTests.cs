@@ -44,7 +44,10 @@ namespace ProductTests
                 {
                     var grid = (DataGridView)dialog.Controls.Find("dataGridViewSchedule", true).Single();
                     Assert.Equal(new[] { "Nightly" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                    Assert.Equal("Every 1 Days", grid.Rows[0].Cells[3].Value);
                 }
+                // the shipped settings log to VerboseLog.txt
+                Assert.Contains("Archive Scheduler created.", File.ReadAllText(Path.Combine(service.Upper, "TELLERAArchiveService", "VerboseLog.txt")));
             }
         }
 
@@ -85,6 +88,19 @@ namespace ProductTests
                 Assert.Equal(new[] { "Incorrect Username or Password. Service denies requested task" }, shown);
                 // The service answers the session's later calls with an authentication failure.
                 Assert.Empty(ArchiveServiceProcess.Call<List<CScheduleEntry>>(client, "GetSchedule"));
+            }
+        }
+
+        [Fact]
+        public void LoginToAHostThatDoesNotResolveShowsTheConnectionError()
+        {
+            var settings = (ApplicationSettingsBase)typeof(CArchiveCommandClient).Assembly.GetType("ZALVERO.ArchiveCommandClient.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["ArchiveServiceHost"] = "no-such-host.invalid";
+            using (var client = new CArchiveCommandClient(true))
+            {
+                var shown = MessageBoxes.WhileClosing(() => Assert.False(client.AdminLogin(Admin, AdminPassword)));
+
+                Assert.Contains("Likely cause: Incorrect Host or port.", Assert.Single(shown));
             }
         }
 
@@ -316,6 +332,8 @@ namespace ProductTests
             setup.Root.Element("EMSDBConnection").Value = db.Tellera;
             setup.Root.Element("ArchiveServicePort").Value = Port.ToString();
             setup.Save(Path.Combine(Upper, "TELLERAArchiveService", "Setup.xml"));
+            // under the name the log reads too, as start-archiveservice.sh puts it
+            setup.Save(Path.Combine(Upper, "TELLERAArchiveService", "Setup.XML"));
 
             process = OverlayProcess.Start(Folder, "mono-service -l:" + Path.Combine(Folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
             var until = DateTime.Now.AddSeconds(60);
