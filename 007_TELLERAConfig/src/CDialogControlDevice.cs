@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 
@@ -31,7 +32,7 @@ namespace TELLERAConfig
 
             // The items are the enum values themselves, so ControlDevice can cast SelectedItem
             // straight back.
-            foreach (ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE controlDeviceType in Enum.GetValues(typeof(ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE)))
+            foreach (ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE controlDeviceType in Enum.GetValues(typeof(ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE)).Cast<ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE>().Distinct())
                 comboBoxCtrlDev.Items.Add(controlDeviceType);
 
             // ILOGIC2 needs no serial number, which is why the serial box starts disabled.

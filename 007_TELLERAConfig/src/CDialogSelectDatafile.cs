@@ -33,7 +33,7 @@ namespace TELLERAConfig
             buttonIgnore.Text = LocRM.GetString("Ignore");
             buttonIgnoreAll.Text = LocRM.GetString("IgnoreAll");
             foreach (string sFile in files)
-                listBoxFiles.Items.Add(sFile.Substring(sFile.LastIndexOf('\\') + 1));
+                listBoxFiles.Items.Add(Path.GetFileName(sFile));
             if (listBoxFiles.Items.Count > 0)
                 listBoxFiles.SelectedIndex = 0;
         }

@@ -727,9 +727,14 @@ namespace TELLERAConfig
 								list.Add(iRLogID, desc);
 						}
 					}
+					// The audit import reads the primary site from the list: the first sensor's site,
+					// or the database's first site while the sensors are on no grid yet.
+					if (list.Count > 0)
+						list.sPrimarySite = DataAccess.SiteFromSensor(dbConnection, list.First().Value.dbSensorID);
+					cmd.CommandText = "SELECT TOP 1 siteName FROM dbo.sites ORDER BY idSites";
+					if (String.IsNullOrWhiteSpace(list.sPrimarySite))
+						list.sPrimarySite = cmd.ExecuteScalar() as string;
 				}
-				if (list.Count > 0)
-					list.sPrimarySite = DataAccess.SiteFromSensor(dbConnection, list.First().Value.dbSensorID);
 
 				saveFileDialogSensorList.Title = LocRM.GetString("SaveSensorList");
 				saveFileDialogSensorList.InitialDirectory = ServicePaths.DataPaths.AppData;

@@ -491,7 +491,7 @@ namespace TELLERAConfig
         #region audit logs read/write methods
 
         /// <summary>
-        /// Orders audit file paths for import. Only the file name after the last backslash is used,
+        /// Orders audit file paths for import. Only the file name (Path.GetFileName) is used,
         /// upper-cased, with everything from "AL.CSV" onward removed; the rest must parse as an
         /// integer. The number modulo 10000 is compared first and the quotient only breaks ties.
         /// For example, "120023AL.CSV" gives 120023, compared on 23 and then on 12. A null path
@@ -505,8 +505,8 @@ namespace TELLERAConfig
                 return 1;
             sFile1 = sFile1.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
             sFile2 = sFile2.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
-            sFile1 = sFile1.Substring(sFile1.LastIndexOf('\\') + 1);
-            sFile2 = sFile2.Substring(sFile2.LastIndexOf('\\') + 1);
+            sFile1 = Path.GetFileName(sFile1);
+            sFile2 = Path.GetFileName(sFile2);
             // A name without "AL.CSV" makes IndexOf return -1, and Remove then throws
             // ArgumentOutOfRangeException rather than the FormatException below.
             sFile1 = sFile1.Remove(sFile1.IndexOf("AL.CSV"));

@@ -754,7 +754,7 @@ namespace TELLERAConfig
                         DialogLoadReportsLogo dlgLogo = new DialogLoadReportsLogo(retImage, LocRM.GetString("ReportsLogo"), LocRM.GetString("ReportsLogoConfirmMsg"));
                         if (dlgLogo.ShowDialog() == DialogResult.OK)
 						{
-                            string logoPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ObviVan\ReportLogo.png";
+                            string logoPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ObviVan", "ReportLogo.png");
                             retImage.Save(logoPath);
 
 							loaded = true;
@@ -773,7 +773,7 @@ namespace TELLERAConfig
 
             using (Image retImage = Image.FromFile(openFileDialogLogo.FileName))
             {
-                string logoPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ObviVan\SelsiumCustFrame.png";
+                string logoPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ObviVan", "SelsiumCustFrame.png");
                 retImage.Save(logoPath);
             }
         }

@@ -415,7 +415,7 @@ namespace TELLERAConfig {
             // Both sides are upper-cased with the invariant culture, so the comparison does not
             // depend on the user's locale. For example, the name "Room 1-A" with type 3 matches
             // the file "ROOM_1_A3.XML".
-            var fileName = sFile.Substring(sFile.LastIndexOf('\\') + 1).ToUpper(CultureInfo.InvariantCulture);
+            var fileName = Path.GetFileName(sFile).ToUpper(CultureInfo.InvariantCulture);
             string sName = String.Empty;
             foreach (char c in sSensorName.ToArray()) {
                 if (char.IsSymbol(c) || char.IsPunctuation(c) || char.IsWhiteSpace(c))

@@ -4,9 +4,10 @@ namespace TELLERAConfig.Properties
 
     /// <summary>
     /// The program's settings. RootPath (the RadioLog 8 installation folder) is the user's and is
-    /// saved. The SQL-script settings (avrpts, sstrsd, sstrvd, rvrpts) and the management login
-    /// (ManuAppCon, ManpAppCon) are read from the program's configuration data, which is not in
-    /// the tree: without it they are null and the jobs that run them fail there.
+    /// saved. The management login (ManuAppCon, ManpAppCon) is in the program's app.config. The
+    /// SQL-script settings (avrpts, sstrsd, sstrvd, rvrpts) are read from the program's
+    /// configuration data, which is not in the tree: without it they are null and the jobs that
+    /// run them fail there.
     /// </summary>
     internal sealed class Settings : ApplicationSettingsBase
     {
