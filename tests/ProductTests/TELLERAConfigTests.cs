@@ -494,6 +494,75 @@ namespace ProductTests
         }
 
         [Fact]
+        public void RL8AuditImport_ImportsTheAuditFilesForTheSiteOfTheListRL8ToXMLWrote()
+        {
+            ConfigDomain.InProgram(nameof(RL8AuditImports));
+        }
+
+        /// <summary>
+        /// RL8 to XML writes the sensor list of the layout while its sensor is on no grid yet; after
+        /// the sensor is put on a grid, RL8 Import Audit reads that list and imports two audit files
+        /// (sorted by their numbers) against the list's primary site.
+        /// </summary>
+        private static void RL8AuditImports(ConfigDb db)
+        {
+            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
+            db.Insert("INSERT INTO dbo.controldevice (controlDeviceName, controlDeviceType, cdIpAddress, idGroup, idSites) VALUES ('CR2', @p0, 'GPRS', @p1, @p2)",
+                (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, group, site);
+            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+            db.Insert("INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime) VALUES (@p0, '2024-03-01T10:00:00'), (@p0, '2024-03-01T12:00:00')", sensor);
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8a_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Audit"));
+            Directory.CreateDirectory(Path.Combine(root, "Layout"));
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(Path.Combine(root, "Layout", "Layout.xml"),
+                "<Layout><SensorDefinitions><Sensor><Common><IdNumber>30012</IdNumber><Name>Room 1</Name><SensorSortCode>2</SensorSortCode></Common></Sensor></SensorDefinitions></Layout>");
+            File.WriteAllText(Path.Combine(root, "Audit", "20001AL.CSV"), "2024-03-01 11:00:00,Room 1,Logger,Close,,,,\r\n");
+            File.WriteAllText(Path.Combine(root, "Audit", "10001AL.CSV"), "2024-03-01 10:20:00,Room 1,Logger,Run,,,,\r\n");
+
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f.GetType().Name == "DialogForm")
+                {
+                    Button accept = Descendants(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
+                    f.BeginInvoke(new Action(() => accept.PerformClick()));
+                    return null;
+                }
+                return DialogResult.OK;
+            });
+            try
+            {
+                ui.Run(() =>
+                {
+                    CDialogWebLoggerConfig form = OpenConnected(db);
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<SaveFileDialog>(form, "saveFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonR8toXML_Click");
+                    Assert.Equal("PrimarySite,North Store", File.ReadAllLines(sensorList)[0]);
+
+                    int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
+                    db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRL8AuditImport_Click");
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            string seen = string.Join(" / ", ui.Seen);
+            Assert.True(db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Run, site) == 1, seen);
+            Assert.Equal(1, db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Completed, site));
+        }
+
+        [Fact]
         public void RL8Import_ImportsDeviceGroupGridsCalibrationAlarmsAndAlertGroups()
         {
             ConfigDomain.InProgram(nameof(RL8ImportSetup));
