@@ -53,13 +53,13 @@ namespace TELLERAConfig
                 }
                 foreach (string sName in candidates)
                 {
-                    // A database without the product's tables is not an archive and is left out.
+                    // A database without the product's tables or its version is not an archive and is left out.
                     try
                     {
                         if (DataAccess.GetUpgradeRequiredStatus(dbConnection, sName).NeedsUpgrade)
                             names.Add(sName);
                     }
-                    catch (SqlException)
+                    catch (Exception e) when (e is SqlException || e is System.Data.SqlTypes.SqlNullValueException)
                     {
                     }
                 }

@@ -251,6 +251,61 @@ namespace ProductTests
         }
 
         [Fact]
+        public void NewDatabase_CreatesTheDatabaseFromTheSchemaScriptThroughToTheManagementLogin()
+        {
+            ConfigDomain.InProgram(nameof(NewDatabaseCreates));
+        }
+
+        /// <summary>
+        /// New Database with a name typed in the database box: the database from the shipped schema
+        /// script, its data service row and sensor models, the company of the details dialog, then
+        /// the management login of the program's settings with its user in the new database.
+        /// </summary>
+        private static void NewDatabaseCreates(ConfigDb db)
+        {
+            // Settings in a second AppDomain are not read from its configuration file under Mono: the shipped ones are set here.
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(CDialogWebLoggerConfig).Assembly.GetType("TELLERAConfig.Properties.Settings").GetProperty("Default").GetValue(null);
+            foreach (XElement setting in XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TELLERAConfig.exe.config")).Descendants("setting"))
+                settings[(string)setting.Attribute("name")] = (string)setting.Element("value");
+            string name = db.Builder.InitialCatalog + "_new";
+            var messages = new List<string>();
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is CDialogCompanyDetails)
+                {
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        ConfigUi.Get<TextBox>(f, "textBoxCompany").Text = "Acme";
+                        ConfigUi.Get<TextBox>(f, "textBoxSiteName").Text = "Main Lab";
+                        ConfigUi.Get<ComboBox>(f, "comboBoxTimeZone").SelectedIndex = 0;
+                        ConfigUi.Click(f, "buttonAccept_Click");
+                    }));
+                    return null;
+                }
+                if (f.GetType().Name.Contains("MessageBox"))
+                    messages.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                return DialogResult.OK;
+            });
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                ConfigUi.Get<ComboBox>(form, "comboBoxDatabase").Text = name;
+                ConfigUi.Click(form, "buttonNewDB_Click");
+                form.Close();
+            });
+            Assert.True(messages.Count == 1 && messages[0].EndsWith("Database created successfully."), string.Join(" / ", messages));
+            var created = new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = name }.ConnectionString);
+            Assert.Equal(1, created.Count("dbloggerservice"));
+            Assert.True(created.Count("sensormodel") > 0);
+            Assert.Equal(1, created.Count("sites", "siteName = 'Main Lab' AND idCompany = (SELECT idCompany FROM dbo.company WHERE companyName = 'Acme')"));
+            Assert.Equal(1, Convert.ToInt32(created.Scalar("SELECT COUNT(*) FROM sys.server_principals WHERE name = 'Management'")));
+            Assert.Equal(1, Convert.ToInt32(created.Scalar("SELECT COUNT(*) FROM sys.database_role_members M JOIN sys.database_principals R ON M.role_principal_id = R.principal_id " +
+                "JOIN sys.database_principals U ON M.member_principal_id = U.principal_id WHERE U.name = 'Management' AND R.name = 'db_datawriter'")));
+        }
+
+        [Fact]
         public void HardwareServices_AddAndEditStoreTheServiceRow()
         {
             ConfigDomain.InProgram(nameof(HardwareServicesAddEdit));
@@ -683,6 +738,39 @@ namespace ProductTests
             object mail = db.Scalar("SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'Day mail' AND emailTypeGroup = 1 AND emailSubject = 'RadioLog alarm'");
             Assert.Equal(1, db.Count("notificationRecipient", "Notification_idNotificationGroup = @p0", mail));
             Assert.Equal(1, db.Count("systemGroupSettings", "idNotificationGroup = (SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'RL Import System SMS')"));
+        }
+
+        [Fact]
+        public void UpgradeArchives_BringsAnOlderArchiveToTheDatabaseVersion()
+        {
+            ConfigDomain.InProgram(nameof(UpgradeArchivesUpgrades));
+        }
+
+        /// <summary>
+        /// Upgrade Archives lists the databases older than the connected one and runs the shipped
+        /// upgrade script on the chosen archive; the install version is then looked up through WMI,
+        /// which Mono does not implement.
+        /// </summary>
+        private static void UpgradeArchivesUpgrades(ConfigDb db)
+        {
+            var archive = new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = db.Builder.InitialCatalog + "_archive" }.ConnectionString);
+            db.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 21)");
+            archive.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 20)");
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.OK);
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                var upgrade = new CDialogUpgradeArchives(ConfigUi.Get<string>(form, "dbConnection")) { InstallName = "TELLERA" };
+                Assert.Contains(archive.Builder.InitialCatalog, upgrade.toUpgradeDBList.Items.Cast<string>());
+                foreach (string other in upgrade.toUpgradeDBList.Items.Cast<string>().Where(n => n != archive.Builder.InitialCatalog).ToList())
+                    upgrade.toUpgradeDBList.SetItemChecked(upgrade.toUpgradeDBList.Items.IndexOf(other), false);
+                upgrade.Show();
+                var wmi = Assert.Throws<NotImplementedException>(() => ConfigUi.Click(upgrade, "buttonUpgrade_Click"));
+                Assert.Contains("System.Management", wmi.StackTrace);
+                upgrade.Close();
+                form.Close();
+            });
+            Assert.Equal(21, Convert.ToInt32(archive.Scalar("SELECT databaseMinorVersion FROM dbo.databaseProperties")));
         }
 
         [Fact]
