@@ -251,6 +251,61 @@ namespace ProductTests
         }
 
         [Fact]
+        public void NewDatabase_CreatesTheDatabaseFromTheSchemaScriptThroughToTheManagementLogin()
+        {
+            ConfigDomain.InProgram(nameof(NewDatabaseCreates));
+        }
+
+        /// <summary>
+        /// New Database with a name typed in the database box: the database from the shipped schema
+        /// script, its data service row and sensor models, the company of the details dialog, then
+        /// the management login of the program's settings with its user in the new database.
+        /// </summary>
+        private static void NewDatabaseCreates(ConfigDb db)
+        {
+            // Settings in a second AppDomain are not read from its configuration file under Mono: the shipped ones are set here.
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(CDialogWebLoggerConfig).Assembly.GetType("TELLERAConfig.Properties.Settings").GetProperty("Default").GetValue(null);
+            foreach (XElement setting in XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TELLERAConfig.exe.config")).Descendants("setting"))
+                settings[(string)setting.Attribute("name")] = (string)setting.Element("value");
+            string name = db.Builder.InitialCatalog + "_new";
+            var messages = new List<string>();
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f is CDialogCompanyDetails)
+                {
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        ConfigUi.Get<TextBox>(f, "textBoxCompany").Text = "Acme";
+                        ConfigUi.Get<TextBox>(f, "textBoxSiteName").Text = "Main Lab";
+                        ConfigUi.Get<ComboBox>(f, "comboBoxTimeZone").SelectedIndex = 0;
+                        ConfigUi.Click(f, "buttonAccept_Click");
+                    }));
+                    return null;
+                }
+                if (f.GetType().Name.Contains("MessageBox"))
+                    messages.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                return DialogResult.OK;
+            });
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                ConfigUi.Get<ComboBox>(form, "comboBoxDatabase").Text = name;
+                ConfigUi.Click(form, "buttonNewDB_Click");
+                form.Close();
+            });
+            Assert.True(messages.Count == 1 && messages[0].EndsWith("Database created successfully."), string.Join(" / ", messages));
+            var created = new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = name }.ConnectionString);
+            Assert.Equal(1, created.Count("dbloggerservice"));
+            Assert.True(created.Count("sensormodel") > 0);
+            Assert.Equal(1, created.Count("sites", "siteName = 'Main Lab' AND idCompany = (SELECT idCompany FROM dbo.company WHERE companyName = 'Acme')"));
+            Assert.Equal(1, Convert.ToInt32(created.Scalar("SELECT COUNT(*) FROM sys.server_principals WHERE name = 'Management'")));
+            Assert.Equal(1, Convert.ToInt32(created.Scalar("SELECT COUNT(*) FROM sys.database_role_members M JOIN sys.database_principals R ON M.role_principal_id = R.principal_id " +
+                "JOIN sys.database_principals U ON M.member_principal_id = U.principal_id WHERE U.name = 'Management' AND R.name = 'db_datawriter'")));
+        }
+
+        [Fact]
         public void HardwareServices_AddAndEditStoreTheServiceRow()
         {
             ConfigDomain.InProgram(nameof(HardwareServicesAddEdit));
@@ -494,6 +549,75 @@ namespace ProductTests
         }
 
         [Fact]
+        public void RL8AuditImport_ImportsTheAuditFilesForTheSiteOfTheListRL8ToXMLWrote()
+        {
+            ConfigDomain.InProgram(nameof(RL8AuditImports));
+        }
+
+        /// <summary>
+        /// RL8 to XML writes the sensor list of the layout while its sensor is on no grid yet; after
+        /// the sensor is put on a grid, RL8 Import Audit reads that list and imports two audit files
+        /// (sorted by their numbers) against the list's primary site.
+        /// </summary>
+        private static void RL8AuditImports(ConfigDb db)
+        {
+            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
+            db.Insert("INSERT INTO dbo.controldevice (controlDeviceName, controlDeviceType, cdIpAddress, idGroup, idSites) VALUES ('CR2', @p0, 'GPRS', @p1, @p2)",
+                (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, group, site);
+            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+            db.Insert("INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime) VALUES (@p0, '2024-03-01T10:00:00'), (@p0, '2024-03-01T12:00:00')", sensor);
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8a_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Audit"));
+            Directory.CreateDirectory(Path.Combine(root, "Layout"));
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(Path.Combine(root, "Layout", "Layout.xml"),
+                "<Layout><SensorDefinitions><Sensor><Common><IdNumber>30012</IdNumber><Name>Room 1</Name><SensorSortCode>2</SensorSortCode></Common></Sensor></SensorDefinitions></Layout>");
+            File.WriteAllText(Path.Combine(root, "Audit", "20001AL.CSV"), "2024-03-01 11:00:00,Room 1,Logger,Close,,,,\r\n");
+            File.WriteAllText(Path.Combine(root, "Audit", "10001AL.CSV"), "2024-03-01 10:20:00,Room 1,Logger,Run,,,,\r\n");
+
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f.GetType().Name == "DialogForm")
+                {
+                    Button accept = Descendants(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
+                    f.BeginInvoke(new Action(() => accept.PerformClick()));
+                    return null;
+                }
+                return DialogResult.OK;
+            });
+            try
+            {
+                ui.Run(() =>
+                {
+                    CDialogWebLoggerConfig form = OpenConnected(db);
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<SaveFileDialog>(form, "saveFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonR8toXML_Click");
+                    Assert.Equal("PrimarySite,North Store", File.ReadAllLines(sensorList)[0]);
+
+                    int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
+                    db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRL8AuditImport_Click");
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            string seen = string.Join(" / ", ui.Seen);
+            Assert.True(db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Run, site) == 1, seen);
+            Assert.Equal(1, db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Completed, site));
+        }
+
+        [Fact]
         public void RL8Import_ImportsDeviceGroupGridsCalibrationAlarmsAndAlertGroups()
         {
             ConfigDomain.InProgram(nameof(RL8ImportSetup));
@@ -614,6 +738,39 @@ namespace ProductTests
             object mail = db.Scalar("SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'Day mail' AND emailTypeGroup = 1 AND emailSubject = 'RadioLog alarm'");
             Assert.Equal(1, db.Count("notificationRecipient", "Notification_idNotificationGroup = @p0", mail));
             Assert.Equal(1, db.Count("systemGroupSettings", "idNotificationGroup = (SELECT idNotificationGroup FROM dbo.notificationGroup WHERE groupName = 'RL Import System SMS')"));
+        }
+
+        [Fact]
+        public void UpgradeArchives_BringsAnOlderArchiveToTheDatabaseVersion()
+        {
+            ConfigDomain.InProgram(nameof(UpgradeArchivesUpgrades));
+        }
+
+        /// <summary>
+        /// Upgrade Archives lists the databases older than the connected one and runs the shipped
+        /// upgrade script on the chosen archive; the install version is then looked up through WMI,
+        /// which Mono does not implement.
+        /// </summary>
+        private static void UpgradeArchivesUpgrades(ConfigDb db)
+        {
+            var archive = new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = db.Builder.InitialCatalog + "_archive" }.ConnectionString);
+            db.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 21)");
+            archive.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 20)");
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.OK);
+            ui.Run(() =>
+            {
+                CDialogWebLoggerConfig form = OpenConnected(db);
+                var upgrade = new CDialogUpgradeArchives(ConfigUi.Get<string>(form, "dbConnection")) { InstallName = "TELLERA" };
+                Assert.Contains(archive.Builder.InitialCatalog, upgrade.toUpgradeDBList.Items.Cast<string>());
+                foreach (string other in upgrade.toUpgradeDBList.Items.Cast<string>().Where(n => n != archive.Builder.InitialCatalog).ToList())
+                    upgrade.toUpgradeDBList.SetItemChecked(upgrade.toUpgradeDBList.Items.IndexOf(other), false);
+                upgrade.Show();
+                var wmi = Assert.Throws<NotImplementedException>(() => ConfigUi.Click(upgrade, "buttonUpgrade_Click"));
+                Assert.Contains("System.Management", wmi.StackTrace);
+                upgrade.Close();
+                form.Close();
+            });
+            Assert.Equal(21, Convert.ToInt32(archive.Scalar("SELECT databaseMinorVersion FROM dbo.databaseProperties")));
         }
 
         [Fact]
