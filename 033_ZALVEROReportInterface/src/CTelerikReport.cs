@@ -179,7 +179,8 @@ namespace ZALVERO.ReportInterface
                 {
                     // The image is copied into a new Bitmap and the source is disposed, so the
                     // file on disk is not left locked.
-                    using (Image image = Image.FromFile(CustomerLogoFilePath))
+                    using (FileStream stream = File.OpenRead(CustomerLogoFilePath))
+                    using (Image image = Image.FromStream(stream))
                     {
                         return new Bitmap(image);
                     }

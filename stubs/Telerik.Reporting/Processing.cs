@@ -4,13 +4,16 @@
 // evaluates the item values ("=Fields.X", "=PageNumber + ' of ' + PageCount", calculated fields and the report's
 // own static functions) and writes the resulting texts, in reading order, into a simple document: "PDF" through
 // PDFsharp, "RTF" as plain RTF. Charts give their series values as text. There is no layout engine: each group
-// of items at the same height becomes one line, placed at the items' horizontal positions; pictures and shapes
-// are left out.
+// of items at the same height becomes one line, placed at the items' horizontal positions. A picture box whose
+// value is an image takes its place in that line as a picture, scaled to fit its box; shapes are left out.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -129,29 +132,38 @@ namespace Telerik.Reporting.Processing
             return line;
         }
 
-        /// <summary>Height in points: the tallest cell, by its font size and number of text lines.</summary>
+        /// <summary>Height in points: the tallest cell, by its font size and number of text lines, or its picture.</summary>
         internal double Height
         {
             get
             {
                 double height = 0;
                 foreach (Cell cell in Cells)
-                    height = Math.Max(height, cell.FontSize * 1.25 * Math.Max(1, cell.TextLines.Length));
+                    height = Math.Max(height, cell.Png != null ? cell.PictureHeight : cell.FontSize * 1.25 * Math.Max(1, cell.TextLines.Length));
                 return Math.Max(height, 2);
             }
         }
     }
 
-    /// <summary>One text at a horizontal position; the text of an item is evaluated late (see RenderReport).</summary>
+    /// <summary>One text, or one picture, at a horizontal position; the text of an item is evaluated late (see
+    /// RenderReport), and so is a picture box's value.</summary>
     internal class Cell
     {
         private readonly TextItemBase item;
         private readonly Scope scope;
+        private readonly PictureBox picture;
 
         internal Cell(TextItemBase item, Scope scope, double x)
         {
             this.item = item;
             this.scope = scope;
+            X = x;
+            FontSize = 10;
+        }
+
+        internal Cell(PictureBox picture, double x)
+        {
+            this.picture = picture;
             X = x;
             FontSize = 10;
         }
@@ -168,6 +180,13 @@ namespace Telerik.Reporting.Processing
         internal double FontSize { get; private set; }
         internal bool Bold { get; private set; }
 
+        /// <summary>The picture as PNG (null for a text, or a picture box whose value is no image), its size in
+        /// pixels, and its drawn size in points: the image scaled to fit the item's box, keeping its proportions.</summary>
+        internal byte[] Png { get; private set; }
+        internal Size PictureSize { get; private set; }
+        internal double PictureWidth { get; private set; }
+        internal double PictureHeight { get; private set; }
+
         internal string[] TextLines
         {
             get { return (Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'); }
@@ -175,6 +194,19 @@ namespace Telerik.Reporting.Processing
 
         internal void Evaluate()
         {
+            Image image = picture == null ? null : picture.Value as Image;
+            if (image != null)
+            {
+                double scale = Math.Min(picture.Size.Width.Points / image.Width, picture.Size.Height.Points / image.Height);
+                PictureSize = image.Size;
+                PictureWidth = image.Width * scale;
+                PictureHeight = image.Height * scale;
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    image.Save(stream, ImageFormat.Png);
+                    Png = stream.ToArray();
+                }
+            }
             if (item == null)
                 return;
 
@@ -357,8 +389,8 @@ namespace Telerik.Reporting.Processing
                 target.Add(Line.PageBreak());
         }
 
-        /// <summary>Items in reading order (top to bottom, left to right); text items at the same height share a
-        /// line, tables, sub-reports, charts and panels give their own lines.</summary>
+        /// <summary>Items in reading order (top to bottom, left to right); text items and picture boxes at the same
+        /// height share a line, tables, sub-reports, charts and panels give their own lines.</summary>
         private void EmitItems(IEnumerable<ReportItemBase> items, double x0, Scope scope, List<Line> target)
         {
             var ordered = items.OfType<ReportItem>()
@@ -377,7 +409,7 @@ namespace Telerik.Reporting.Processing
                 double y = item.Location.Y.Points;
 
                 TextItemBase text = item as TextItemBase;
-                if (text != null)
+                if (text != null || item is PictureBox)
                 {
                     if (current == null || Math.Abs(y - currentY) > SameLineTolerance)
                     {
@@ -385,7 +417,7 @@ namespace Telerik.Reporting.Processing
                         currentY = y;
                         target.Add(current);
                     }
-                    current.Cells.Add(new Cell(text, scope, x));
+                    current.Cells.Add(text != null ? new Cell(text, scope, x) : new Cell((PictureBox)item, x));
                     continue;
                 }
 

@@ -3,8 +3,10 @@
 // on top and the page footer at the bottom of every page, the body lines in between, a new page for each report
 // of a book and at each page break. PDF goes through PDFsharp with uncompressed content streams, so every text is
 // in the file as a PDF string "(text) Tj" (Windows-1252 bytes; '(', ')' and '\' escaped with '\'); text beyond
-// Windows-1252 is written with a Unicode font instead. RTF is plain RTF with the header and footer in \header and
-// \footer and the page number and count as PAGE and NUMPAGES fields.
+// Windows-1252 is written with a Unicode font instead. Pictures go in as PNG: in PDF an image XObject (one for each
+// picture, however many pages show it), drawn at the picture's place in its line. RTF is plain RTF with the header
+// and footer in \header and \footer, the page number and count as PAGE and NUMPAGES fields, and pictures as
+// \pngblip.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -51,6 +53,7 @@ namespace Telerik.Reporting.Processing
 
             PdfDocument document = new PdfDocument();
             document.Options.CompressContentStreams = false;
+            Dictionary<Cell, XImage> images = new Dictionary<Cell, XImage>();
             int pageNumber = 0;
             foreach (KeyValuePair<DocumentPart, List<List<Line>>> entry in paged)
             {
@@ -71,10 +74,10 @@ namespace Telerik.Reporting.Processing
                     {
                         double y = top;
                         foreach (Line line in part.Header.Concat(body))
-                            y = DrawLine(graphics, line, left, y, pageNumber, pageCount);
+                            y = DrawLine(graphics, line, left, y, pageNumber, pageCount, images);
                         y = height - bottom - part.Footer.Sum(l => l.Height);
                         foreach (Line line in part.Footer)
-                            y = DrawLine(graphics, line, left, y, pageNumber, pageCount);
+                            y = DrawLine(graphics, line, left, y, pageNumber, pageCount, images);
                     }
                 }
             }
@@ -123,10 +126,17 @@ namespace Telerik.Reporting.Processing
             return pages;
         }
 
-        private static double DrawLine(XGraphics graphics, Line line, double left, double y, int pageNumber, int pageCount)
+        private static double DrawLine(XGraphics graphics, Line line, double left, double y, int pageNumber, int pageCount, Dictionary<Cell, XImage> images)
         {
             foreach (Cell cell in line.Cells)
             {
+                if (cell.Png != null)
+                {
+                    XImage image;
+                    if (!images.TryGetValue(cell, out image))
+                        images.Add(cell, image = XImage.FromStream(new MemoryStream(cell.Png)));
+                    graphics.DrawImage(image, left + cell.X, y, cell.PictureWidth, cell.PictureHeight);
+                }
                 double lineY = y;
                 foreach (string textLine in cell.TextLines)
                 {
@@ -244,6 +254,13 @@ namespace Telerik.Reporting.Processing
                     Cell cell = cells[i];
                     if (i > 0 || Twips(cell.X) > 0)
                         rtf.Append(@"\tab ");
+                    if (cell.Png != null)
+                    {
+                        rtf.AppendFormat(CultureInfo.InvariantCulture, @"{{\pict\pngblip\picw{0}\pich{1}\picwgoal{2}\pichgoal{3} {4}}}",
+                            cell.PictureSize.Width, cell.PictureSize.Height, Twips(cell.PictureWidth), Twips(cell.PictureHeight),
+                            BitConverter.ToString(cell.Png).Replace("-", string.Empty));
+                        continue;
+                    }
                     rtf.Append(@"{\f0\fs").Append((int)Math.Round(cell.FontSize * 2)).Append(cell.Bold ? @"\b " : " ");
                     rtf.Append(string.Join(@"\line ", cell.TextLines.Select(Escape)));
                     rtf.Append('}');

@@ -97,7 +97,22 @@ namespace ProductTests
                 "(4, N'Old D', N'HW-004', 0, 1, '2024-01-21T00:00:00'); SET IDENTITY_INSERT dbo.sensor OFF");
             ReportHost.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites) VALUES (1, 1), (2, 1), (3, 1), (4, 1)");
 
-            List<string> texts = Run(db, 20);
+            // The customer logo chosen in TELLERAConfig, read from the host's app data folder, is drawn as an image.
+            string logo = Path.Combine(ReportHost.AppData, "ReportLogo.png");
+            Directory.CreateDirectory(ReportHost.AppData);
+            using (var bitmap = new System.Drawing.Bitmap(123, 45))
+                bitmap.Save(logo, System.Drawing.Imaging.ImageFormat.Png);
+            byte[] pdf;
+            try
+            {
+                pdf = Assert.Single(RunFiles(db, 20, "*.pdf")).Value;
+            }
+            finally
+            {
+                File.Delete(logo);
+            }
+            Assert.Matches(@"/Subtype\s*/Image[^>]*/Width 123\s*/Height 45", Encoding.ASCII.GetString(pdf));
+            List<string> texts = PdfTexts(pdf);
 
             int inService = InOrder(texts, 0, "Due calibrations", "In Service Sensors", "20/Jan/2024", "Fridge A", "HW-001");
             InOrder(texts, inService, "Out of Service Sensors", "25/Jan/2024", "Freezer B", "HW-002");

@@ -99,11 +99,11 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
             {
                 if (File.Exists(ServicePaths.DataPaths.AppData + "\\SelsiumCustFrame.png"))
                 {
-                    return Image.FromFile(ServicePaths.DataPaths.AppData + "\\SelsiumCustFrame.png");
+                    return Image.FromStream(File.OpenRead(ServicePaths.DataPaths.AppData + "\\SelsiumCustFrame.png"));
                 }
                 else
                 {
-                    return Image.FromFile(ServicePaths.DataPaths.AppData + "\\SelsiumFrame.png");
+                    return Image.FromStream(File.OpenRead(ServicePaths.DataPaths.AppData + "\\SelsiumFrame.png"));
                 }
             }
             catch (ArgumentException ae)
