@@ -106,11 +106,12 @@ namespace ZALVERO.ArchiveCommandClient
         /// <summary>
         /// Typing in one unit clears the other two in the row, so at most one unit holds a value.
         /// Unparseable text is reset to "00".
+        /// Mono's Text, read inside TextChanged, still holds the prompt of an unfilled place ("1_"), so it is trimmed first.
         /// </summary>
         private void maskedTextBoxIntDays_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxIntDays.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxIntDays.Text.TrimEnd(maskedTextBoxIntDays.PromptChar), out iVal) == true)
             {
                 maskedTextBoxIntMonths.Text = maskedTextBoxIntWeeks.Text = "00";
                 if (iVal > 365)
@@ -127,7 +128,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void maskedTextBoxIntWeeks_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxIntWeeks.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxIntWeeks.Text.TrimEnd(maskedTextBoxIntWeeks.PromptChar), out iVal) == true)
             {
                 maskedTextBoxIntDays.Text = maskedTextBoxIntMonths.Text = "00";
                 // Above 52 weeks is replaced by 12 months, the largest value the months box
@@ -146,7 +147,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void maskedTextBoxIntMonths_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxIntMonths.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxIntMonths.Text.TrimEnd(maskedTextBoxIntMonths.PromptChar), out iVal) == true)
             {
                 maskedTextBoxIntDays.Text = maskedTextBoxIntWeeks.Text = "00";
                 // Months are capped at 12.
@@ -163,7 +164,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void maskedTextBoxOverlapDays_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxOverlapDays.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxOverlapDays.Text.TrimEnd(maskedTextBoxOverlapDays.PromptChar), out iVal) == true)
             {
                 maskedTextBoxOverlapWeeks.Text = maskedTextBoxOverlapMonths.Text = "00";
                 if (iVal > 365)
@@ -180,7 +181,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void maskedTextBoxOverlapWeeks_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxOverlapWeeks.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxOverlapWeeks.Text.TrimEnd(maskedTextBoxOverlapWeeks.PromptChar), out iVal) == true)
             {
                 maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapMonths.Text = "00";
                 if (iVal > 52)
@@ -197,7 +198,7 @@ namespace ZALVERO.ArchiveCommandClient
         private void maskedTextBoxOverlapMonths_TextChanged(object sender, EventArgs e)
         {
             int iVal;
-            if (int.TryParse(maskedTextBoxOverlapMonths.Text, out iVal) == true)
+            if (int.TryParse(maskedTextBoxOverlapMonths.Text.TrimEnd(maskedTextBoxOverlapMonths.PromptChar), out iVal) == true)
             {
                 maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapWeeks.Text = "00";
                 if (iVal > 12)

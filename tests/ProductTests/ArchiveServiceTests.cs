@@ -61,7 +61,17 @@ namespace ProductTests
             using (var client = service.Client())
             {
                 Assert.True(client.AdminLogin(Admin, AdminPassword));
-                client.WriteScheduleEntry(new CScheduleEntry { ID = -1, ScheduleName = "Weekly", Archive = true, ArchiveOverlap = new DateTime(1900, 4, 1), NextScheduledRun = nextRun, ScheduleInterval = new DateTime(1900, 1, 8) });
+                // the entry as the schedule's New dialog gives it, its boxes filled as typing fills them
+                using (var dialog = (CDialogArchiveEntry)Activator.CreateInstance(typeof(CDialogArchiveEntry), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { client }, null))
+                {
+                    Func<string, Control> box = name => dialog.Controls.Find(name, true).Single();
+                    box("textBoxName").Text = "Weekly";
+                    ((DateTimePicker)box("dateTimePickerNestRun")).Value = nextRun;
+                    ((CheckBox)box("checkBoxArchive")).Checked = ((CheckBox)box("checkBoxOverlap")).Checked = ((CheckBox)box("checkBoxInteval")).Checked = true;
+                    box("maskedTextBoxOverlapMonths").Text = "3";
+                    box("maskedTextBoxIntWeeks").Text = "1";
+                    client.WriteScheduleEntry(dialog.ScheduleEntry);
+                }
 
                 var entry = Assert.Single(ArchiveServiceProcess.Call<List<CScheduleEntry>>(client, "GetSchedule"));
                 Assert.True(entry.ID > 0);
