@@ -47,6 +47,11 @@ namespace ProductTests
                 program.CreateType();
                 builder.SetEntryPoint(main, PEFileKinds.ConsoleApplication);
                 builder.Save(Name + ".exe");
+                // The runner is loaded from a copy beside the exe. Mono shares an assembly's image, with
+                // the references it has resolved, among the domains that load it from one path: through
+                // the test folder's copy, the host would mix that folder's assemblies with bin/'s, and
+                // methods naming their types would not bind (MissingMethodException), by test order.
+                File.Copy(typeof(Runner).Assembly.Location, Path.Combine(BinDir, "ProductTests.dll"), true);
                 return hostExe = exe;
             }
         }
@@ -59,7 +64,7 @@ namespace ProductTests
             try
             {
                 domain.ExecuteAssembly(exe);
-                var runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
+                var runner = (Runner)domain.CreateInstanceFromAndUnwrap(Path.Combine(BinDir, "ProductTests.dll"), typeof(Runner).FullName);
                 return action(runner);
             }
             finally
