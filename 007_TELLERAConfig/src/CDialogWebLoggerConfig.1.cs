@@ -731,9 +731,11 @@ namespace TELLERAConfig
 					// or the database's first site while the sensors are on no grid yet.
 					if (list.Count > 0)
 						list.sPrimarySite = DataAccess.SiteFromSensor(dbConnection, list.First().Value.dbSensorID);
-					cmd.CommandText = "SELECT TOP 1 siteName FROM dbo.sites ORDER BY idSites";
 					if (String.IsNullOrWhiteSpace(list.sPrimarySite))
+					{
+						cmd.CommandText = "SELECT TOP 1 siteName FROM dbo.sites ORDER BY idSites";
 						list.sPrimarySite = cmd.ExecuteScalar() as string;
+					}
 				}
 
 				saveFileDialogSensorList.Title = LocRM.GetString("SaveSensorList");

@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -334,7 +332,7 @@ namespace ProductTests
             Folder = Path.Combine(Path.GetTempPath(), "archsvc_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Upper, "TELLERAArchiveService"));
             Directory.CreateDirectory(Path.Combine(Folder, "w"));
-            Port = FreePort();
+            Port = ObviVanService.FreePort();
 
             // The shipped Setup.xml, with this run's databases and port.
             var setup = XDocument.Load(Path.Combine(TestDatabase.RepoRoot, "006_TELLERAArchiveService", "Setup.xml"));
@@ -347,7 +345,7 @@ namespace ProductTests
 
             process = OverlayProcess.Start(Folder, "mono-service -l:" + Path.Combine(Folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
             var until = DateTime.Now.AddSeconds(60);
-            while (!Listening(Port))
+            while (!ObviVanService.Accepts(Port))
             {
                 if (DateTime.Now > until)
                 {
@@ -370,31 +368,6 @@ namespace ProductTests
         public static T Call<T>(CArchiveCommandClient client, string method, params object[] args)
         {
             return (T)typeof(CArchiveCommandClient).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(client, args);
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        private static bool Listening(int port)
-        {
-            try
-            {
-                using (var tcp = new TcpClient())
-                {
-                    tcp.Connect(IPAddress.Loopback, port);
-                    return true;
-                }
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
         }
 
         public void Dispose()

@@ -92,24 +92,11 @@ namespace ProductTests
             }, body);
         }
 
-        /// <summary>Sensor 200 (type 2): channel 1 temperature in C shown in the site's F, channel 2 humidity.</summary>
-        private static void AddTemperatureHumiditySensor(string db)
-        {
-            ReportHost.Exec(db, "INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (200, N'Freezer', 2)");
-            ReportHost.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites) VALUES (200, 1)");
-            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite) VALUES (1, 200, 1)");
-            ReportHost.Exec(db, "INSERT INTO dbo.channelType (idChannelType, channelTypeName) VALUES (1, N'Thermistor'), (2, N'Humidity')");
-            ReportHost.Exec(db, "INSERT INTO dbo.sensorproperties (idSensorProperties, propertyName, defaultUnits) VALUES (1, N'Temperature', N'C'), (2, N'Humidity', N'%RH')");
-            ReportHost.Exec(db, "INSERT INTO dbo.sensortypeproperties (sensorType_idSensorType, sensorProperties_idSensorProperties, idChannelType, channelNumber, compensationChannel) VALUES (2, 1, 1, 1, 0), (2, 2, 2, 2, 0)");
-            ReportHost.Exec(db, "INSERT INTO dbo.senPropAvailableGlobalUnits (idAvailableGlobalUnits, idSensorProperties, availableGlobalUnits) VALUES (1, 1, N'C'), (2, 1, N'F')");
-            ReportHost.Exec(db, "INSERT INTO dbo.senPropSelectedGlobalUnits (idSensorProperties, idSites, idAvailableGlobalUnits) VALUES (1, 1, 2)");
-        }
-
         [Fact]
         public void SensorDataReportListsReadingsInSiteTimeAndUnitsThenAlarmLimits()
         {
             string db = NewReport(8, "Sensor Data CSV Report", "Freezer data", forSite: false);
-            AddTemperatureHumiditySensor(db);
+            PdfReportTests.AddTemperatureHumiditySensor(db);
             ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES " +
                 "(200, '2024-01-10T06:00:00', 20, 50), (200, '2024-01-10T06:15:00', 21.5, 55), (200, '2024-01-10T06:30:00', NULL, 60), (200, '2024-01-11T06:00:00', 30, 70)");
             ReportHost.Exec(db, "INSERT INTO dbo.Alarm (Sensor_sensorSerialNo, channelNumber, highAlarm, idSensorProperties) VALUES (200, 1, 25, 1)");
@@ -132,7 +119,7 @@ namespace ProductTests
         public void AlarmLogReportListsTheSiteAlarmsWithReadingsInSiteUnitsAndNotes()
         {
             string db = NewReport(10, "Alarm Log CSV Report", "Alarms January");
-            AddTemperatureHumiditySensor(db);
+            PdfReportTests.AddTemperatureHumiditySensor(db);
             ReportHost.Exec(db, "INSERT INTO dbo.sensordata (idSensorData, Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES (7, 200, '2024-01-10T06:15:00', 26.5, 50)");
             ReportHost.Exec(db, "INSERT INTO dbo.Alarm (idAlarm, Sensor_sensorSerialNo, channelNumber, highAlarm, idSensorProperties) VALUES (3, 200, 1, 25, 1)");
             ReportHost.Exec(db, "INSERT INTO dbo.alarmlog (idAlarmLog, Alarm_idAlarm, SensorData_idSensorData, alarmActivationDateTime, alarmType, alarmAcknowledged, sensorSerialNo, threshold, alarmAcknowledgedBy, alarmAcknowledgedDateTime) VALUES " +
@@ -201,7 +188,7 @@ namespace ProductTests
         public void MinMaxReportGivesMinMaxAndAverageOfEachQuarterHour()
         {
             string db = NewReport(9, "Min Max CSV Report", "Freezer min max", forSite: false);
-            AddTemperatureHumiditySensor(db);
+            PdfReportTests.AddTemperatureHumiditySensor(db);
             ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES " +
                 "(200, '2024-01-10T06:00:00', 20, 50), (200, '2024-01-10T06:05:00', 25, 52), (200, '2024-01-10T06:10:00', 30, 54), (200, '2024-01-10T06:20:00', 10, NULL)");
 

@@ -81,10 +81,10 @@ namespace ProductTests
                 Run("chmod", "755 \"" + dir + "\"");
                 Run("chown", MailUid + ":" + MailUid + " \"" + mail + "\"");
 
-                int smtp = FreePort();
-                int imap = FreePort();
-                int lmtp = FreePort();
-                int pop3 = FreePort();
+                int smtp = ObviVanService.FreePort();
+                int imap = ObviVanService.FreePort();
+                int lmtp = ObviVanService.FreePort();
+                int pop3 = ObviVanService.FreePort();
 
                 File.WriteAllText(Path.Combine(postfix, "main.cf"), string.Join("\n", new[]
                 {
@@ -218,15 +218,6 @@ namespace ProductTests
                 }
                 folder = null;
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private static void WaitForPort(int port, string log)

@@ -76,6 +76,15 @@ namespace ProductTests
             public string ServiceAddress;
             public string OperatorAddress;
 
+            /// <summary>A site whose alarm group mails a new operator address, from a new service address.</summary>
+            public static MailJob ForAlarmGroup()
+            {
+                KeyFolder();
+                var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
+                job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+                return job;
+            }
+
             /// <summary>Raises the alarm, then replies to its e-mail as the operator and runs the receive pass.</summary>
             public void AcknowledgeByReply(string db)
             {
@@ -126,9 +135,7 @@ namespace ProductTests
         [Fact]
         public void AlarmIsMailedToTheGroupsRecipients()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             // the group is also told of the sensor's elapsed-time alarm (silent for 30 minutes, warned at 10)
             Exec(job.Db, "INSERT INTO dbo.notificationAlarm (Notification_idNotificationGroup, Sensor_sensorSerialNo, AlarmLog_alarmType) VALUES (1, 1, @p0)", (int)DBAlarmlogAlarmType.AlarmElapsedTime);
             Exec(job.Db, "UPDATE dbo.advancealarmproperties SET elapsedTimeEnable = 1, elapsedTimeWarning = 10");
@@ -162,9 +169,7 @@ namespace ProductTests
         [Fact]
         public void ReplyToAlarmMailAcknowledgesTheAlarm()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             // the operator may acknowledge alarms
             Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
             Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
@@ -180,9 +185,7 @@ namespace ProductTests
         [Fact]
         public void GroupWithoutAcknowledgeTimeoutIsMailedWithoutAlarmId()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             // a group that takes no acknowledgement by reply
             Exec(job.Db, "UPDATE dbo.notificationGroup SET acknowledgeTimeout = NULL");
 
@@ -197,9 +200,7 @@ namespace ProductTests
         [Fact]
         public void GroupOfNoSiteIsMailed()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             Exec(job.Db, "UPDATE dbo.notificationGroup SET idSite = NULL");
 
             AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, LevelAlarm);
@@ -212,9 +213,7 @@ namespace ProductTests
         [Fact]
         public void ReplyReadOverPop3AcknowledgesTheAlarm()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             Exec(job.Db, "UPDATE dbo.notificationEmailGlobalSettings SET receiveIMAP = 0, receiveServer = @p0", "127.0.0.1:" + job.Mail.Pop3Port);
             Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
             Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
@@ -228,9 +227,7 @@ namespace ProductTests
         [Fact]
         public void ReplyFromUserWithoutPermissionIsRefused()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
 
             AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
 
@@ -246,9 +243,7 @@ namespace ProductTests
         [Fact]
         public void ReplyToResetOnAckGroupResetsAndReenablesTheAlarm()
         {
-            KeyFolder();
-            var job = new MailJob { Mail = MailServer.Endpoints, ServiceAddress = MailServer.NewAddress("alarms"), OperatorAddress = MailServer.NewAddress("operator") };
-            job.Db = SiteWithAlarmGroup(job.Mail, job.ServiceAddress, job.OperatorAddress);
+            var job = MailJob.ForAlarmGroup();
             Exec(job.Db, "UPDATE dbo.notificationGroup SET resetOnAck = 1");
             // the operator may reset alarms, through a role
             Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('reset_alarms')");

@@ -37,17 +37,8 @@ namespace ProductTests
             AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.calibrationdescription (description) VALUES ('DECIMALPLACES')");
             AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.sensorproperties (propertyName, defaultUnits) VALUES ('Temperature', 'C'), ('Humidity', '%RH')");
             AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.sensortypeproperties (sensorType_idSensorType, sensorProperties_idSensorProperties, idChannelType, channelNumber) VALUES (100001, 1, 1, 1), (100001, 2, 1, 2)");
-            AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.dbloggerservice (notionDataListenPortNo) VALUES (@p0)", FreePort());
+            AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.dbloggerservice (notionDataListenPortNo) VALUES (@p0)", ObviVanService.FreePort());
             return db;
-        }
-
-        internal static int FreePort()
-        {
-            var probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         /// <summary>One exchange as a base makes it: connect, send a JSON command, read the JSON reply.</summary>

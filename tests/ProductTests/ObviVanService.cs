@@ -139,7 +139,7 @@ namespace ProductTests
             return p;
         }
 
-        private static bool Accepts(int port)
+        internal static bool Accepts(int port)
         {
             try
             {

@@ -146,11 +146,8 @@ namespace ProductTests
 
             using (var service = new ObviVanService(db, reports))
             {
-                var address = new EndpointAddress("http://127.0.0.1:" + service.WcfPort + "/Design_Time_Addresses/ZALVERO.WCFService/EMSWCFService/");
-                var factory = new ChannelFactory<IEMSWCFService>(new BasicHttpBinding(), address);
-                try
+                CallWebService(service, client =>
                 {
-                    IEMSWCFService client = factory.CreateChannel();
                     WcfCallStatus status = client.RunReportNow(1, 5);
                     Assert.False(status.Failed, status.Message);
 
@@ -175,11 +172,7 @@ namespace ProductTests
                     status = client.SendTestSMS("+441234567890");
                     Assert.False(status.Failed, status.Message);
                     Assert.Contains("+441234567890", (string)ObviVanService.Rows(db, "SELECT smsEntry FROM dbo.smsLog").Single()[0]);
-                }
-                finally
-                {
-                    factory.Abort();
-                }
+                });
             }
         }
 
@@ -197,22 +190,31 @@ namespace ProductTests
 
             using (var service = new ObviVanService(db, NewReportsFolder()))
             {
-                var address = new EndpointAddress("http://127.0.0.1:" + service.WcfPort + "/Design_Time_Addresses/ZALVERO.WCFService/EMSWCFService/");
-                var factory = new ChannelFactory<IEMSWCFService>(new BasicHttpBinding(), address);
-                try
+                CallWebService(service, client =>
                 {
-                    WcfCallStatus status = factory.CreateChannel().CreateArchiveUser(new System.Data.SqlClient.SqlConnectionStringBuilder(db).InitialCatalog, 5);
+                    WcfCallStatus status = client.CreateArchiveUser(new System.Data.SqlClient.SqlConnectionStringBuilder(db).InitialCatalog, 5);
                     Assert.False(status.Failed, status.Message);
-                }
-                finally
-                {
-                    factory.Abort();
-                }
+                });
             }
             object[] user = Assert.Single(ObviVanService.Rows(db, "SELECT idUser, userName, salt, userPassword FROM dbo.users WHERE admin = N'A'"));
             Assert.Equal(5, user[0]);
             Assert.Equal(TELLERA.Encryption.Encryption.GetPasswordHash((string)user[1], (string)user[2]), user[3]);
             Assert.Equal(new object[] { "edit_sites" }, ObviVanService.Rows(db, "SELECT p.permKey FROM dbo.user_perms u JOIN dbo.permissions p ON p.ID = u.permID WHERE u.userID = 5").Select(r => r[0]));
+        }
+
+        /// <summary>Calls ObviVan's web service (052) over HTTP, as the web UI does.</summary>
+        private static void CallWebService(ObviVanService service, Action<IEMSWCFService> calls)
+        {
+            var address = new EndpointAddress("http://127.0.0.1:" + service.WcfPort + "/Design_Time_Addresses/ZALVERO.WCFService/EMSWCFService/");
+            var factory = new ChannelFactory<IEMSWCFService>(new BasicHttpBinding(), address);
+            try
+            {
+                calls(factory.CreateChannel());
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         /// <summary>The data routing stand-in (stubs/DataRoutingService) run as its own program.</summary>

@@ -476,13 +476,19 @@ namespace ProductTests
             ConfigDomain.InProgram(nameof(RL8UpdateImports));
         }
 
-        private static void RL8UpdateImports(ConfigDb db)
+        /// <summary>Site North Store with a CR2 on group Net 3 and its sensor Room 1 (type 2, point 12); gives the sensor.</summary>
+        private static int RoomSensorOnCR2(ConfigDb db, out int site)
         {
-            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
             int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
             db.Insert("INSERT INTO dbo.controldevice (controlDeviceName, controlDeviceType, cdIpAddress, idGroup, idSites) VALUES ('CR2', @p0, 'GPRS', @p1, @p2)",
                 (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, group, site);
-            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+            return db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+        }
+
+        private static void RL8UpdateImports(ConfigDb db)
+        {
+            int sensor = RoomSensorOnCR2(db, out int site);
             int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
             db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
             db.Insert("INSERT INTO dbo.advancealarmproperties (sensorSerialNo, elapsedTimeEnable) VALUES (@p0, 1)", sensor);
@@ -561,11 +567,7 @@ namespace ProductTests
         /// </summary>
         private static void RL8AuditImports(ConfigDb db)
         {
-            int site = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
-            int group = db.Insert("INSERT INTO dbo.controlDeviceGroups (groupName) VALUES ('Net 3')");
-            db.Insert("INSERT INTO dbo.controldevice (controlDeviceName, controlDeviceType, cdIpAddress, idGroup, idSites) VALUES ('CR2', @p0, 'GPRS', @p1, @p2)",
-                (int)ZALVERO.WebLogDatabaseTypes.CONTROLDEVICETYPE.CR2, group, site);
-            int sensor = db.Insert("INSERT INTO dbo.sensor (sensorName, physical_ID, controlDeviceGroupId, idSensorType, HardwareSerialNo) VALUES ('Room 1', 12, @p0, 2, 'SN1')", group);
+            int sensor = RoomSensorOnCR2(db, out int site);
             db.Insert("INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime) VALUES (@p0, '2024-03-01T10:00:00'), (@p0, '2024-03-01T12:00:00')", sensor);
 
             string root = Path.Combine(Path.GetTempPath(), "rl8a_" + Guid.NewGuid().ToString("N"));
