@@ -84,6 +84,11 @@ namespace ProductTests
                 new DateTime(2024, 1, 10, 10, 0, 0), 20f, 50f, new DateTime(2024, 1, 10, 11, 0, 0), 30f, 50f, new DateTime(2024, 1, 11, 9, 0, 0), 99f, 99f);
             ReportHost.Exec(db, "INSERT INTO dbo.alarm (Sensor_sensorSerialNo, channelNumber, highAlarm, lowAlarm, highRange, lowRange) VALUES (200, 1, 25, 5, NULL, NULL)");
             ReportHost.Exec(db, "INSERT INTO dbo.databaseProperties (noMkt) VALUES (0)");
+            // A four-channel type gets its own page, with channels 3 and 4 in a second table.
+            ReportHost.Exec(db, "INSERT INTO dbo.sensortype (idSensorType, SensorTypeDescription) VALUES (4, N'Quad')");
+            ReportHost.Exec(db, "INSERT INTO dbo.sensortypeproperties (sensorType_idSensorType, sensorProperties_idSensorProperties, idChannelType, channelNumber, compensationChannel) VALUES (4, 1, 1, 1, 0), (4, 2, 2, 2, 0), (4, 1, 1, 3, 0), (4, 2, 2, 4, 0)");
+            ReportHost.Exec(db, "SET IDENTITY_INSERT dbo.sensor ON; INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType, physical_ID) VALUES (201, N'Cold room', 4, 8); SET IDENTITY_INSERT dbo.sensor OFF");
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite, sensorOrder) VALUES (1, 201, 1, 2)");
 
             List<string> texts = PdfReportTests.Run(db, 32);
 
@@ -92,7 +97,8 @@ namespace ProductTests
             int row = PdfReportTests.InOrder(texts, 0, "Summary January", "Sensor Type: Temperature and Humidity", "Thermistor", "Humidity", "Freezer", "7",
                 "32.0 F", "86.0 F", "59.0 F", "54.0 F");
             row = PdfReportTests.InOrder(texts, row, "25.00", "N/A", "25.00", "N/A", "40.0 %RH", "50.0 %RH", "46.4 %RH", "10.0 %RH");
-            PdfReportTests.InOrder(texts, row, "Alarm Limits: Temperature and Humidity", "Freezer", "7", "77.0 F", "Not Set", "41.0 F", "Not Set");
+            row = PdfReportTests.InOrder(texts, row, "Alarm Limits: Temperature and Humidity", "Freezer", "7", "77.0 F", "Not Set", "41.0 F", "Not Set");
+            PdfReportTests.InOrder(texts, row, "Sensor Type: Quad (continued)", "% Below Low Low", "% Below Low", "Min", "% Below Low Low", "% Below Low");
         }
     
         [Fact]

@@ -400,7 +400,7 @@ namespace ZALVERO.ValSummarySigReport
             rQuadChanSensor.textBoxHD_AboveHighHigh3.Value = resources.GetString("AboveHighHigh");
             rQuadChanSensor.textBoxHD_AboveHigh3.Value = resources.GetString("AboveHigh");
             rQuadChanSensor.textBoxHD_BelowLowLow3.Value = resources.GetString("BelowLowLow");
-            rQuadChanSensor.textBoxHD_BelowLow4.Value = resources.GetString("BelowLow");
+            rQuadChanSensor.textBoxHD_BelowLow3.Value = resources.GetString("BelowLow");
             rQuadChanSensor.textBoxHD_Max4.Value = resources.GetString("Max");
             rQuadChanSensor.textBoxHD_Min4.Value = resources.GetString("Min");
             rQuadChanSensor.textBoxHD_Mean4.Value = resources.GetString("Mean");
