@@ -406,7 +406,7 @@ namespace TELLERAConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The number of audit entries is limited to 10,000 records. {0} exceeds the limit..
+        ///   Looks up a localized string similar to Audit entries dated before the first or after the last sensor reading in the database are outside the import range and were not imported. The log lists the files affected..
         /// </summary>
         internal static string AuditEntriesRangeWarning {
             get {

@@ -886,6 +886,69 @@ namespace ProductTests
         }
 
         [Fact]
+        public void RL8AuditImport_WarnsOnceAndSkipsEntriesOutsideTheSensorDataRange()
+        {
+            ConfigDomain.InProgram(nameof(RL8AuditOutsideDataRange));
+        }
+
+        /// <summary>
+        /// With sensor data from 10:00 to 12:00, RL8 Import Audit imports the 10:20 entry, skips
+        /// those at 09:00 and 13:00, and warns once of them in words, with no placeholder left.
+        /// </summary>
+        private static void RL8AuditOutsideDataRange(ConfigDb db)
+        {
+            int sensor = RoomSensorOnCR2(db, out int site);
+            int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
+            db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
+            db.Insert("INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime) VALUES (@p0, '2024-03-01T10:00:00'), (@p0, '2024-03-01T12:00:00')", sensor);
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8r_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Audit"));
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(sensorList, "PrimarySite,North Store\n30012," + sensor + ",2,2,SN1,Room 1\n");
+            File.WriteAllText(Path.Combine(root, "Audit", "10001AL.CSV"), "2024-03-01 09:00:00,Room 1,Logger,Run,,,,\r\n" +
+                "2024-03-01 10:20:00,Room 1,Logger,Run,,,,\r\n2024-03-01 13:00:00,Room 1,Logger,Close,,,,\r\n");
+
+            var warnings = new List<string>();
+            var ui = new ConfigUi(f =>
+            {
+                DialogResult? login = LoginAnswer(db, f);
+                if (login.HasValue) return login;
+                if (f.GetType().Name == "DialogForm")
+                    return FileDialogOpen(f);
+                if (f.GetType().Name.Contains("MessageBox"))
+                    lock (warnings) warnings.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                return DialogResult.OK;
+            });
+            try
+            {
+                ui.Run(() =>
+                {
+                    CDialogWebLoggerConfig form = OpenConnected(db);
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRL8AuditImport_Click");
+                    // The warning opens on a thread of its own; wait until it has been answered.
+                    for (int i = 0; i < 100 && (warnings.Count == 0 || Application.OpenForms.Cast<Form>().Any(f => f.Modal)); i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(100);
+                    }
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            Assert.Equal(new[] { "Audit: Audit entries dated before the first or after the last sensor reading in the database " +
+                "are outside the import range and were not imported. The log lists the files affected." }, warnings);
+            Assert.Equal(1, db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
+                (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Run, site));
+            Assert.Equal(0, db.Count("activitylog", "idActivityType = @p0", (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Completed));
+        }
+
+        [Fact]
         public void AddressBook_LoadsContactsWithTheirActiveDays()
         {
             string file = Path.GetTempFileName();
