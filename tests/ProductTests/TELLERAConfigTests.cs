@@ -750,29 +750,40 @@ namespace ProductTests
 
         /// <summary>
         /// Upgrade Archives lists the databases older than the connected one and runs the shipped
-        /// upgrade script on the chosen archive; the install version is then looked up through WMI,
-        /// which Mono does not implement.
+        /// upgrade script on each chosen archive; the install version is looked up through WMI, which
+        /// finds no installed product here. The completion message shows and the windows stay open.
         /// </summary>
         private static void UpgradeArchivesUpgrades(ConfigDb db)
         {
-            var archive = new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = db.Builder.InitialCatalog + "_archive" }.ConnectionString);
+            var archives = new[] { "_archive1", "_archive2" }.Select(s => new ConfigDb(new SqlConnectionStringBuilder(db.Connection) { InitialCatalog = db.Builder.InitialCatalog + s }.ConnectionString)).ToList();
             db.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 21)");
-            archive.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 20)");
-            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? DialogResult.OK);
+            foreach (ConfigDb archive in archives)
+                archive.Scalar("INSERT INTO dbo.databaseProperties (databaseMajorVersion, databaseMinorVersion) VALUES (2, 20)");
+            var messages = new List<string>();
+            var ui = new ConfigUi(f =>
+            {
+                if (f.GetType().Name.Contains("MessageBox"))
+                    messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                return LoginAnswer(db, f) ?? DialogResult.OK;
+            });
             ui.Run(() =>
             {
                 CDialogWebLoggerConfig form = OpenConnected(db);
                 var upgrade = new CDialogUpgradeArchives(ConfigUi.Get<string>(form, "dbConnection")) { InstallName = "TELLERA" };
-                Assert.Contains(archive.Builder.InitialCatalog, upgrade.toUpgradeDBList.Items.Cast<string>());
-                foreach (string other in upgrade.toUpgradeDBList.Items.Cast<string>().Where(n => n != archive.Builder.InitialCatalog).ToList())
+                var names = archives.Select(a => a.Builder.InitialCatalog).ToList();
+                Assert.Empty(names.Except(upgrade.toUpgradeDBList.Items.Cast<string>()));
+                foreach (string other in upgrade.toUpgradeDBList.Items.Cast<string>().Except(names).ToList())
                     upgrade.toUpgradeDBList.SetItemChecked(upgrade.toUpgradeDBList.Items.IndexOf(other), false);
                 upgrade.Show();
-                var wmi = Assert.Throws<NotImplementedException>(() => ConfigUi.Click(upgrade, "buttonUpgrade_Click"));
-                Assert.Contains("System.Management", wmi.StackTrace);
+                ConfigUi.Click(upgrade, "buttonUpgrade_Click");
+                Assert.True(upgrade.Visible && form.Visible);
                 upgrade.Close();
                 form.Close();
             });
-            Assert.Equal(21, Convert.ToInt32(archive.Scalar("SELECT databaseMinorVersion FROM dbo.databaseProperties")));
+            Assert.True(messages.SequenceEqual(new[] { "Archive Upgrade Completed" }), string.Join(" / ", messages));
+            foreach (ConfigDb archive in archives)
+                Assert.Equal(1, archive.Count("databaseProperties", "databaseMajorVersion = 2 AND databaseMinorVersion = 21"));
+            Assert.Equal("", db.Scalar("SELECT softwareVersion FROM dbo.databaseProperties"));
         }
 
         [Fact]
