@@ -801,24 +801,27 @@ namespace ProductTests
         }
 
         [Fact]
-        public void ArchiveMenu_OpensRestoreBackupAndScheduleAgainstTheArchiveService()
+        public void ArchiveMenu_RestoreBackupRestoresTheScheduledBackupAndTheScheduleOpens()
         {
             var archive = new ArchiveDatabases();
             archive.AddUser(ArchiveServiceTests.Admin, ArchiveServiceTests.AdminPassword, "Y");
-            int nightly = archive.AddSchedule("Nightly", false, DateTime.Now.AddDays(1), new DateTime(1900, 1, 2));
-            archive.Execute(archive.Archive, "INSERT INTO dbo.archiveJobLog (idArchiveSchedule, archiveTime, jobStatus, archiveFileName) VALUES (@s, @t, 0, N'Nightly.bak')",
-                new SqlParameter("@s", nightly), new SqlParameter("@t", DateTime.Now.AddDays(-1)));
+            archive.AddSchedule("Nightly", false, DateTime.Now.AddHours(-1), null, overwrite: true);
             using (var service = new ArchiveServiceProcess(archive))
-                ConfigDomain.InProgram(nameof(ArchiveMenuOpensDialogs), archive.Tellera, service.Port);
+            {
+                Assert.Equal("Nightly.bak", Assert.Single(archive.WaitForJobLog(1, TimeSpan.FromSeconds(60))).FileName);
+                archive.AddUser("operator", "0perator-pass", "N");
+                ConfigDomain.InProgram(nameof(ArchiveMenuRestoresBackup), archive.Tellera, service.Port);
+            }
         }
 
         /// <summary>
         /// Restore Backup asks for the archive service's admin login (a database admin has a
-        /// password), lists the finished backups of its job log and enables the schedule menu,
-        /// whose dialog shows the schedule read from the service. The menu item then looks up the
-        /// data service's account through WMI, which Mono does not implement.
+        /// password), lists the scheduler's backup and enables the schedule menu; the menu item then
+        /// gives the data service's account (none without Windows services) the database's rights,
+        /// and the program stays open. Restore puts the backup back in place through the service, so
+        /// the user added after it is gone; the schedule dialog shows the schedule read from the service.
         /// </summary>
-        private static void ArchiveMenuOpensDialogs(ConfigDb db)
+        private static void ArchiveMenuRestoresBackup(ConfigDb db)
         {
             var settings = (System.Configuration.ApplicationSettingsBase)typeof(ZALVERO.ArchiveCommandClient.CArchiveCommandClient).Assembly
                 .GetType("ZALVERO.ArchiveCommandClient.Properties.Settings").GetProperty("Default").GetValue(null);
@@ -836,16 +839,28 @@ namespace ProductTests
                 }
                 return f.GetType().Name.Contains("MessageBox") ? DialogResult.Yes : DialogResult.OK;
             });
+            Func<int> operators = () =>
+            {
+                try { return db.Count("users", "userName = N'operator'"); }
+                catch (SqlException) { return -1; }   // offline while it is restored
+            };
             ui.Run(() =>
             {
                 CDialogWebLoggerConfig form = OpenConnected(db);
                 Assert.False(ConfigUi.Get<ToolStripMenuItem>(form, "scheduleToolStripMenuItem").Enabled);
-                var wmi = Assert.Throws<NotImplementedException>(() => ConfigUi.Click(form, "restoreBackupToolStripMenuItem_Click"));
-                Assert.Contains("System.Management", wmi.StackTrace);
+                ConfigUi.Click(form, "restoreBackupToolStripMenuItem_Click");
                 var restore = Application.OpenForms.OfType<ZALVERO.ArchiveCommandClient.CDialogRestoreBackup>().Single();
-                Assert.True(restore.BackupRun);
-                Assert.Equal(new[] { "Nightly.bak" }, ConfigUi.Get<DataGridView>(restore, "dataGridViewBackups").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
+                var backups = ConfigUi.Get<DataGridView>(restore, "dataGridViewBackups");
+                Assert.Equal(new[] { "Nightly.bak" }, backups.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value));
                 Assert.True(ConfigUi.Get<ToolStripMenuItem>(form, "scheduleToolStripMenuItem").Enabled);
+
+                backups.Rows[0].Selected = true;
+                ConfigUi.Click(restore, "buttonRestore_Click");
+                var until = DateTime.Now.AddSeconds(30);
+                while (operators() != 0 && DateTime.Now < until)
+                    Thread.Sleep(250);
+                Assert.Equal(0, operators());
+                Assert.Contains(form, Application.OpenForms.Cast<Form>());
 
                 ConfigUi.Click(form, "scheduleToolStripMenuItem_Click");
                 var schedule = Application.OpenForms.OfType<ZALVERO.ArchiveCommandClient.CDialogArchSchedule>().Single();
