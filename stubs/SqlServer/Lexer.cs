@@ -82,7 +82,11 @@ namespace SqlServerStandIn
                 }
                 if (c == '[')
                 {
-                    list.Add(new Tok(TokKind.Quoted, ReadQuoted(sql, ref i, ']')));
+                    string name = ReadQuoted(sql, ref i, ']');
+                    // As SQL Server, an empty delimited name fails the whole batch.
+                    if (name.Length == 0)
+                        throw new TsqlException(1038, "An object or column name is missing or empty.", 15);
+                    list.Add(new Tok(TokKind.Quoted, name));
                     continue;
                 }
                 if (c == '"')

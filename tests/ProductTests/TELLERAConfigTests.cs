@@ -828,8 +828,8 @@ namespace ProductTests
         /// <summary>
         /// Restore Backup asks for the archive service's admin login (a database admin has a
         /// password), lists the scheduler's backup and enables the schedule menu; the menu item then
-        /// gives the data service's account (none without Windows services) the database's rights,
-        /// and the program stays open. Restore puts the backup back in place through the service, so
+        /// gives the data service's account the database's rights (without Windows services its name
+        /// is empty, which the server refuses: an error box), and the program stays open. Restore puts the backup back in place through the service, so
         /// the user added after it is gone; the schedule dialog shows the schedule read from the service.
         /// </summary>
         private static void ArchiveMenuRestoresBackup(ConfigDb db)
@@ -881,6 +881,7 @@ namespace ProductTests
                 form.Close();
             });
             Assert.Contains(ui.Seen, s => s.StartsWith("CDialogAdminLogin"));
+            Assert.Contains(ui.Seen, s => s.StartsWith("MessageBoxForm|CreateDataServiceUser|"));
         }
 
         [Fact]
