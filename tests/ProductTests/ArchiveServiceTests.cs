@@ -156,13 +156,18 @@ namespace ProductTests
 
         /// <summary>
         /// Restore Archive, as 018's archive jobs dialog asks for it: the archive the scheduler
-        /// wrote, holding the data its run then deleted, comes back as a database named after the file.
+        /// wrote, holding the data its run then deleted, comes back as a database named after the file,
+        /// and the site image that the run zipped comes back into %AllUsersProfile%\TELLERA.
         /// </summary>
         [Fact]
         public void RestoreArchiveBringsBackTheArchivedDataAsADatabase()
         {
             var db = new ArchiveDatabases();
             db.AddUser(Admin, AdminPassword, "Y");
+            // a site image in the sites' image folder, %AllUsersProfile%\TELLERA (in the test's own /usr/share, below the service's overlay)
+            Directory.CreateDirectory("/usr/share/TELLERA/SiteImages");
+            File.WriteAllBytes("/usr/share/TELLERA/SiteImages/North.png", new byte[] { 137, 80, 78, 71 });
+            db.Execute(db.Tellera, "INSERT INTO dbo.sites (siteName, siteImagePath) VALUES (N'North', N'/usr/share\\TELLERA\\SiteImages\\North.png')");
             int archive = db.AddSchedule("Yearly", true, DateTime.Now.AddHours(-1), null);
             db.Execute(db.Archive, "UPDATE dbo.archiveSchedule SET archiveOverlap = '1900-01-11' WHERE idArchiveSchedule = @id", new SqlParameter("@id", archive));
             db.Execute(db.Tellera, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data) VALUES (7, @t, 30)", new SqlParameter("@t", DateTime.UtcNow.AddDays(-30)));
@@ -172,10 +177,14 @@ namespace ProductTests
                 string file = Assert.Single(db.WaitForJobLog(1, TimeSpan.FromSeconds(60))).FileName;
                 Assert.Equal(0, db.Scalar<int>(db.Tellera, "SELECT COUNT(*) FROM dbo.sensordata"));
                 Assert.True(client.AdminLogin(Admin, AdminPassword));
+                // the image is lost since (deleted in the service's mount namespace, where the restore writes it)
+                string image = "/proc/" + File.ReadAllText(Path.Combine(service.Folder, "lock")).Trim() + "/root/usr/share/TELLERA/SiteImages/North.png";
+                File.Delete(image);
 
                 string name = Path.GetFileNameWithoutExtension(file);
                 Assert.Empty(MessageBoxes.WhileClosing(() => Assert.True(ArchiveServiceProcess.Call<bool>(client, "RestoreArchive", file, name, true))));
                 Assert.Equal(30.0, db.Scalar<double>(TestDatabase.ConnectionString(name), "SELECT channel1_Data FROM dbo.sensordata"));
+                Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(image));
             }
         }
 
@@ -343,7 +352,8 @@ namespace ProductTests
             // under the name the log reads too, as start-archiveservice.sh puts it
             setup.Save(Path.Combine(Upper, "TELLERAArchiveService", "Setup.XML"));
 
-            process = OverlayProcess.Start(Folder, "mono-service -l:" + Path.Combine(Folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
+            // with AllUsersProfile as start-archiveservice.sh sets it
+            process = OverlayProcess.Start(Folder, "env AllUsersProfile=/usr/share mono-service -l:" + Path.Combine(Folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
             var until = DateTime.Now.AddSeconds(60);
             while (!ObviVanService.Accepts(Port))
             {
