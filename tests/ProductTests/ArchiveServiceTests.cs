@@ -418,7 +418,8 @@ namespace ProductTests
             return texts;
         }
 
-        private static string MessageText(Form form)
+        /// <summary>The text of a message box (Mono's MessageBoxForm keeps it in a private field).</summary>
+        public static string MessageText(Form form)
         {
             var field = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             return field != null ? (string)field.GetValue(form) : form.Text;

@@ -285,7 +285,7 @@ namespace ProductTests
                     return null;
                 }
                 if (f.GetType().Name.Contains("MessageBox"))
-                    messages.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    messages.Add(f.Text + ": " + MessageBoxes.MessageText(f));
                 return DialogResult.OK;
             });
             ui.Run(() =>
@@ -697,7 +697,7 @@ namespace ProductTests
                 }
                 if (f.GetType().Name.Contains("MessageBox"))
                 {
-                    messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    messages.Add(MessageBoxes.MessageText(f));
                     return DialogResult.Yes;
                 }
                 if (f.GetType().Name == "DialogForm")
@@ -763,7 +763,7 @@ namespace ProductTests
             var ui = new ConfigUi(f =>
             {
                 if (f.GetType().Name.Contains("MessageBox"))
-                    messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    messages.Add(MessageBoxes.MessageText(f));
                 return LoginAnswer(db, f) ?? DialogResult.OK;
             });
             ui.Run(() =>
@@ -944,7 +944,7 @@ namespace ProductTests
                 if (f.GetType().Name == "DialogForm")
                     return FileDialogOpen(f);
                 if (f.GetType().Name.Contains("MessageBox"))
-                    lock (warnings) warnings.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    lock (warnings) warnings.Add(f.Text + ": " + MessageBoxes.MessageText(f));
                 return DialogResult.OK;
             });
             try
