@@ -23,6 +23,19 @@ namespace ProductTests
             return Path.Combine(Path.GetTempPath(), "obvivan_reports_" + Guid.NewGuid().ToString("N"));
         }
 
+        /// <summary>The report's text so far; empty while it is being replaced.</summary>
+        private static string ReadReport(string path)
+        {
+            try
+            {
+                return File.ReadAllText(path);
+            }
+            catch (IOException)
+            {
+                return "";
+            }
+        }
+
         /// <summary>A database whose data collector listens on a free port.</summary>
         private static string NewDatabase(out int port)
         {
@@ -151,9 +164,9 @@ namespace ProductTests
                     WcfCallStatus status = client.RunReportNow(1, 5);
                     Assert.False(status.Failed, status.Message);
 
-                    Assert.True(ObviVanService.WaitFor(() => Directory.GetFiles(reports, "*.CSV").Length > 0, 60), service.Log);
-                    string saved = Directory.GetFiles(reports, "*.CSV").Single();
-                    Assert.Contains("Sensor renamed", File.ReadAllText(saved));
+                    // The report file is created before its text is written, so wait for the text.
+                    string saved = null;
+                    Assert.True(ObviVanService.WaitFor(() => (saved = Directory.GetFiles(reports, "*.CSV").SingleOrDefault()) != null && ReadReport(saved).Contains("Sensor renamed"), 60), service.Log);
 
                     string today = DateTime.Now.ToString("yyyy-MM-dd");
                     ReportFile listed = Assert.Single(client.GetReportFiles(today, today));
