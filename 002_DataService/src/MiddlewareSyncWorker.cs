@@ -104,7 +104,7 @@ internal class MiddlewareSyncWorker : IDisposable
                         {
                             var middlewareApiSettings = new HttpRest(AuthenticationType.Basic)
                             {
-                                Authentication = AuthenticationType.NoAuthentication,
+                                Authentication = AuthenticationType.Basic,
                                 AuthDetail = HttpRest.GetBasicAuthKey(systemAppStatus.AppId, systemAppStatus.AppKey),
                                 ApiVersion = "1.0.0a",
                                 IsApiVersionDefined = false
@@ -278,9 +278,9 @@ internal class MiddlewareSyncWorker : IDisposable
     public async Task<bool> MiddlewareSyncAsync(TelleraAppContext ansaDbContext)
     {
         SelmetraDiagnostics.Information("Middleware updater start: " + DateTime.UtcNow.ToString("o"), false);
-        // Starts as true, so an exception caught below still returns true. Caught sync errors do
-        // not add to ErrorCounter or block setup.
-        var result = true;
+        // Starts as false, so an exception caught below returns false. Caught sync errors add to
+        // ErrorCounter and block setup.
+        var result = false;
 
         try
         {
@@ -334,6 +334,10 @@ internal class MiddlewareSyncWorker : IDisposable
         catch (System.Net.WebException ex) // Catches middleware unavailability conditions
         {
             LogErrors("Unable to update sensor polling check for changes: ", ex);
+        }
+        catch (InvalidOperationException ex) // Reliability: Catches accessing db when a connection exists
+        {
+            LogErrors("Unable to update middleware: ", ex);
         }
 
         SelmetraDiagnostics.Information("Update routine end: " + DateTime.UtcNow.ToString("o"), false);
