@@ -79,7 +79,10 @@ namespace TELLERA.MobileApp.Logic
                     systemStatusChange = true;
 
                 if (ShouldExecuteCommand(update))
+                {
                     reverseCommand = true;
+                    continue;
+                }
 
                 if (! await CheckUpdate(db, update))
                 {
@@ -113,6 +116,9 @@ namespace TELLERA.MobileApp.Logic
                 await SyncSites(db);
                 await SyncZones(db);
                 await SyncGroups(db);
+                foreach (var command in updates.Where(u => ShouldExecuteCommand(u)))
+                    command.CheckedAt = DateTime.UtcNow;
+                await db.SaveChangesAsync();
             }
 
             // LastUpdate is stamped only when the loop finishes without an early false return. A
@@ -125,8 +131,8 @@ namespace TELLERA.MobileApp.Logic
         async Task<bool> CheckUpdate(TelleraAppContext db, AppUpdate update)
         {
             // Enum.Parse throws on a TargetType that is not a MiddlewareEntity name. A name that
-            // parses but has no handler, such as Command, returns false and counts as a failed
-            // update.
+            // parses but has no handler, such as Command, returns false. CheckChanges handles
+            // Command records before calling this method.
             return (MiddlewareEntity)Enum.Parse(typeof(MiddlewareEntity), update.TargetType) switch
             {
                 MiddlewareEntity.Site => await AppSite.Update(db, update),
