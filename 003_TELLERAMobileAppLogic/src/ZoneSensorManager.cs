@@ -114,9 +114,8 @@ namespace TELLERA.MobileApp.Logic
 
                 var zones = await zoneCache.Get();
                 var sensors = await sensorCache.Get();
-                // Sensors is not null-checked here, so a null sensor list while the zone exists
-                // throws rather than reaching the error branch below.
-                if (zones != null &&
+                // A null sensor list falls through to the error branch below.
+                if (zones != null && sensors != null &&
                     zones.Any(z => z.Id == zoneSensorUpdate.Content.ZoneId) &&
                     sensors.Any(s => s.Id == zoneSensorUpdate.Content.SensorId))
                 {
