@@ -62,7 +62,7 @@ namespace TELLERAArchiveService
                 catch (Exception ex)
                 {
                     CLogIF.WriteEventLogEntry("Unexpected Archive Schedule Error, unable to perform scheduled backups.", EventLogEntryType.Error, 3013);
-                    throw ex;
+                    CLogIF.WriteDebugLine("Archive Schedule Error: " + ex);
                 }
                 finally
                 {
