@@ -576,6 +576,7 @@ namespace TELLERAArchiveService
                         ";
 
                         command.CommandText = sql;
+                        command.CommandTimeout = 0;         // infinite
                         #endregion
 
                         results = command.BeginExecuteNonQuery();
@@ -855,6 +856,7 @@ namespace TELLERAArchiveService
                         connection.Open();
                         command.ExecuteNonQuery();
                         command.CommandText = $"RESTORE DATABASE [{sDBName}] FROM DISK = @path WITH REPLACE;";
+                        command.CommandTimeout = 0;         // infinite
                         command.Parameters.AddWithValue("@path", sBackupDir + sFileName);
 
                         //RESTORE NEEDS TO KNOW WHERE TO RESTORE. Using DISK move has resulted in failures
