@@ -90,7 +90,7 @@ namespace TELLERAArchiveService
 
         /// <summary>
         /// Copies the grid rows and dashboard rows of every group the admin belongs to, tagging
-        /// each copy with the archive user's id.
+        /// each copy with the archive user's group id. Nothing is copied when that user has no group.
         /// </summary>
         public static int CopyAdminToArchive(string dbConnection, string adminUser, string archiveUser)
         {
@@ -101,13 +101,13 @@ namespace TELLERAArchiveService
                 "DECLARE @idUserArch int = (SELECT idUser FROM [dbo].[users] WHERE userName = @archiveUser); " +
                 "DECLARE @idUserGroup int = (SELECT idUserGroup FROM [dbo].[userUserGroups] where idUser = @idUserArch); " +
                 "INSERT INTO [dbo].[userGroupGrids] " +
-                "SELECT DISTINCT @idUserArch, idSite, idGrid FROM [dbo].[userGroupGrids] ugg " +
+                "SELECT DISTINCT @idUserGroup, idSite, idGrid FROM [dbo].[userGroupGrids] ugg " +
                 "JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = ugg.idUserGroup " +
-                "WHERE ugg.idUserGroup IN " +
+                "WHERE @idUserGroup IS NOT NULL AND ugg.idUserGroup IN " +
                 "(SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug JOIN [dbo].[userGroups] ug ON uug.idUserGroup = ug.idUserGroup JOIN [dbo].[users] u ON u.idUser = uug.idUser WHERE u.userName = @adminUser);" +
                 "INSERT INTO[dbo].[siteDashboardConfig] " +
-                "SELECT DISTINCT @idUserArch, idSite, dashboardDisplay FROM [dbo].siteDashboardConfig sdc " +
-                "JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = sdc.idUserGroup WHERE sdc.idUserGroup IN " +
+                "SELECT DISTINCT @idUserGroup, idSite, dashboardDisplay FROM [dbo].siteDashboardConfig sdc " +
+                "JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = sdc.idUserGroup WHERE @idUserGroup IS NOT NULL AND sdc.idUserGroup IN " +
                 "(SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug JOIN [dbo].[userGroups] ug ON uug.idUserGroup = ug.idUserGroup JOIN [dbo].[users] u ON u.idUser = uug.idUser WHERE u.userName = @adminUser)";
 
             using (SqlConnection dbCon = new SqlConnection(dbConnection))
@@ -152,11 +152,12 @@ namespace TELLERAArchiveService
 
                     using (SqlDataReader dReader = cmd.ExecuteReader())
                     {
-                        // Every column must be a non-null int, or GetInt32 throws. This means the
-                        // archive user must belong to a group, because column 0 is that group's
-                        // id.
+                        // Column 0 is the archive user's group id. Rows without one are skipped,
+                        // since there is no group to copy into.
                         while (dReader.Read())
                         {
+                            if (dReader.IsDBNull(0))
+                                continue;
                             userGroupId = dReader.GetInt32(0);
                             siteId = dReader.GetInt32(1);
                             gridId = dReader.GetInt32(2);
