@@ -216,7 +216,7 @@ namespace TELLERAArchiveService
 						// column into an int property. Pairs it cannot convert throw.
 						if (property.PropertyType != v.GetType())
 						{
-							property.SetValue(t, Convert.ChangeType(v, property.PropertyType));
+							property.SetValue(t, Convert.ChangeType(v, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType));
 						}
 						else
 						{
