@@ -46,6 +46,7 @@ namespace TELLERAArchiveService
       {
         ServiceLogging.CLogIF.WriteEventLogEntry("Fatal error: " + DataPaths.AppData + "Setup.XML not found; exiting Service.", EventLogEntryType.Error, 1000);
         this.OnStop();
+        throw new FileNotFoundException("Setup.XML not found.", DataPaths.AppData + "Setup.XML");
       }
 
       if (iMilliSecondDelay > 0)
