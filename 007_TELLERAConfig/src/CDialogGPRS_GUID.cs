@@ -91,6 +91,9 @@ namespace TELLERAConfig
                         }
                 }
 
+                if (GPRSGuids.Count == 0)
+                    return;
+
                 // with more than one company the user has to select the company
                 if (GPRSGuids.Count > 1)
                 {
