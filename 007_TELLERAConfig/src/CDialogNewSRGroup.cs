@@ -107,8 +107,8 @@ namespace TELLERAConfig
                         while (sqlReader.Read())
                         {
                             comboBoxHWService.Items.Add(sqlReader.GetString(1)); // hardwareServiceName
-                            // Dictionary.Add throws if two rows share a name, so names must be
-                            // unique in each table.
+                            // Dictionary.Add throws if two services share a name; of two sites
+                            // that share a name the later one is kept.
                             HardwareServices.Add(sqlReader.GetString(1), sqlReader.GetInt32(0));
                         }
                     }
@@ -120,7 +120,7 @@ namespace TELLERAConfig
                         while (sqlReader.Read())
                         {
                             comboBoxSite.Items.Add(sqlReader.GetString(1)); // siteName
-                            Sites.Add(sqlReader.GetString(1), sqlReader.GetInt32(0));
+                            Sites[sqlReader.GetString(1)] = sqlReader.GetInt32(0);
                         }
                     }
                 }
@@ -204,6 +204,12 @@ namespace TELLERAConfig
                             MessageBoxIcon.Error);
                         return;
                     }
+                    if (groupBoxHWService.Enabled && !HardwareServices.ContainsKey(comboBoxHWService.Text))
+                    {
+                        MessageBox.Show(LocRM.GetString("HardwareService"), Text, MessageBoxButtons.OK,
+                            MessageBoxIcon.Error);
+                        return;
+                    }
                     // A name not yet known creates a new group row; the interval is stored as NULL
                     // when the control is disabled.
                     if (!controlDeviceGroupSites.Keys.Contains(comboBoxSRGroup.Text))
@@ -227,6 +233,7 @@ namespace TELLERAConfig
                             conn.Open();
                             sqlCmd.ExecuteNonQuery();
                         }
+                        controlDeviceGroupSites[comboBoxSRGroup.Text] = Sites[comboBoxSite.Text];
                     }
                     else if (controlDeviceGroupSites.Count(kvp => kvp.Key == comboBoxSRGroup.Text && kvp.Value != Sites[comboBoxSite.Text]) > 0)
                     {
@@ -238,7 +245,7 @@ namespace TELLERAConfig
                     #endregion
                     // Runs for both new and existing groups, so the id comes from the database
                     // either way.
-                    var sSelectID = "SELECT idGroup FROM dbo.controlDeviceGroups WHERE groupName = '" +
+                    var sSelectID = "SELECT idGroup FROM dbo.controlDeviceGroups WHERE groupName = N'" +
                                      DataAccess.EscapeQuotationMarks(comboBoxSRGroup.Text) + "'";
                     byte[] msg;
                     int controlDeviceGroupID;
