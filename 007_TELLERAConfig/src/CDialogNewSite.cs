@@ -92,9 +92,9 @@ namespace TELLERAConfig
                 {
                     sSite = oReader2.GetString(1);
                     comboBoxParentSite.Items.Add(sSite);
-                    // Parent sites are later found by name, so Add throws if two sites share a
-                    // name.
-                    Sites.Add(sSite, oReader2.GetInt32(0));
+                    // Parent sites are later found by name, so if two sites share a name the
+                    // later one is kept.
+                    Sites[sSite] = oReader2.GetInt32(0);
                 }
 
                 oReader2.Close();
@@ -127,11 +127,17 @@ namespace TELLERAConfig
                 cmdQuery.Parameters.AddWithValue("@siteName", textBoxSiteName.Text);
                 // The command still holds the company lookup here, so ExecuteScalar must run
                 // before CommandText is replaced with the INSERT.
-                cmdQuery.Parameters.AddWithValue("@idCompany", cmdQuery.ExecuteScalar().ToString());
+                object oIdCompany = cmdQuery.ExecuteScalar();
+                if (oIdCompany == null)
+                {
+                    MessageBox.Show(labelCompany.Text, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                cmdQuery.Parameters.AddWithValue("@idCompany", oIdCompany.ToString());
                 // The combo box shows display names, but the time zone Id is what gets stored.
                 cmdQuery.Parameters.AddWithValue("@timeZone", timeZones[comboBoxTimeZone.Text]);
 
-                if (checkBoxIsSubSite.Checked)
+                if (checkBoxIsSubSite.Checked && Sites.ContainsKey(comboBoxParentSite.Text))
                 {
                     sQueryStart += ", subSite";
                     sQueryEnd += ", @subSite";
