@@ -24,6 +24,8 @@ namespace TELLERAConfig
 
         private void buttonAccept_Click(object sender, EventArgs e)
         {
+            if (comboBoxCompany.SelectedItem == null)
+                return;
             DialogResult = DialogResult.OK;
             Close();
         } //buttonAccept_Click
@@ -33,7 +35,7 @@ namespace TELLERAConfig
         /// </summary>
         public string Company
         {
-            // Read after OK. SelectedItem is null when nothing was chosen, so the call fails then.
+            // Read after OK, which Accept gives only once a company is chosen.
             get { return comboBoxCompany.SelectedItem.ToString(); }
         }// Company
 
