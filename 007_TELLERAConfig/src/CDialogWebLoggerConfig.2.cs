@@ -219,7 +219,8 @@ namespace TELLERAConfig
                                             gridXMLData.iAlarmChannel = -1;
                                             createLocalAlarmLogicalGroup = false;
                                         }
-                                        gridXMLData.iAlarmChannel = 0;
+                                        if (gridXMLData.iAlarmChannel > 0)
+                                            gridXMLData.iAlarmChannel = 0;
                                     }
                                 }
                                 else
@@ -546,7 +547,7 @@ namespace TELLERAConfig
             {
                 // The finally block runs whether the import succeeded or threw.
                 importThreads.TakeWhile(t => t == Thread.CurrentThread);
-                dataImportsCount--;
+                Interlocked.Decrement(ref dataImportsCount);
             }
         }
 
