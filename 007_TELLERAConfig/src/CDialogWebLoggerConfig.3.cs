@@ -154,7 +154,7 @@ namespace TELLERAConfig
             {
                 importThreads.TakeWhile(t => t == Thread.CurrentThread);
                 // This runs in finally so the import count drops even when the import throws.
-                dataImportsCount--;
+                Interlocked.Decrement(ref dataImportsCount);
             }
         }
         private bool ImportData(int iRLogID, DateTime startDate, DateTime endDate)
