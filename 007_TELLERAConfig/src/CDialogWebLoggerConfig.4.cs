@@ -69,14 +69,14 @@ namespace TELLERAConfig
 
 					layoutNav.MoveToRoot();
 					// Starting at the document element lets MoveToFollowing scan every Common
-					// node. If no IdNumber matches, MoveToFollowing fails and leaves the navigator
-					// on the last Common it reached.
+					// node. If no IdNumber matches, nothing is imported for this logger.
 					layoutNav.MoveToChild(XPathNodeType.Element);
 
 					// find SerialNumber in layout file by iterating through each "Common" node
 					// (there is likely a quick selector for this, but don't need anything
 					// complicated, our files aren't that large and won't have especially
 					// complicated structures for a while, so going for simple.)
+					Boolean bFoundLogger = false;
 					while (layoutNav.MoveToFollowing("Common", layoutNav.NamespaceURI))
 					{
 						using (XmlReader rdr = layoutNav.ReadSubtree())
@@ -89,9 +89,16 @@ namespace TELLERAConfig
 							{
 								// we've found it - abort the loop here - no need to search
 								// with the subtree navigator will be starting at Common
+								bFoundLogger = true;
 								break;
 							}
 						}
+					}
+
+					if (!bFoundLogger)
+					{
+						CLogFile.WriteError("ImportCal RLogID: " + iRLogID.ToString(CultureInfo.InvariantCulture) + " not found in layout file.");
+						return false;
 					}
 
 					// retrieve filter range values - need to go through all channels of the type
@@ -198,7 +205,10 @@ namespace TELLERAConfig
 							}
 						}
 						if (chan.OutChannelIndex != iChan || chan.bControlChannel)
+						{
+							layoutNav.MoveToParent();
 							continue;
+						}
 
 						// key is WebLogger string translated to RLogger strings, value translated to bool to signal AlternValue use
 						Dictionary<String, Boolean> calDescTranslated = GetTypeCals(chan.sChanType);
@@ -518,6 +528,9 @@ namespace TELLERAConfig
 					qry.CommandText = String.Format("INSERT INTO dbo.sensormodel (ModelCode, ModelName, SensorType_idSensorType) VALUES ('{0}', '{1}', {2})", "RL4/5xxx", "RL4/5xxx", iRLogType.ToString(CultureInfo.InvariantCulture));
 					qry.ExecuteNonQuery();
 					qry.CommandText = sQry;
+					retVal = qry.ExecuteScalar();
+					if (retVal is Int32)
+						iIdSensorModel = (Int32)retVal;
 					
 					// success! try again
 					return iIdSensorModel;
@@ -661,18 +674,21 @@ namespace TELLERAConfig
 
 					#region System Alarm Group
 
+					if (!bFoundSysGroup)
+						return bOk;
+
 					CIniFile almgrpini2 = new CIniFile(Properties.Settings.Default.RootPath + "\\SMSAlarmAlarmGroups.txt");
 					CSystemGroup SysGroup = new CSystemGroup();
-					// Contacts are split on commas only, without trimming each entry. Repeated
+					// Contacts are split on commas and each entry is trimmed. Repeated
 					// contacts are skipped, and in round-robin mode the indices run 1, 2, 3 in
 					// file order, otherwise they are -1.
 					sGroupMember = almgrpini2.ReadValue("$SystemAlarms$", "SysAlarmContacts").Trim().Split(new Char[] { ',' });
 					foreach (String groupmember in sGroupMember)
 					{
 						// Add this group member only if it's not a duplicate
-						if (!SysGroup.Contacts.ContainsKey(groupmember))
+						if (!SysGroup.Contacts.ContainsKey(groupmember.Trim()))
 						{
-							SysGroup.Contacts.Add(groupmember, (bRR ? iRRIndex++ : -1));
+							SysGroup.Contacts.Add(groupmember.Trim(), (bRR ? iRRIndex++ : -1));
 						}
 					}
 
