@@ -65,11 +65,11 @@ namespace TELLERAConfig
 								// roundRobinPriority unset because only values above 0 are
 								// written.
 								iPosition = 1;
-								// Contacts.Add here has no duplicate check, unlike the system
+								// A contact listed twice is added only once, as in the system
 								// group loop further down.
 								foreach (string sContact in sContacts)
 									// check ContactPositioning in dorvabex.ini
-									AlarmGroup.Contacts.Add(sContact.Trim(), (bRoundRobinMode == true ? iPosition++ : -1));
+									if (!AlarmGroup.Contacts.ContainsKey(sContact.Trim())) AlarmGroup.Contacts.Add(sContact.Trim(), (bRoundRobinMode == true ? iPosition++ : -1));
 								#endregion Read the contacts list
 
 								#region Read the sensor list
@@ -436,6 +436,8 @@ namespace TELLERAConfig
 				if (File.Exists(global::TELLERAConfig.Properties.Settings.Default.RootPath + "\\SMSAlarmAlarmGroups.txt"))
 				{
 					AlarmGroupIniFile = new CIniFile(global::TELLERAConfig.Properties.Settings.Default.RootPath + "\\SMSAlarmAlarmGroups.txt");
+					if (!AlarmGroupIniFile.SectionNames().Contains("$SystemAlarms$"))
+						return bSuccess;
 					CSystemGroup SysGroup = new CSystemGroup();
 
 					// A blank SysAlarmContacts value gives one empty name, which later fails the
@@ -443,7 +445,7 @@ namespace TELLERAConfig
 					sSystemContacts = AlarmGroupIniFile.ReadValue("$SystemAlarms$", "SysAlarmContacts").Trim().Split(',');
 					foreach (string sContact in sSystemContacts)
 						// check ContactPositioning in dorvabex.ini
-						if (!SysGroup.Contacts.ContainsKey(sContact)) SysGroup.Contacts.Add(sContact, -1);
+						if (!SysGroup.Contacts.ContainsKey(sContact.Trim())) SysGroup.Contacts.Add(sContact.Trim(), -1);
 
 					// Read the Enabled True for Edited...
 					if (ObsaVelIniFile.ReadValue("EAlarm", "Edited", false)) SysGroup.types.Add(ACTIVITYTYPE.ALARMCONFIGURATION);
@@ -611,7 +613,7 @@ namespace TELLERAConfig
 									sArg4 += ("'" + DayTime.Value.Start.ToString() + "', '" + DayTime.Value.End.ToString() + "', ");
 								}
 								RecipientCommand.CommandText += sArg2 + Group.iIdNotificationgroup.ToString(CultureInfo.InvariantCulture) + "); " +
-									sArg3 + sArg4 + " id FROM @ID; INSERT INTO dbo.smsActiveTimes (idSmsActiveDays) SELECT id FROM @ID;";
+									sArg3 + sArg4 + " id FROM @ID;";
 								RecipientCommand.ExecuteNonQuery();
 								bFlag = true;
 							}
