@@ -111,9 +111,14 @@ namespace TELLERAConfig {
                             LogFile.CLogFile.WriteError("User abort after previous warning.");
                             return;
                         }
-                        // The file gets an .error suffix so later *.XML scans skip it. The move
-                        // throws IOException if a file with that .error name already exists.
-                        File.Move(file, file + ".error");
+                        // The file gets an .error suffix so later *.XML scans skip it. If a file
+                        // with that .error name already exists, the move fails and is only logged.
+                        try {
+                            File.Move(file, file + ".error");
+                        }
+                        catch (IOException ex) {
+                            LogFile.CLogFile.WriteWarning(String.Format("Cannot rename corrupt XML file: {0}; error: {1}", file, ex.Message));
+                        }
                     }
                 }
 
@@ -165,7 +170,7 @@ namespace TELLERAConfig {
                 foreach (KeyValuePair<int, CSensorDesc> kvp in SensorList.Where(kvp => kvp.Value.HasDataFile)) {
                     labelStatus.Text = String.Format(LocRM.GetString("ImportDataFile"), kvp.Value.dataFilename.Substring(kvp.Value.dataFilename.LastIndexOf('\\') + 1));
                     Application.DoEvents ();
-                    dataImportsCount++;
+                    Interlocked.Increment(ref dataImportsCount);
                     // Wait until a slot is free. dataImportsCount was raised just above for this
                     // file, so the loop runs while more than dataImportsCountLimit imports are
                     // counted. DoEvents keeps the form repainting during the wait. The count can
@@ -279,7 +284,7 @@ namespace TELLERAConfig {
                 labelStatus.Text = String.Format (LocRM.GetString ("ImportAuditFile"),
                                        sFilename.Substring (sFilename.LastIndexOf ('\\') + 1));
                 Application.DoEvents ();
-                dataImportsCount++;
+                Interlocked.Increment(ref dataImportsCount);
                 while (dataImportsCount > dataImportsCountLimit) {
                     Application.DoEvents ();
                     Thread.Sleep (200);
