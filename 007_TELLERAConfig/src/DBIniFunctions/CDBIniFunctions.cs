@@ -468,11 +468,11 @@ namespace DBIniFunctions
 
                                     foreach (KeyValuePair<int, CHANNELDEF> chanDef in channels)
                                     {
-                                        // Here the set is chosen by channel Type alone, and
-                                        // ChanCalOverride is not consulted. The indexer needs a
-                                        // ChannelCal entry for that Type, or it throws
+                                        // Here the set is chosen by ChanCalOverride when given,
+                                        // else by channel Type. The indexer needs a ChannelCal
+                                        // entry for that name, or it throws
                                         // KeyNotFoundException.
-                                        List<CCalibration> cals = dictCalDetails[chanDef.Value.sType.ToUpper(CultureInfo.InvariantCulture)];
+                                        List<CCalibration> cals = dictCalDetails[chanDef.Value.calOverride != string.Empty ? chanDef.Value.calOverride : chanDef.Value.sType.ToUpper(CultureInfo.InvariantCulture)];
 
                                         foreach (CCalibration calField in cals)
                                         {
