@@ -615,9 +615,9 @@ namespace TELLERAConfig
                     "END";
 
             var parmaters = new List<SqlParameter>();
-            parmaters.Add(new SqlParameter("@activityName", EscapeQuotationMarks(activityName, 400)));
+            parmaters.Add(new SqlParameter("@activityName", TrimField(activityName, 400)));
             parmaters.Add(new SqlParameter("@date", date));
-            parmaters.Add(new SqlParameter("@activityBy", EscapeQuotationMarks(activityBy, 200)));
+            parmaters.Add(new SqlParameter("@activityBy", TrimField(activityBy, 200)));
             parmaters.Add(new SqlParameter("@activityType", activityType));
             parmaters.Add(new SqlParameter("@idSites", idSite.HasValue ? (object)idSite.Value : DBNull.Value));
             parmaters.Add(new SqlParameter("@idUser", idUser.HasValue ? (object)idUser.Value : DBNull.Value));
@@ -641,9 +641,9 @@ namespace TELLERAConfig
                 "VALUES (@activityDesc, @date, @activityNotesBy, @idActivityLog);";
 
             var parmaters = new List<SqlParameter>();
-            parmaters.Add(new SqlParameter("@activityDesc", EscapeQuotationMarks(activityDesc, 200)));
+            parmaters.Add(new SqlParameter("@activityDesc", TrimField(activityDesc, 200)));
             parmaters.Add(new SqlParameter("@date", date));
-            parmaters.Add(new SqlParameter("@activityNotesBy", EscapeQuotationMarks(activityNotesBy, 200)));
+            parmaters.Add(new SqlParameter("@activityNotesBy", TrimField(activityNotesBy, 200)));
             parmaters.Add(new SqlParameter("@idActivityLog", idActivityLog));
 
             ExecuteNonQuery(dbConnection, query, parmaters);
@@ -669,7 +669,7 @@ namespace TELLERAConfig
             parmaters.Add(new SqlParameter("@date", date));
             parmaters.Add(new SqlParameter("@alarmAcknowledged", !string.IsNullOrWhiteSpace(alarmAcknowledgedBy)));
             parmaters.Add(new SqlParameter("@alarmAcknowledgedBy", !string.IsNullOrWhiteSpace(alarmAcknowledgedBy) ?
-                (object)EscapeQuotationMarks(alarmAcknowledgedBy, 200) : DBNull.Value));
+                (object)TrimField(alarmAcknowledgedBy, 200) : DBNull.Value));
             parmaters.Add(new SqlParameter("@ackDate", string.IsNullOrWhiteSpace(alarmAcknowledgedBy) ? DBNull.Value : (object)acknowledged));
 
             return (int)GetObject(dbConnection, query, parmaters);
@@ -695,7 +695,7 @@ namespace TELLERAConfig
             parmaters.Add(new SqlParameter("@date", date));
             parmaters.Add(new SqlParameter("@alarmAcknowledged", !string.IsNullOrWhiteSpace(alarmAcknowledgedBy)));
             parmaters.Add(new SqlParameter("@alarmAcknowledgedBy", !string.IsNullOrWhiteSpace(alarmAcknowledgedBy) ?
-                (object)EscapeQuotationMarks(alarmAcknowledgedBy, 200) : DBNull.Value));
+                (object)TrimField(alarmAcknowledgedBy, 200) : DBNull.Value));
             parmaters.Add(new SqlParameter("@ackDate", string.IsNullOrWhiteSpace(alarmAcknowledgedBy) ? DBNull.Value : (object)acknowledged));
             parmaters.Add(new SqlParameter("@idSensorData", idSensorData));
 
@@ -708,10 +708,10 @@ namespace TELLERAConfig
                 "INSERT INTO dbo.alarmnotes (noteDescription, noteEntryDateTime, idAlarmLog, noteBy) VALUES (@description, @date, @idAlarmLog, @noteBy);";
 
             var parmaters = new List<SqlParameter>();
-            parmaters.Add(new SqlParameter("@description", EscapeQuotationMarks(description, 200)));
+            parmaters.Add(new SqlParameter("@description", TrimField(description, 200)));
             parmaters.Add(new SqlParameter("@date", date));
             parmaters.Add(new SqlParameter("@idAlarmLog", idAlarmLog));
-            parmaters.Add(new SqlParameter("@noteBy", EscapeQuotationMarks(noteBy, 200)));
+            parmaters.Add(new SqlParameter("@noteBy", TrimField(noteBy, 200)));
 
             ExecuteNonQuery(dbConnection, query, parmaters);
         }
@@ -770,7 +770,7 @@ namespace TELLERAConfig
         {
             string query = "SELECT idSites FROM dbo.sites WHERE siteName = @site;";
 
-            return (int?)GetObject(dbConnection, query, new SqlParameter[] { new SqlParameter("@site", EscapeQuotationMarks(site)) });
+            return (int?)GetObject(dbConnection, query, new SqlParameter[] { new SqlParameter("@site", site) });
         }
 
         public static int checkUserPermissions(string dbConnection)
