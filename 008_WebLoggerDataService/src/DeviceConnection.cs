@@ -116,7 +116,7 @@ class DeviceConnection
 					// where the payload starts, so a 5-byte frame needs count >= 7.
 					int pos = 2;
 					int fileLenTemp = -1;
-					bool bFirst = false;
+					bool bFirst = count > 0;
 					int count2 = 0;
 					List<byte>[] list = new List<byte>[] { new List<byte>(), new List<byte>() };
 
