@@ -624,9 +624,9 @@ internal class DeviceDataAccess : BaseDataAccess
                     strQuery += ResourceStrings.ako(32513);
                     strSmsFields += ResourceStrings.ako(32607) + ruleSchedule.StartHour.ToString(CultureInfo.InvariantCulture) + ResourceStrings.ako(32607) + ruleSchedule.StartMinute.ToString(CultureInfo.InvariantCulture);
                 }
-                // Both parts must be nonzero. For example, an end of 14:00 has EndMinute 0 and is
-                // omitted.
-                if (ruleSchedule.EndMinute > 0 && ruleSchedule.EndHour > 0)
+                // EndMinute is written only with a nonzero EndHour, so an end at hour 0 is never
+                // written.
+                if (ruleSchedule.EndHour > 0)
                 {
                     strQuery += ResourceStrings.ako(32602);
                     strSmsFields += ResourceStrings.ako(32607) + ruleSchedule.EndHour.ToString(CultureInfo.InvariantCulture) + ResourceStrings.ako(32607) + ruleSchedule.EndMinute.ToString(CultureInfo.InvariantCulture);
@@ -642,8 +642,9 @@ internal class DeviceDataAccess : BaseDataAccess
         }
         catch (Exception Ex)
         {
-            // Every exception ends here, so the caller gets no sign that the push stopped partway.
+            // Every exception ends here and is logged; the caller gets no other sign that the push stopped partway.
             string tmp = Ex.Message;
+            ServiceLogging.CLogIF.WriteEventLogEntry(tmp, EventLogEntryType.Error, 25317);
         }
     }
 
