@@ -200,9 +200,11 @@ internal class DeviceSyncService : IDisposable {
     private bool UpdateLogManager(IPEndPoint logManagerEndPoint, string group) {
         if (!mActiveGroups.ContainsKey(group)) {
             mActiveGroups.TryAdd(group, group);
+            bool lEventAcquired = false;
             try {
                 // Prevent web loggers from uploading too frequently
-                if (!mUpdateEvent.WaitOne(20000)) {
+                lEventAcquired = mUpdateEvent.WaitOne(20000);
+                if (!lEventAcquired) {
                     CLogIF.WriteEventLogEntry(MsgStr.obvivancs71, EventLogEntryType.Error, 2003);
                     return false;
                 }
@@ -461,13 +463,19 @@ internal class DeviceSyncService : IDisposable {
                 CLogIF.WriteEventLogEntry(e.Message, EventLogEntryType.Error, 2003);
                 return false;
             }
+            catch (SqlException e) {
+                CLogIF.WriteEventLogEntry(e.Message, EventLogEntryType.Error, 2003);
+                return false;
+            }
             finally {
                 String lDummyString;
                 if (!mActiveGroups.TryRemove(group, out lDummyString)) {
                     // Failed but what can we do?
                     CLogIF.WriteEventLogEntry(MsgStr.obvivancs37 + group + MsgStr.obvivancs38, EventLogEntryType.Error, 2003);
                 }
-                mUpdateEvent.Set();  // Signal threads waiting for web logger update we are done
+                if (lEventAcquired) {
+                    mUpdateEvent.Set();  // Signal threads waiting for web logger update we are done
+                }
             }
         }
         return false;
@@ -531,9 +539,11 @@ internal class DeviceSyncService : IDisposable {
     /// <param name="ipAddress">Where to send the event data</param>
     /// <param name="xmlData">The xml data that was sent from the log manager</param>
     private void HandleWebLogRequest(IPAddress ipAddress, byte[] xmlData) {
+        bool lEventAcquired = false;
         try {
             // Only one web log to be pulled at a time
-            if (!mWebLogEvent.WaitOne(20000)) {
+            lEventAcquired = mWebLogEvent.WaitOne(20000);
+            if (!lEventAcquired) {
                 CLogIF.WriteEventLogEntry(MsgStr.obvivancs71, EventLogEntryType.Warning, 2005);
                 return;
             }
@@ -634,7 +644,9 @@ internal class DeviceSyncService : IDisposable {
             CLogIF.WriteEventLogEntry(e.Message, EventLogEntryType.Error, 2005);
         }
         finally {
-            mWebLogEvent.Set();
+            if (lEventAcquired) {
+                mWebLogEvent.Set();
+            }
         }
     }
 
@@ -664,7 +676,7 @@ internal class DeviceSyncService : IDisposable {
                 lWriter.WriteAttributeString(MsgStr.obvivancs64, serverName);
                 lWriter.WriteElementString(MsgStr.obvivancs65, dbPassword);
 
-                lWriter.WriteElementString(MsgStr.obvivancs66, readings.ChecksumText);
+                lWriter.WriteElementString(MsgStr.obvivancs66, readings != null ? readings.ChecksumText : string.Empty);
                 lWriter.WriteStartElement(MsgStr.obvivancs67);
                 lWriter.WriteBase64(data, 0, data.Length);
                 lWriter.WriteEndElement(); // Data
