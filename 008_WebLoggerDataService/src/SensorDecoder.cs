@@ -569,7 +569,7 @@ internal sealed class SensorDecoder : Sensor
             }
             if (calData.ContainsKey(ChannelIndexByName[ResourceStrings.ako(18708)]))
             {
-                offset = calData[ChannelIndexByName[ResourceStrings.ako(18708)]];
+                vref = calData[ChannelIndexByName[ResourceStrings.ako(18708)]];
             }
             // The result is clamped to 0 to 4095 and truncated toward zero. For example, 1234.7
             // gives 1234.
@@ -912,7 +912,7 @@ internal sealed class SensorDecoder : Sensor
                     }
                     if (sensorDefs[iSensorDBSN].iNumberOfSensorChannels >= 4)
                     {
-                        values[3] = (iRaw[5] << 4) + (iRaw[5] & 0x0F);
+                        values[3] = (iRaw[5] << 4) + (iRaw[4] & 0x0F);
                     }
                     break;
             }
@@ -1153,7 +1153,7 @@ internal sealed class SensorDecoder : Sensor
     /// <summary>
     /// Temperature-to-Voltage (Celsius) for Thermocouple - Type T, from -100 in steps of 5
     /// </summary>
-    double[] temperatureC2T = new double[] { -3378, -3235, -3089, -2939, -2788, -2633, -2475, -2315, -2152, -1987, -1819, -1648, -1475, -1299, -1121, -940, -757, -571, -383, -193, 0, 195, 391, 589, 789, 992, 1196, 1403, 1611, 1822, 2035, 2250, 2467, 2687, 2908, 3131, 3357, 3584, 3813, 4044, 4277, 4512, 4749, 4987, 5227, 5469, 5712, 5957, 6204, 6452, 6702, 6954, 7207, 7462, 7718, 7975, 8235, 8495, 8757, 9021, 9286, 9553, 9820, 10090, 10360, 10632, 10905, 11180, 11456, 11733, 12011, 12291, 12572, 12854, 13137, 13421, 13707, 3993, 14281, 14570, 14860, 15151, 15443, 15736, 16030, 16325, 16621, 16919, 17217, 17516, 17816, 18118, 18420, 18723, 19027, 19332, 19638, 19945, 20252, 20560, 20869 };
+    double[] temperatureC2T = new double[] { -3378, -3235, -3089, -2939, -2788, -2633, -2475, -2315, -2152, -1987, -1819, -1648, -1475, -1299, -1121, -940, -757, -571, -383, -193, 0, 195, 391, 589, 789, 992, 1196, 1403, 1611, 1822, 2035, 2250, 2467, 2687, 2908, 3131, 3357, 3584, 3813, 4044, 4277, 4512, 4749, 4987, 5227, 5469, 5712, 5957, 6204, 6452, 6702, 6954, 7207, 7462, 7718, 7975, 8235, 8495, 8757, 9021, 9286, 9553, 9820, 10090, 10360, 10632, 10905, 11180, 11456, 11733, 12011, 12291, 12572, 12854, 13137, 13421, 13707, 13993, 14281, 14570, 14860, 15151, 15443, 15736, 16030, 16325, 16621, 16919, 17217, 17516, 17816, 18118, 18420, 18723, 19027, 19332, 19638, 19945, 20252, 20560, 20869 };
     /// <summary>
     /// Temperature-to-Voltage (Celsius) for Thermocouple - Type T, from -270 in steps of 5
     /// </summary>
@@ -1175,7 +1175,7 @@ internal sealed class SensorDecoder : Sensor
             return 0;
         }
         int a = (int)((temp - TC_START_K_EXT) / TC_STEP_K_EXT);
-        if (a >= temperatureC2KExtended.Length)
+        if (a >= temperatureC2KExtended.Length - 1)
         {
             return 32767;
         }
@@ -1193,7 +1193,7 @@ internal sealed class SensorDecoder : Sensor
             return 0;
         }
         int a = (int)((temp - TC_START_T_EXT) / TC_STEP_T_EXT);
-        if (a >= temperatureC2TExtended.Length)
+        if (a >= temperatureC2TExtended.Length - 1)
         {
             return 32767;
         }
@@ -1279,7 +1279,7 @@ internal sealed class SensorDecoder : Sensor
         {
             int a = (int)t1;
 
-            if (a >= temperatureC2K.Length)
+            if (a >= temperatureC2K.Length - 1)
             {
                 return 4095;
             }
@@ -1304,7 +1304,7 @@ internal sealed class SensorDecoder : Sensor
         {
             int a = (int)t1;
 
-            if (a >= temperatureC2J.Length)
+            if (a >= temperatureC2J.Length - 1)
             {
                 return 4095;
             }
@@ -1329,7 +1329,7 @@ internal sealed class SensorDecoder : Sensor
         {
             int a = (int)t1;
 
-            if (a >= temperatureC2R.Length)
+            if (a >= temperatureC2R.Length - 1)
             {
                 return 4095;
             }
@@ -1355,7 +1355,7 @@ internal sealed class SensorDecoder : Sensor
         {
             int a = (int)t1;
 
-            if (a >= temperatureC2T.Length)
+            if (a >= temperatureC2T.Length - 1)
             {
                 return 4095;
             }
