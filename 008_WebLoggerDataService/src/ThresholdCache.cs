@@ -78,8 +78,8 @@ internal class ThresholdCache : IDisposable
                                 float.IsNaN(dicLimits[strMaterialShort].lowerLimit))
                             {
                                 // optimal limit not working
-                                ParametersSetData.Add(new SqlParameter("val_" + strMaterialId, null));
-                                ParametersSetData.Add(new SqlParameter("pass_" + strMaterialId, null));
+                                ParametersSetData.Add(new SqlParameter("val_" + strMaterialId, DBNull.Value));
+                                ParametersSetData.Add(new SqlParameter("pass_" + strMaterialId, DBNull.Value));
                             }
                             else
                             {
