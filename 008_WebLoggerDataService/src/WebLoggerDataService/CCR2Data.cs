@@ -294,6 +294,7 @@ namespace WebLoggerDataService
 
                 int iCategory;
                 int iStartingDelay;
+                int iProfileID;
                 SqlCommand cmdDB;
                 using (SqlConnection conDB = new SqlConnection(strConnection))
                 {
@@ -306,10 +307,11 @@ namespace WebLoggerDataService
                         if (!rdrDB.Read()) throw new ArgumentException("There is no CCR2 with index " + X.ToString(CultureInfo.InvariantCulture) + " in the data base.");
 
                         // Fill the header table
-                        bytHeader[0] = (byte)rdrDB.GetInt32(1);
+                        iProfileID = rdrDB.GetInt32(1);
+                        bytHeader[0] = (byte)iProfileID;
 
                         // Process CR2Data table infomation
-                        iCategory = rdrDB.GetInt32(4);
+                        iCategory = rdrDB.GetInt32(3);
                         SensorDefs.CR2DATA stCR2Def = csSensorDef.CR2Data(iCategory);
                         // Log everything flag
                         bytHeader[1] = (byte)(stCR2Def.bLogEveryThing ? 1 : 0);
@@ -331,12 +333,12 @@ namespace WebLoggerDataService
                         bytHeader[11] = (strCR2Name.Length < CCR2NAMELENGTH) ? (byte)strCR2Name.Length : (byte)CCR2NAMELENGTH;
                         Encoding.ASCII.GetBytes(strCR2Name, 0, bytHeader[11], bytHeader, 12);
 
-                        // Starting delay
-                        if (rdrDB.IsDBNull(3)) iStartingDelay = 0;
-                        else iStartingDelay = rdrDB.GetInt32(3);
+                        // Starting delay: the query holds no column for it (column 3 is the
+                        // category), so none is set.
+                        iStartingDelay = 0;
                     }
                     conDB.Close();
-                    cmdDB.CommandText = "SELECT iHazardousTimeOut FROM DataRecorders WHERE iConfProfileID = " + X.ToString(CultureInfo.InvariantCulture);
+                    cmdDB.CommandText = "SELECT iHazardousTimeOut FROM DataRecorders WHERE iConfProfileID = " + iProfileID.ToString(CultureInfo.InvariantCulture);
                     conDB.Open();
                     using (SqlDataReader rdrDR = cmdDB.ExecuteReader())
                     {
@@ -353,8 +355,9 @@ namespace WebLoggerDataService
 
                     // Get CCR2 channels. For each channel, there will be stored a 64 bytes long block
                     int iNSensorChannels = csSensorDef[iCategory].iNumberOfSensorChannels;
+                    int iNChannelSlots = iNSensorChannels;
 
-                    for (int i = 0; i < iNSensorChannels; i++)
+                    for (int i = 0; i < iNChannelSlots; i++)
                     {
                         string strChannel = (i + 1).ToString(CultureInfo.InvariantCulture);
                         bool bolChFound;
@@ -375,16 +378,16 @@ namespace WebLoggerDataService
                                 break;
                             }
                         }
+                        // If there has not been found any channel with this n, go to next channel
+                        if (!bolChFound) continue;
                         // Skip compensation channel
-                        if (csChannel.Compensation)
+                        else if (csChannel.Compensation)
                         {
                             // Compensation channels are left out of the count written to header
                             // byte 9, and their block stays zero.
                             iNSensorChannels--;
                             continue;
                         }
-                        // If there has not been found any channel with this n, go to next channel
-                        else if (!bolChFound) continue;
 
                         // Sensor type (this channels thrust the on that has outchannel = i)
                         CR2CHANNELTYPE eType;
