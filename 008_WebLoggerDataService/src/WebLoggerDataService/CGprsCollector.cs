@@ -40,6 +40,11 @@ namespace WebLoggerDataService
 		private int fi32CommunicationExceptionCount;
 
 		/// <summary>
+		/// Set to 1 while a collection pass is running.
+		/// </summary>
+		private int fi32CollectionRunning;
+
+		/// <summary>
 		/// The delegate that receives the collected data.
 		/// </summary>
 		private DataHandler fPostDataDelegate;
@@ -136,7 +141,18 @@ namespace WebLoggerDataService
 			// 150000 ms.
 			tmrCollectData.Interval = i32PollInterval + ((oRandom.Next(121) - 60) * 1000); // Max jitter is ±1 minute
 
-			CollectGPRSDataFiles();
+			// A tick that arrives while the previous pass is still running does no collection.
+			if (System.Threading.Interlocked.CompareExchange(ref fi32CollectionRunning, 1, 0) != 0)
+				return;
+
+			try
+			{
+				CollectGPRSDataFiles();
+			}
+			finally
+			{
+				System.Threading.Interlocked.Exchange(ref fi32CollectionRunning, 0);
+			}
 		}
 
 		private void CollectGPRSDataFiles()
@@ -262,9 +278,13 @@ namespace WebLoggerDataService
 
 				#region Read GPRS Servers
 
+				CommunicationException oLastCommunicationException = null;
+
 				// Loops on the list of remote servers for GPRS connection
 				foreach (var keyValuePair in htblRemSrvs)
 				{
+					try
+					{
 					// Connects to the remote server identified by the GUID
 					using (oGPRSServiceClient = new CRemoteDataClient(keyValuePair.Key))
 					{
@@ -316,7 +336,16 @@ namespace WebLoggerDataService
 							}
 						}
 					}
+					}
+					catch (CommunicationException ex)
+					{
+						CLogIF.WriteDebugLine(ex.Message);
+						oLastCommunicationException = ex;
+					}
 				}
+
+				if (oLastCommunicationException != null)
+					throw oLastCommunicationException;
 
 				// The failure count is reset only when every remote server was read without a
 				// communication exception.
@@ -616,13 +645,13 @@ namespace WebLoggerDataService
 						CommonDataAccess.ActivityLogEntry(
 							strDBConnection,
 							string.Format(this.rm.GetString("GprsConnectL1RccFailure"),
-								oReceiveCR2Msg.DeviceName),
+								oReceiveCR2Msg.Label),
 							string.Format(this.rm.GetString("GprsConnectL1RccFailure", CultureInfo.InvariantCulture),
-								oReceiveCR2Msg.DeviceName),
+								oReceiveCR2Msg.Label),
 							DateTime.UtcNow,
 							this.rm.GetString("SystemName"),
 							5,
-							CommonDataAccess.GetSiteFromControlDevice(strDBConnection, oReceiveCR2Msg.DeviceName),
+							CommonDataAccess.GetSiteFromControlDevice(strDBConnection, oReceiveCR2Msg.Label),
 							-1,
 							-1
 							);
