@@ -171,7 +171,7 @@ namespace WebLoggerDataService
 			int lastsensorType = 0;
 			string lastImei = string.Empty;
 			string lastSiteName = string.Empty;
-			this.iProcessCount++;
+			Interlocked.Increment(ref this.iProcessCount);
 			byte[] result;
 			try
 			{
@@ -442,7 +442,7 @@ namespace WebLoggerDataService
 			finally
 			{
 				this.ProcessQueueRemove(filePath);
-				this.iProcessCount--;
+				Interlocked.Decrement(ref this.iProcessCount);
 			}
 			return result;
 		}
@@ -457,8 +457,7 @@ namespace WebLoggerDataService
 			DataAccess.SensorInfo lastConfigBlock = new DataAccess.SensorInfo();
 			string strSensLog = string.Empty;
 			string sqlstr;
-			int processCount = this.iProcessCount + 1;
-			this.iProcessCount = processCount;
+			int processCount = Interlocked.Increment(ref this.iProcessCount);
 			if (processCount > 5)
 			{
 				Thread.CurrentThread.Priority = ThreadPriority.BelowNormal;
@@ -822,7 +821,7 @@ namespace WebLoggerDataService
 			finally
 			{
 				this.ProcessQueueRemove(filePath);
-				this.iProcessCount--;
+				Interlocked.Decrement(ref this.iProcessCount);
 			}
 		}
 
@@ -865,7 +864,7 @@ namespace WebLoggerDataService
 			string activityType = null;
 			string processActivityTransCodes = null;
 			string deviceName = string.Empty;
-			this.iProcessCount++;
+			Interlocked.Increment(ref this.iProcessCount);
 			try
 			{
 				Thread.CurrentThread.CurrentCulture = (Thread.CurrentThread.CurrentUICulture = this.initCulture);
@@ -1132,7 +1131,7 @@ namespace WebLoggerDataService
 			finally
 			{
 				this.ProcessQueueRemove(filePath);
-				this.iProcessCount--;
+				Interlocked.Decrement(ref this.iProcessCount);
 			}
 		}
 
