@@ -249,15 +249,14 @@ namespace WebLoggerDataService
                 else
                 {
                     // For enabled devices the staleness flag is read again from the database on
-                    // every pass. This can clear a refresh flagged at midnight before it has been
-                    // done.
+                    // every pass. A refresh already flagged stays set until a worker performs it.
                     if (controlDevice.Value.IsEnabled == true)
                     {
                         this.UpdateMonitor(controlDevice.Value, controlDevice.Key);
                         // This indexer throws KeyNotFoundException if the key has been removed
                         // since the Contains check. Only this method removes keys, and only one
                         // MonitorBody runs at a time.
-                        this._monitors[controlDevice.Key].needsRefresh = DeviceDataAccess.IsStale(this._tablePrifix, controlDevice.Key);
+                        this._monitors[controlDevice.Key].needsRefresh = this._monitors[controlDevice.Key].needsRefresh || DeviceDataAccess.IsStale(this._tablePrifix, controlDevice.Key);
                     }
                     // Monitor is still being accessed by a previous thread
                     else if (this._monitors[controlDevice.Key].inProgress == true)
@@ -289,8 +288,8 @@ namespace WebLoggerDataService
                 if (this._monitorThreads.ContainsKey(controlDevice.Key) && this._monitorThreads.TryRemove(controlDevice.Key, out removedThread))
                 {
                     // Thread.Abort raises ThreadAbortException in the worker. Its finally block
-                    // still runs and clears inProgress, and the TryRemove there finds nothing, so
-                    // a debug line is logged.
+                    // still runs and clears inProgress unless a replacement is already registered,
+                    // and the removal there finds no entry of its own, so a debug line is logged.
                     removedThread.Abort();
 
                     // Yield to OS so that thread abortion flow can be taken by the abortee.
@@ -794,14 +793,17 @@ namespace WebLoggerDataService
             {
                 // Whatever occurs the thread must remove itself from the thread list
                 // and the monitor must not be ignored.
-                if (this._monitorThreads.TryRemove(key, out Thread threadHandle) == false)
+                if (((ICollection<KeyValuePair<int, Thread>>)this._monitorThreads).Remove(new KeyValuePair<int, Thread>(key, Thread.CurrentThread)) == false)
                 {
                     CLogIF.WriteDebugLine(ResourceStrings.Get(29761));
                 }
 
                 // This also runs after an abort, so a disabled device is not left blocked until
-                // retryAfter.
-                monitor.inProgress = false;
+                // retryAfter, unless a newer worker is already registered for this key.
+                if (this._monitorThreads.ContainsKey(key) == false)
+                {
+                    monitor.inProgress = false;
+                }
             }
         }
 
