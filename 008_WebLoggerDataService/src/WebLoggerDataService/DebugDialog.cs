@@ -200,10 +200,9 @@ namespace WebLoggerDataService
                         lblDecryptedConnectionString.Text = "";
                         while (rsReader.Read())
                         {
-                            // The query selects only one column, so IsDBNull(1) would throw
-                            // IndexOutOfRangeException whenever column 0 is null. When column 0 is
-                            // not null, the || short-circuits before column 1 is read.
-                            if (!rsReader.IsDBNull(0) || !rsReader.IsDBNull(1))
+                            // The query selects only one column, so column 1 is read only when
+                            // FieldCount shows that it exists.
+                            if (!rsReader.IsDBNull(0) || (rsReader.FieldCount > 1 && !rsReader.IsDBNull(1)))
                             {
                                 // Assignment rather than append, so with several matching rows
                                 // only the last row is shown.
@@ -217,7 +216,7 @@ namespace WebLoggerDataService
                                     lblDecryptedConnectionString.Text += Encryption.TelleraDecrypt(rsReader.GetString(0));
                                 }
                                 lblDecryptedConnectionString.Text += Environment.NewLine;
-                                if (!rsReader.IsDBNull(1))
+                                if (rsReader.FieldCount > 1 && !rsReader.IsDBNull(1))
                                 {
                                     lblDecryptedConnectionString.Text += Encryption.TelleraDecrypt(rsReader.GetString(1));
                                 }
