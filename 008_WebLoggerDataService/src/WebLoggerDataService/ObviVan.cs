@@ -84,8 +84,7 @@ namespace WebLoggerDataService {
             }
 
             // A zero or negative PINGTIME starts the handlers at once on the service thread, with
-            // no timer. A later login failure then relies on _timer, which stays null on this
-            // path.
+            // no timer. A later login failure then creates _timer to schedule the retry.
             if (pingtime > 0) {
                 this._timer = new System.Timers.Timer();
                 this._timer.Interval = pingtime;
@@ -245,6 +244,11 @@ namespace WebLoggerDataService {
                         // handlers start anyway.
                         if (this.initErrorCount < 100) {
                             CLogIF.WriteEventLogEntry(@"Service will be run again : " + this.initErrorCount, EventLogEntryType.Information, 100);
+                            if (this._timer == null) {
+                                this._timer = new System.Timers.Timer(15000);
+                                this._timer.Elapsed += this.OnTimedEvent;
+                            }
+
                             // A retry is never sooner than 15 seconds. A longer PINGTIME interval
                             // is kept as it is.
                             if (this._timer.Interval < 15000) {
