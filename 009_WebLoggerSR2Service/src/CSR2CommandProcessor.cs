@@ -479,7 +479,7 @@ namespace WebLoggerSR2Service
                 // applied. The first read of a group therefore comes after that many ticks, and
                 // later reads come every iInterval ticks. For example, a setting of 10 reads after
                 // 10 s and then every 60 s. A read fires only when the count reaches exactly zero.
-                if (--SR2Group.iIntervalTimer == 0)
+                if (Interlocked.Decrement(ref SR2Group.iIntervalTimer) == 0)
                 {
                     SR2Group.iIntervalTimer = SR2Group.iInterval;
                     ReadSR2Group(SR2Group);
@@ -1376,24 +1376,23 @@ namespace WebLoggerSR2Service
             // lies ahead. Once that time has passed, the hold is treated as stale and taken over.
             // ClearConnection sets connectionTimeout to DateTime.MinValue, so the one-second
             // recovery alone never makes this loop wait.
-            while (WaitRecovery(SR2IPInfo))
+            while (true)
             {
-                if (SR2IPInfo.connectionTimeout > DateTime.Now)
+                lock (SR2IPInfo)
                 {
-                    Thread.Sleep(500);
-                }
-                else break;
-            }
+                    if (!WaitRecovery(SR2IPInfo) || SR2IPInfo.connectionTimeout <= DateTime.Now)
+                    {
+                        // Extend the connection timeout time, 1 minute.
+                        if (SR2IPInfo.connectionTimeout < DateTime.Now.AddMinutes(1))
+                        {
+                            SR2IPInfo.connectionTimeout = DateTime.Now.AddMinutes(1);
+                        }
 
-            lock (SR2IPInfo)
-            {
-                // Extend the connection timeout time, 1 minute.
-                if (SR2IPInfo.connectionTimeout < DateTime.Now.AddMinutes(1))
-                {
-                    SR2IPInfo.connectionTimeout = DateTime.Now.AddMinutes(1);
+                        SR2IPInfo.connected = true;
+                        break;
+                    }
                 }
-
-                SR2IPInfo.connected = true;
+                Thread.Sleep(500);
             }
         }
 
