@@ -140,11 +140,12 @@ namespace TELLERAUpgradeExe
             bool runComplete = false;
             bool hasBackupSucceeded = false;
         
-			// An empty connection string skips the archive move, backup, uninstall and every
-			// database step; only the progress bar and closing still run.
+			// An empty connection string, or null when the settings could not be copied, skips the
+			// archive move, backup, uninstall and every database step; only the progress bar and
+			// closing still run.
 			dbConnection = UpgradeLib.ModifyXmlAsync(oldSetupFiles, telleraFiles);
 
-			if (dbConnection != "")
+			if (!string.IsNullOrEmpty(dbConnection))
 			{	
                 UpgradeLib.MoveArchiveFiles(installType);
                 hasBackupSucceeded = UpgradeLib.BackupDatabase(dbConnection, dbName);
@@ -265,9 +266,9 @@ namespace TELLERAUpgradeExe
                 dbName = "notionPro";
                 oldSetupFiles = notionFiles;
                 AppendUi.UpdateTextBox(string.Format(res.GetString("InstallDetected"), installType), EventLogEntryType.SuccessAudit);
-                // A single name is searched here, so one match clears every flag before the switch
-                // sets one.
-                RunCheckInstalledServices(null, "NotionOPCServer");
+                // A single name is searched here; any match flags the OPC server without touching
+                // the other flags.
+                hasOPC = CheckInstalledServices(new List<string> { "NotionOPCServer" }).Count > 0;
             }
 
             // RunTasks runs on a further pool thread; RunTasksCallback ends that call.
