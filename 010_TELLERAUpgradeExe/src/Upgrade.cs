@@ -44,6 +44,10 @@ namespace TELLERAUpgradeExe
                 // Despite the variable name, this holds the original connection string returned by
                 // ModifyXml, or null on failure.
                 string tmpWCFPort = ModifyXml(fileLocations, outputFiles);
+                if (tmpWCFPort == null)
+                {
+                    return null;
+                }
                 
                 AppendUi.UpdateTextBox(res.GetString("FinishedSuccessfully"), EventLogEntryType.SuccessAudit);
                 AppendUi.UpdateProgressBar(5, EventLogEntryType.Information);
@@ -55,7 +59,7 @@ namespace TELLERAUpgradeExe
                 AppendUi.UpdateTextBox(string.Format(res.GetString("UnknownError"), Environment.NewLine, e), EventLogEntryType.Error);
             }
 
-            // Reached only when ModifyXml itself throws. ModifyXml swallows its own exceptions and
+            // Reached only when ModifyXml itself throws. ModifyXml reports its own exceptions and
             // returns null, so callers must treat null as failure.
             return null;
         }
@@ -100,7 +104,7 @@ namespace TELLERAUpgradeExe
                             xDoc.Load(fileLocations[i]);
                             XmlNode xRoot = xDoc.DocumentElement;
 
-                            foreach (XmlNode node in xRoot.ChildNodes)
+                            foreach (XmlNode node in xRoot.ChildNodes.Cast<XmlNode>().ToList())
                             {
                                 switch (node.Name)
                                 {
@@ -163,11 +167,12 @@ namespace TELLERAUpgradeExe
 
                 // Returns the connection text as read from the last DBConnection or
                 // SynergyDBConnection element, before it was rewritten. Returns an empty string if
-                // no such element exists, and null if any exception was swallowed below.
+                // no such element exists, and null if any exception was caught below.
                 return originalDBConnection;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                AppendUi.UpdateTextBox(string.Format(res.GetString("UnknownError"), Environment.NewLine, e), EventLogEntryType.Error);
             }
 
             return null;
@@ -218,7 +223,10 @@ namespace TELLERAUpgradeExe
                     // Grants the current user full control before reading, so copying does not
                     // fail on files owned by the old service account.
                     SetFolderPermissions(oldArchivePath);
-                    SetFolderPermissions(oldArchiveImagePath);
+                    if (Directory.Exists(oldArchiveImagePath))
+                    {
+                        SetFolderPermissions(oldArchiveImagePath);
+                    }
 
                     if (!Directory.Exists(newArchiveImagePath))
                     {
@@ -227,7 +235,7 @@ namespace TELLERAUpgradeExe
                         SetFolderPermissions(newArchiveImagePath);
                     }
 
-                    if (!IsDirectoryEmpty(new DirectoryInfo(oldArchiveImagePath)))
+                    if (Directory.Exists(oldArchiveImagePath) && !IsDirectoryEmpty(new DirectoryInfo(oldArchiveImagePath)))
                     {
                         foreach (string fileName in Directory.GetFiles(oldArchiveImagePath, "*.*", SearchOption.AllDirectories))
                         {
@@ -236,6 +244,7 @@ namespace TELLERAUpgradeExe
                             // one, which keeps relative subfolder paths. File.Copy without
                             // overwrite throws if the file already exists, and nothing in this
                             // method catches it.
+                            Directory.CreateDirectory(Path.GetDirectoryName(fileName.Replace(oldArchiveImagePath, newArchiveImagePath)));
                             File.Copy(fileName, fileName.Replace(oldArchiveImagePath, newArchiveImagePath));
                         }
                     }
@@ -476,11 +485,8 @@ namespace TELLERAUpgradeExe
                         }
                     }
 
-                    // if last item in file paths, the loop has completed successfully
-                    if (oldLeftoverFiles.Count <= 1 && oldFiles.Count <= 3)
-                    {
-                        deleted = true;
-                    }
+                    // if every folder was processed without error, the loop has completed successfully
+                    deleted = true;
                 }
                 // Only catch expected errors. If not an expected error break out of loop.
                 catch (IOException ex)
@@ -704,6 +710,18 @@ namespace TELLERAUpgradeExe
                                 {
                                     indent = false;
                                 }
+                            }
+
+                            if (query.Trim() != string.Empty)
+                            {
+                                if (query.Contains("{0}"))
+                                {
+                                    query = string.Format(query, dbName);
+                                }
+
+                                cmd.CommandText = query;
+                                cmd.ExecuteNonQuery();
+                                query = string.Empty;
                             }
 
                             AppendUi.UpdateTextBox(res.GetString("FinishedSuccessfully"), EventLogEntryType.SuccessAudit);
