@@ -132,7 +132,7 @@ namespace ZALVERO.ValMinMaxPDFSigReport
                         foreach (CSensorDesc sensor in sensorDescs)
                         {
                             // Create a new table for the first sensor or when the sensor's columns would no longer fit in the current table
-                            if (iSensor == 0 || iSensor + sensor.Channels.Count * 2 > 12)
+                            if (iSensor == 0 || iSensor + sensor.Channels.Count * 3 > 13)
                             {
                                 subList = new List<CSensorDesc>();
                                 subReport = new SubReport();
