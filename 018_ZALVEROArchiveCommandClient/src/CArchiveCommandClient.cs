@@ -86,8 +86,8 @@ namespace ZALVERO.ArchiveCommandClient
 				{
 					try
 					{
-						// These two exceptions are swallowed so the fields below are still
-						// cleared; any other exception propagates before they are.
+						// Communication and timeout exceptions are swallowed so the fields below
+						// are still cleared.
 						ArchiveClient.Close();
 					}
 					catch (System.ServiceModel.EndpointNotFoundException)
@@ -95,6 +95,14 @@ namespace ZALVERO.ArchiveCommandClient
 					}
 					catch (System.ServiceModel.Security.MessageSecurityException)
 					{
+					}
+					catch (System.TimeoutException)
+					{
+						ArchiveClient.Abort();
+					}
+					catch (System.ServiceModel.CommunicationException)
+					{
+						ArchiveClient.Abort();
 					}
 				}
 			}
@@ -378,10 +386,11 @@ namespace ZALVERO.ArchiveCommandClient
 					{
 						reader.ReadToFollowing("DBConnection");
 						host = reader.ReadElementContentAsString();
-						// Keeps the text after the first '=' up to the first backslash:
-						// "X=SRV\INST" gives "SRV". Without a backslash, Remove throws.
+						// Keeps the text after the first '=' up to the first backslash, ',' or ';':
+						// "X=SRV\INST;...", "X=SRV,1433;..." and "X=SRV;..." give "SRV".
 						host = host.Remove(0, host.IndexOf('=') + 1);
-						host = host.Remove(host.IndexOf('\\'));
+						if (host.IndexOfAny(new[] { '\\', ',', ';' }) >= 0)
+							host = host.Remove(host.IndexOfAny(new[] { '\\', ',', ';' }));
 					}
 				}
 			}
