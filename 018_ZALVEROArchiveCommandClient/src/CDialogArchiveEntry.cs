@@ -113,7 +113,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxIntDays.Text.TrimEnd(maskedTextBoxIntDays.PromptChar), out iVal) == true)
             {
-                maskedTextBoxIntMonths.Text = maskedTextBoxIntWeeks.Text = "00";
+                if (iVal > 0) maskedTextBoxIntMonths.Text = maskedTextBoxIntWeeks.Text = "00";
                 if (iVal > 365)
                 {
                     maskedTextBoxIntDays.Text = "00";
@@ -130,7 +130,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxIntWeeks.Text.TrimEnd(maskedTextBoxIntWeeks.PromptChar), out iVal) == true)
             {
-                maskedTextBoxIntDays.Text = maskedTextBoxIntMonths.Text = "00";
+                if (iVal > 0) maskedTextBoxIntDays.Text = maskedTextBoxIntMonths.Text = "00";
                 // Above 52 weeks is replaced by 12 months, the largest value the months box
                 // accepts.
                 if (iVal > 52)
@@ -149,7 +149,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxIntMonths.Text.TrimEnd(maskedTextBoxIntMonths.PromptChar), out iVal) == true)
             {
-                maskedTextBoxIntDays.Text = maskedTextBoxIntWeeks.Text = "00";
+                if (iVal > 0) maskedTextBoxIntDays.Text = maskedTextBoxIntWeeks.Text = "00";
                 // Months are capped at 12.
                 if (iVal > 12)
                 {
@@ -166,7 +166,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxOverlapDays.Text.TrimEnd(maskedTextBoxOverlapDays.PromptChar), out iVal) == true)
             {
-                maskedTextBoxOverlapWeeks.Text = maskedTextBoxOverlapMonths.Text = "00";
+                if (iVal > 0) maskedTextBoxOverlapWeeks.Text = maskedTextBoxOverlapMonths.Text = "00";
                 if (iVal > 365)
                 {
                     maskedTextBoxOverlapDays.Text = "00";
@@ -183,7 +183,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxOverlapWeeks.Text.TrimEnd(maskedTextBoxOverlapWeeks.PromptChar), out iVal) == true)
             {
-                maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapMonths.Text = "00";
+                if (iVal > 0) maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapMonths.Text = "00";
                 if (iVal > 52)
                 {
                     maskedTextBoxOverlapWeeks.Text = "00";
@@ -200,7 +200,7 @@ namespace ZALVERO.ArchiveCommandClient
             int iVal;
             if (int.TryParse(maskedTextBoxOverlapMonths.Text.TrimEnd(maskedTextBoxOverlapMonths.PromptChar), out iVal) == true)
             {
-                maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapWeeks.Text = "00";
+                if (iVal > 0) maskedTextBoxOverlapDays.Text = maskedTextBoxOverlapWeeks.Text = "00";
                 if (iVal > 12)
                 {
                     maskedTextBoxOverlapMonths.Text = "12";
