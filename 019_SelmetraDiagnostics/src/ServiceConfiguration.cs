@@ -195,10 +195,10 @@ namespace Selmetra.Diagnostics
 
         private static string GetProductVersion()
         {
-            var attr = GetProperty<AssemblyVersionAttribute>();
-            if (attr != null)
+            var asm = s_specifiedAssembly ?? Assembly.GetEntryAssembly();
+            if (asm != null && asm.GetName().Version != null)
             {
-                return attr.Version;
+                return asm.GetName().Version.ToString();
             }
 
             return null;
