@@ -93,6 +93,11 @@ namespace Selmetra.Diagnostics
       {
          Active = false;
 
+         if (Listener != null)
+         {
+            Listener.Stop();
+         }
+
          lock (Connections)
          {
             foreach (TClient connection in Connections)
