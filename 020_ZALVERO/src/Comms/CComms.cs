@@ -617,17 +617,23 @@ namespace Comms
         }
 
         /// <summary>
-        /// Always creates a fresh D2XX instance, even when the serial backend is selected, because
+        /// Creates a D2XX instance when none exists, even when the serial backend is selected, because
         /// Device may not have been called first.
         /// </summary>
         internal void Open()
         {
             // Need to initialise as Device may not have been called (may have set in manual mode to create device)
-            InitFTD2xx();
+            if (FTD2XX == null)
+            {
+                InitFTD2xx();
+            }
 
             if (bFTD2xxDevice)
             {
-                FTD2XX.Open();
+                if (!FTD2XX.IsOpen)
+                {
+                    FTD2XX.Open();
+                }
                 return;
             }
             else if (CommPort != null)
