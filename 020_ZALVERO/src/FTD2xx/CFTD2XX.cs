@@ -329,6 +329,10 @@ namespace FTD2xx
                     ftStatus |= FT_Purge(uiPortHandle, FT_PURGE_TX | FT_PURGE_RX);
                     ftStatus |= FT_SetDataCharacteristics(uiPortHandle, (byte) iDataBits, (byte) ftStopBits, (byte) ftParity);
                     ftStatus |= FT_SetFlowControl(uiPortHandle, (ushort) eFlowControl, bytXOn, bytXOff);
+                    if (ftStatus != FT_STATUS.FT_OK)
+                    {
+                        FT_Close(uiPortHandle);
+                    }
                 }
                 if (ftStatus == FT_STATUS.FT_OK)
                 {
