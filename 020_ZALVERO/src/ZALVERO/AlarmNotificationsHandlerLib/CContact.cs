@@ -68,12 +68,12 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
         }
 
         /// <summary>
-        /// Hashes by reference, so two equal contacts with the same iUserID can get different hash
-        /// codes in dictionaries and sets.
+        /// Hashes by iUserID, so two equal contacts with the same iUserID get the same hash
+        /// code in dictionaries and sets.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return iUserID.GetHashCode();
         }
     }
 }
