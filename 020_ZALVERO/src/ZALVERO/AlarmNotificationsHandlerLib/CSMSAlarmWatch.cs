@@ -843,9 +843,9 @@ namespace ZALVERO.AlarmNotificationsHandlerLib {
 
                     // A response with no space, or whose cut-out text does not parse as an
                     // integer, is an IOException and counts toward the error limit.
-                    if (sResponse.IndexOf(" ") > 0)
+                    if (sResponse.IndexOf(" ", iIndex) > 0)
                     {                        
-                        if (!int.TryParse(sResponse.Substring(iIndex).Remove(sResponse.IndexOf(" ")), out iNumber))
+                        if (!int.TryParse(sResponse.Substring(iIndex).Remove(sResponse.IndexOf(" ", iIndex) - iIndex), out iNumber))
                         {
                             throw new IOException("SMS Alarm Watch AT+N? response: " + sResponse + " is not a number.");
                         }
