@@ -88,20 +88,20 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                     }
 
                     // The command object is reused on the same open connection. Calibration units
-                    // for this sensor are returned in the third column when a 'Units' calibration
+                    // for this channel are returned in the third column when its 'Units' calibration
                     // exists, otherwise that column is NULL.
                     comm.CommandText =
                         $@"DECLARE @type int; SELECT @type = idSensorType FROM dbo.sensor WHERE sensorSerialNo = {sensorDBSN.ToString(CultureInfo.InvariantCulture)};
                            IF EXISTS (SELECT * FROM dbo.calibrationdata CD 
                                                               JOIN dbo.calibrationdescription CDS
                                                               ON CD.idCalibrationDescription = CDS.idCalibrationDescription
-                                                              WHERE Sensor_sensorSerialNo = {sensorDBSN.ToString(CultureInfo.InvariantCulture)} AND
+                                                              WHERE Sensor_sensorSerialNo = {sensorDBSN.ToString(CultureInfo.InvariantCulture)} AND CD.channelNo = {ai.channel.ToString(CultureInfo.InvariantCulture)} AND
                                                               CDS.description = 'Units') SELECT  propertyName, defaultUnits, CD.alternateValue FROM sensorproperties
                            JOIN sensortypeproperties ON idSensorProperties = sensorProperties_idSensorProperties
                            JOIN dbo.calibrationdescription CDS ON CDS.description = 'Units'
                            JOIN dbo.calibrationdata CD
                            ON CD.idCalibrationDescription = CDS.idCalibrationDescription
-                           WHERE sensorType_idSensorType = @type AND CD.Sensor_sensorSerialNo = {sensorDBSN.ToString(CultureInfo.InvariantCulture)} AND channelNumber = {ai.channel.ToString(CultureInfo.InvariantCulture)};
+                           WHERE sensorType_idSensorType = @type AND CD.Sensor_sensorSerialNo = {sensorDBSN.ToString(CultureInfo.InvariantCulture)} AND CD.channelNo = {ai.channel.ToString(CultureInfo.InvariantCulture)} AND channelNumber = {ai.channel.ToString(CultureInfo.InvariantCulture)};
                            ELSE SELECT propertyName, defaultUnits, NULL FROM sensorproperties
                            JOIN sensortypeproperties ON idSensorProperties = sensorProperties_idSensorProperties
                            WHERE sensorType_idSensorType = @type AND channelNumber = {ai.channel.ToString(CultureInfo.InvariantCulture)};";
@@ -127,7 +127,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                 // A 'Title' calibration entry, if present, replaces the property name as the
                 // parameter text.
                 commText =
-                     @"SELECT CD.alternateValue FROM dbo.calibrationdata CD JOIN dbo.calibrationdescription CDS ON CD.idCalibrationDescription = CDS.idCalibrationDescription WHERE Sensor_sensorSerialNo = " + sensorDBSN.ToString(CultureInfo.InvariantCulture) + " AND CDS.description = 'Title';";
+                     @"SELECT CD.alternateValue FROM dbo.calibrationdata CD JOIN dbo.calibrationdescription CDS ON CD.idCalibrationDescription = CDS.idCalibrationDescription WHERE Sensor_sensorSerialNo = " + sensorDBSN.ToString(CultureInfo.InvariantCulture) + " AND CD.channelNo = " + ai.channel.ToString(CultureInfo.InvariantCulture) + " AND CDS.description = 'Title';";
 
                 object title = BaseDataAccess.GetObject(dbConnection, commText);
                 if (title != null && !(title is DBNull))
@@ -466,13 +466,14 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
         }
 
         /// <summary>
-        /// Returns false when the fullMessage column is not present. With no settings rows, the
-        /// last SELECT returns no row, unlike GetAW04.
+        /// Returns false when the fullMessage column is not present or the settings table has no
+        /// rows, like GetAW04.
         /// </summary>
         internal static bool IsFullSmsMessages(string dbConnection)
         {
             string comm =
                 @"IF NOT EXISTS (SELECT 1 FROM sys.columns WHERE Name = N'fullMessage' AND Object_ID = Object_ID(N'dbo.notificationSMSGlobalSettings')) SELECT  CAST(0 AS bit);
+                ELSE IF NOT EXISTS (SELECT 0 FROM dbo.notificationSMSGlobalSettings) SELECT CAST(0 AS bit);
                 ELSE SELECT TOP 1 fullMessage FROM dbo.notificationSMSGlobalSettings;";
             return (bool)BaseDataAccess.GetObject(dbConnection, comm);
         }
@@ -563,16 +564,16 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
 
         private static bool CompareOneIntPhoneNumber(string intPhone, string phone)
         {
-            // Compares the trailing digits of the number without a leading plus against the digits
-            // of the international number after its first four characters. Example:
-            // "+441234567890" has length 13, so c = 13 - 4 = 9, and Substring(4) gives
+            // Compares the trailing c digits of the number without a leading plus against the last
+            // c digits of the international number. Example:
+            // "+441234567890" has length 13, so c = 13 - 4 = 9, and its last 9 characters are
             // "234567890"; "01234567890" matches because its last 9 characters are the same. A
             // second character of '1' together with a length gap greater than 3 subtracts 5
             // instead of 4.
             int c = intPhone.Length - (intPhone[1] == '1' && intPhone.Length - phone.Length > 3 ? 5 : 4);
             // The length check keeps Substring from receiving a negative start index when the
             // local number is shorter than c.
-            return phone.Length >= c && intPhone.Substring(4) == phone.Substring(phone.Length - c);
+            return phone.Length >= c && intPhone.Substring(intPhone.Length - c) == phone.Substring(phone.Length - c);
         }
 
         /// <summary>
