@@ -47,6 +47,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
             // 60000 ms is one minute, which is how often the expiry sweep runs.
             minuteTick = new System.Timers.Timer(60000); //ms seconds
             minuteTick.Elapsed += minuteTick_Elapsed;
+            minuteTick.Start();
         }
 
         ~SMSZalveroSmsUnit()
