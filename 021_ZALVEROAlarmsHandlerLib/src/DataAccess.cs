@@ -178,7 +178,7 @@ namespace ZALVERO.AlarmsHandlerLib
 
                     using (SqlDataReader reader = command.ExecuteReader())
                     {
-                        if (!reader.Read())
+                        if (!reader.Read() || reader.IsDBNull(1))
                         {
                             return new IPEndPoint(0, 0);
                         }
@@ -347,7 +347,7 @@ namespace ZALVERO.AlarmsHandlerLib
         {
             // The time is written with second precision and no fraction or offset, so a stored
             // activation time that carries milliseconds will not match it.
-            String query = String.Format("IF (SELECT 1 FROM dbo.alarmLog WHERE alarmActivationDateTime = '{0}' AND sensorSerialNo = {1} AND alarmType = {2}) IS NULL SELECT CAST(0 AS BIT); ELSE SELECT CAST(1 AS BIT);", dateTime.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture), sensorDBSN.ToString(CultureInfo.InvariantCulture), alarmType.ToString(CultureInfo.InvariantCulture));
+            String query = String.Format("IF NOT EXISTS (SELECT 1 FROM dbo.alarmLog WHERE alarmActivationDateTime = '{0}' AND sensorSerialNo = {1} AND alarmType = {2}) SELECT CAST(0 AS BIT); ELSE SELECT CAST(1 AS BIT);", dateTime.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture), sensorDBSN.ToString(CultureInfo.InvariantCulture), alarmType.ToString(CultureInfo.InvariantCulture));
             // The query always selects a BIT, so GetObject is expected to return a Boolean here.
             return (Boolean)GetObject(dbConnection, query);
         }
