@@ -1598,8 +1598,20 @@ namespace ZALVERO.AlarmsHandlerLib
 					webLogger.EnforceConstraints = false;
 					using (SqlConnection connection = new SqlConnection(sDBConnection))
 					{
+						string timeZone;
+						using (SqlCommand sqlCommand = new SqlCommand(
+							"SELECT timeZone FROM dbo.sites S JOIN dbo.gridsensor GS ON S.idSites = GS.idSites WHERE GS.sensorSerialNo = @SensorSerialNo",
+							connection))
+						{
+							sqlCommand.Parameters.AddWithValue("@SensorSerialNo", sensorDBSN);
+							connection.Open();
+							timeZone = sqlCommand.ExecuteScalar() as string;
+							connection.Close();
+						}
+
 						using (SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(
-							@"SELECT idAlarm, globalEnable, highAlarmEnable, lowAlarmEnable, highAlarm, lowAlarm, globalRangeEnable, highRangeEnable, lowRangeEnable, highRange, lowRange " +
+							@"SELECT idAlarm, channelOutOfService, globalEnable, highAlarmEnable, lowAlarmEnable, highAlarm, lowAlarm, alarmAfterMinutes, globalRangeEnable, highRangeEnable, lowRangeEnable, highRange, lowRange, " +
+							@"alarmDisableStartTime, alarmDisableEndTime, enableOnMonday, enableOnTuesday, enableOnWednesday, enableOnThursday, enableOnFriday, enableOnSaturday, enableOnSunday, channelNumber " +
 							@"FROM dbo.alarm WHERE Sensor_sensorSerialNo = @SensorSerialNo"
 							+ " AND channelNumber = 1;", connection))
 						{
@@ -1610,7 +1622,11 @@ namespace ZALVERO.AlarmsHandlerLib
 							{
 								WebLogger.alarmRow alarmRow = (WebLogger.alarmRow)webLogger.alarm.Rows[0];
 
-								if (channelType == ChannelType.Door)
+								if ((timeZone == null) || !EnabledActive(alarmRow, TimeZoneInfo.FindSystemTimeZoneById(timeZone), sampleTime))
+								{
+									// No site time zone, or the alarm is disabled or outside its active schedule.
+								}
+								else if (channelType == ChannelType.Door)
 									DoorAlarm(sensorDBSN, alarmRow, dataValue, ref webLogger, ref alarmDisables);
 								else
 								{
@@ -1640,6 +1656,14 @@ namespace ZALVERO.AlarmsHandlerLib
 						} // if (webLogger.alarmlog.Count > 0)
 					} // using connection
 				} // using webLogger
+			}
+			catch (InvalidTimeZoneException ztEx)
+			{
+				CLogIF.WriteEventLogEntry(ztEx.Message, EventLogEntryType.Error, 9016);
+			}
+			catch (TimeZoneNotFoundException ztEx)
+			{
+				CLogIF.WriteEventLogEntry(ztEx.Message, EventLogEntryType.Error, 9016);
 			}
 			catch (SqlException eSQL)
 			{
