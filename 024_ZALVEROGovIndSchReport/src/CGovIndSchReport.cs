@@ -282,7 +282,7 @@ namespace ZALVERO.GovIndSchReport
                                                 // not a float. The value is rounded to one decimal
                                                 // place so it can compare exactly with the
                                                 // ROUND(...,1) results from MINMAX_QUERY.
-                                                double dValue = Math.Round(dtReader.GetFloat(0), 1);
+                                                double dValue = Math.Round(dtReader.GetFloat(0), 1, MidpointRounding.AwayFromZero);
                                                 chartSeries.AddItem(new ChartSeriesItem(dtReading.ToOADate(), dValue));
                                                 SeriesItemLabel lbl = chartSeries.Items.Last().Label;
                                                 // The min is tested before the max. If both are
@@ -476,10 +476,12 @@ namespace ZALVERO.GovIndSchReport
             catch (SqlException ex)
             {
                 CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 6518);
+                throw;
             }
             catch (Exception ex)
             {
                 CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 6518);
+                throw;
             }
         }
 
