@@ -512,7 +512,7 @@ namespace ZALVERO.NotionDevicesLib
                                     {
                                         serialNum = serialNum << 8;
                                         byte hex;
-                                        if (byte.TryParse(macNum.Substring(i, 2), out hex)) { serialNum = serialNum | hex; }
+                                        if (byte.TryParse(macNum.Substring(i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out hex)) { serialNum = serialNum | hex; }
                                     }
                                 }
                                 else
@@ -702,13 +702,14 @@ namespace ZALVERO.NotionDevicesLib
                         if (!senSnoozing)
                         {
                             int? loggingPeriod = new int?(30);
+                            INPUTTYPE writeInputType = currentInputType;
                             if (transportBase)
                             {
                                 loggingPeriod = DataAccess.GetControlDeviceGroupInterval(dbConnection, idGroup);
                                 if (!loggingPeriod.HasValue) { loggingPeriod = 540; }
-                                currentInputType = INPUTTYPE.RERADIO_GENERAL_PERSONAL_MONITOR;
+                                writeInputType = INPUTTYPE.RERADIO_GENERAL_PERSONAL_MONITOR;
                             }
-                            transmitterDecode.WriteSensorData(sensorData, transmitterData.DeviceTime, -1, currentSensorSerialNo, currentInputType, loggingPeriod.Value);
+                            transmitterDecode.WriteSensorData(sensorData, transmitterData.DeviceTime, -1, currentSensorSerialNo, writeInputType, loggingPeriod.Value);
                             
                             if (!filterDates.ContainsKey(currentSensorSerialNo)) { filterDates.Add(currentSensorSerialNo,transmitterData.DeviceTime); }
                             else if ( DateTime.Compare(transmitterData.DeviceTime, filterDates[currentSensorSerialNo]) < 0) 
@@ -819,19 +820,20 @@ namespace ZALVERO.NotionDevicesLib
                         {
                             int logicalGroup = dataReader.GetInt32(1);
                             bool alarmTriggered = dataReader.GetBoolean(0);
-                            hasAlarmPreset = dataReader.GetBoolean(2);
+                            bool alarmPreset = dataReader.GetBoolean(2);
+                            hasAlarmPreset = hasAlarmPreset || alarmPreset;
                             if (logicalGroup > 0)
                             {
                                 // Internal device pointer to hardware
                                 tmpOutputs.outputs[1 + ((logicalGroup - 1) / 4)] = 1;
                             }
-                            if (alarmTriggered || hasAlarmPreset)
+                            if (alarmTriggered || alarmPreset)
                             {
                                 tmpOutputs.outputs[0] = (byte)(tmpOutputs.outputs[0] | 1);
                                 if (logicalGroup == 0)
                                 {
                                     tmpOutputs.outputs[0] = (byte)(tmpOutputs.outputs[0] | 12);
-                                    if (hasAlarmPreset)
+                                    if (alarmPreset)
                                     {
                                         tmpOutputs.outputs[0] = (byte)(tmpOutputs.outputs[0] | 18);
                                     }
@@ -956,6 +958,7 @@ namespace ZALVERO.NotionDevicesLib
             }
             catch (ArgumentException ex) { CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 17441); success = false; }
             catch (IndexOutOfRangeException ex) { CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 17441); success = false; }
+            catch (FormatException ex) { CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 17441); success = false; }
             catch (SqlException ex) { CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 17441); success = false; }
             return success;
         }
