@@ -118,9 +118,20 @@ namespace ZALVERO.NotionDevicesLib
             // Accepts that complete after Dispose are ignored.
             if (disposed)
                 return;
-            Socket handler = ((Listener.Listener)ar.AsyncState).socket.EndAccept(ar);
-
-            ((Listener.Listener)ar.AsyncState).mreNextListener.Set();
+            Socket handler;
+            try
+            {
+                handler = ((Listener.Listener)ar.AsyncState).socket.EndAccept(ar);
+            }
+            catch (SocketException acceptEx)
+            {
+                CLogIF.WriteEventLogEntry(acceptEx.Message, System.Diagnostics.EventLogEntryType.Warning, 51003);
+                return;
+            }
+            finally
+            {
+                ((Listener.Listener)ar.AsyncState).mreNextListener.Set();
+            }
             try
             {
                 CLogIF.WriteDebugLine("Connection opened by " + handler.RemoteEndPoint.ToString());
