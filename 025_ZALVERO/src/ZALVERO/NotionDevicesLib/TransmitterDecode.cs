@@ -85,9 +85,8 @@ namespace ZALVERO.NotionDevicesLib
                     else
                     {
                         CLogIF.WriteDebugLine("Corrupt channel values in sensor: " + sensorReading.SerialNumber + " at: " + sensorReading.DeviceTime.ToString("u") + " channel: " + index.ToString(CultureInfo.InvariantCulture) + " data: " + channel.Data);
-                        // Stops at the first bad channel; later slots keep their default 0.0 and
-                        // are still decoded.
-                        break;
+                        // A bad channel is marked invalid; later channels are still parsed.
+                        channelValues[index] = Double.NaN;
                     }
                 }
                 else
@@ -101,7 +100,7 @@ namespace ZALVERO.NotionDevicesLib
                     else
                     {
                         CLogIF.WriteDebugLine("Corrupt channel values in sensor: " + sensorReading.SerialNumber + " at: " + sensorReading.DeviceTime.ToString("u") + " channel: " + index.ToString(CultureInfo.InvariantCulture) + " data: " + channel.Data);
-                        break;
+                        channelValues[index] = Double.NaN;
                     }
                 }
 
