@@ -110,8 +110,8 @@ namespace ZALVERO.NotionProJsonLib
 
         /// <summary>
         /// The result is a named array fragment with no outer braces, ready to pass to
-        /// EncodeObjects. If the list is empty the name is never written and the result is just
-        /// "]". The list items are inserted as they are, so each must already be valid JSON.
+        /// EncodeObjects. If the list is empty the result is the name with an empty array, as in
+        /// "name":[]. The list items are inserted as they are, so each must already be valid JSON.
         /// </summary>
         public string EncodeArray(string name, List<string> jsonObjects)
         {
@@ -131,7 +131,7 @@ namespace ZALVERO.NotionProJsonLib
                     returnValue += "," + jsonObject;
                 }
             }
-            returnValue += "]";
+            returnValue = (first ? EncodeObject(name) + ":[" : returnValue) + "]";
             return returnValue;
         }
 
