@@ -53,7 +53,7 @@ namespace ZALVERO.ActivityLogCSVReport
 					string sql = "SELECT AL.idActivityLog" +
 						", AL.activityDateTime" +
 						", COALESCE(AL.activityNameLoc, AL.activityName)" +
-						", AL.activityBy" +
+						", COALESCE(AL.activityBy, @NA)" +
 						", COALESCE(AL.additionalInfoLoc, AL.additionalInfo, @NA)" +
 						", COALESCE(AL.additionalInfoOrigLoc, AL.additionalInfoOrig, @NA) " +
 
