@@ -182,6 +182,8 @@ namespace ZALVERO.ReportInterface
                             iIDSite = sqlReader.GetInt32(2);
                         }
                     }
+                    if (string.IsNullOrEmpty(sReportName))
+                        sReportName = string.Format(titleFormater, group);
                     // A period spanning several sites has no single local zone, so the server's
                     // local zone is used and the site id is cleared to 0.
                     if (count > 1)
@@ -191,8 +193,6 @@ namespace ZALVERO.ReportInterface
                         iIDSite = 0;
                     }
                 }
-                // Throws a NullReferenceException if sReportName was never set. That exception is
-                // not a SqlException, so it is not caught here.
                 sReportFileName = RemoveIllegalCharacters(sReportName);
             }
             catch (SqlException e)
