@@ -87,12 +87,12 @@ namespace ZALVERO.ReportInterface
             command.Parameters.Add("@start", SqlDbType.DateTime2).Value = start;
             command.Parameters.Add("@end", SqlDbType.DateTime2).Value = end;
             // The timeout is one hour for each started 90 days of range, capped at 10 hours; e.g.
-            // a 200-day range gives (int)(2.22+1)=3, so 180, and CommandTimeout takes seconds, not
-            // minutes.
+            // a 200-day range gives (int)(2.22+1)=3, so 180 minutes, which CommandTimeout takes in
+            // seconds.
             int commandTimeoutMinutes = ((int)((end - start).TotalDays / 90.0 + 1.0))*60;
             if (commandTimeoutMinutes > 10*60)
                 commandTimeoutMinutes = 10*60;
-            command.CommandTimeout = commandTimeoutMinutes;
+            command.CommandTimeout = commandTimeoutMinutes * 60;
             return command;
         }
 
@@ -145,9 +145,10 @@ namespace ZALVERO.ReportInterface
         public static bool HasSensorOrder(string dbConnection, int idReport)
         {
             String cmd = "SELECT SUM(sensorOrder) FROM dbo.reportSettings WHERE idReport = " + idReport.ToString(CultureInfo.InvariantCulture) + ";";
-            // SUM returns NULL when the report has no settings rows, and that value would fail the
-            // int cast.
-            return ((int)GetObject(dbConnection, cmd) > 0);
+            // SUM returns NULL when the report has no settings rows, which counts as no sensor
+            // order.
+            object sum = GetObject(dbConnection, cmd);
+            return (sum != null && !(sum is System.DBNull) && (int)sum > 0);
         }
 
         public static string ReportOrderArguments(string dbConnection, int idReport)
