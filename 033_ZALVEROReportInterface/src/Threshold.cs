@@ -127,10 +127,10 @@ namespace ZALVERO.ReportInterface
                             break;
                     }
                 }
-                catch(JsonSerializationException e)
+                catch(JsonException e)
                 {
-                    // Only JsonSerializationException is caught; other JSON errors reach the
-                    // caller.
+                    // JSON reader and serialization errors are logged and the Unknown text is
+                    // returned.
                     CLogIF.WriteEventLogEntry(e.Message, System.Diagnostics.EventLogEntryType.Error, 34005);
                 }
             }
