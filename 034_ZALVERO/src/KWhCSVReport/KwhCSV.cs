@@ -180,8 +180,8 @@ namespace ZALVERO.KWhCSVReport
 								// Each sensor also gets a total column after its channels, so
 								// every sensor adds channel count plus one header field.
 								recordList1.Add(string.Format(TranslationHelper.Translate("ThreePhase"), sensor.Name, TranslationHelper.Translate("kWh")));
-								// Only triple-clamp sensors get data columns and footer values;
-								// other sensors get headers only.
+								// Only triple-clamp sensors get data values and footer values;
+								// other sensors get blank cells under their headers.
 								if (sensor.SensorType == (int)ESENSORTYPE.SENSOR_TYPE_TRIPLECT)
 								{
 									DateTime kwhMinStartDay = startDay;
@@ -236,9 +236,9 @@ namespace ZALVERO.KWhCSVReport
 											}
 											// Fills every slot with blanks so this sensor's
 											// columns still line up with other sensors' rows; the
-											// loop only ends if endDay is reached exactly by whole
+											// loop ends once endDay is reached or passed by whole
 											// slots.
-											while (kwhMinStartDay != endDay)
+											while (kwhMinStartDay < endDay)
 											{
 												DateTime slotTimeAdjusted = TimeZoneInfo.ConvertTimeFromUtc(kwhMinStartDay, tziSite);
 												bool bNewRow = !recordDictionary1.ContainsKey(slotTimeAdjusted);
@@ -249,8 +249,8 @@ namespace ZALVERO.KWhCSVReport
 													// this slot time does not exist in our dictionary of times
 													arguments.Add(slotTimeAdjusted);
 												}
-												// The step must land exactly on endDay, or the !=
-												// test never ends.
+												// Each step advances one whole slot towards
+												// endDay.
 												kwhMinStartDay += slotTime; // is always a full slot so advance the minutes variable
 												for (iResultIdx = 0; iResultIdx < 4; ++iResultIdx)
 												{
@@ -271,7 +271,7 @@ namespace ZALVERO.KWhCSVReport
 													// this slot_time exists in our dictionary of time so append our empty values to the relevant column
 													recordDictionary1[slotTimeAdjusted] += CSVSeparator + CSVRecord(emptyValues);
 												}
-											} //while (kwhMinStartDay != endDay)
+											} //while (kwhMinStartDay < endDay)
 											// loop back to first date again.
 											kwhMinStartDay = startDay;
 										}
@@ -378,7 +378,7 @@ namespace ZALVERO.KWhCSVReport
 														// When the row spills past the slot boundary, its
 														// remaining minutes seed the next slot; otherwise
 														// the next slot starts from zero.
-														if ((d[iResultIdx] != null) && bRowSpansSlots && kwhMinStartDay + slotTime > dtRowTime)
+														if ((d[iResultIdx] != null) && bRowSpansSlots && kwhMinStartDay <= dtRowTime && kwhMinStartDay + slotTime > dtRowTime)
 														{
 															currentKWHs[iResultIdx] = ((double)d[iResultIdx]) * accumTime; // this sum carries on to the next intervals.
 														}
@@ -417,14 +417,14 @@ namespace ZALVERO.KWhCSVReport
 														// this slot_time exists in our dictionary of time so append our values to the relevant column
 														recordDictionary1[slotTimeAdjusted] += CSVSeparator + CSVRecord(arguments);
 													}
-													// Once a row reaches the end of the range, dumping
-													// stops and the outer read loop ends.
+													// Once a row reaches the end of the range, no more
+													// rows are read and the outer read loop ends.
 													if (dtRowTime >= endDay)
 													{
 														// have caught up to all the DB rows
 														hasRow = false;
 													}
-												} while (hasRow && dtRowTime > kwhMinStartDay + slotTime);
+												} while ((hasRow && dtRowTime > kwhMinStartDay + slotTime) || (!hasRow && kwhMinStartDay < endDay));
 											}
 											// make timeSinceLastResult be the later of the current row (Read above) or the last slot.
 											// if the next row is sooner than the slot period we have been dumping rows.
@@ -440,6 +440,32 @@ namespace ZALVERO.KWhCSVReport
 										// becomes NaN or infinity instead of throwing.
 										footerRecords[FOOTER.Mean].Add((rangeSum[iResultIdx] / rangeSizeToCalcMinMeanMax).ToString("f2"));
 										footerRecords[FOOTER.Maximum].Add(rangeMax[iResultIdx].ToString("f2"));
+									}
+								}
+								else
+								{
+									List<object> blankValues = new List<object>();
+									for (int iBlank = 0; iBlank <= sensor.Channels.Count; ++iBlank)
+									{
+										blankValues.Add(string.Empty);
+										footerRecords[FOOTER.Minimum].Add(string.Empty);
+										footerRecords[FOOTER.Mean].Add(string.Empty);
+										footerRecords[FOOTER.Maximum].Add(string.Empty);
+									}
+									for (DateTime blankSlot = startDay; blankSlot < endDay; blankSlot += slotTime)
+									{
+										DateTime slotTimeAdjusted = TimeZoneInfo.ConvertTimeFromUtc(blankSlot, tziSite);
+										if (recordDictionary1.ContainsKey(slotTimeAdjusted))
+										{
+											recordDictionary1[slotTimeAdjusted] += CSVSeparator + CSVRecord(blankValues);
+										}
+										else
+										{
+											List<object> arguments = new List<object>();
+											arguments.Add(slotTimeAdjusted);
+											arguments.AddRange(blankValues);
+											recordDictionary1.Add(slotTimeAdjusted, CSVRecord(arguments));
+										}
 									}
 								}
 							}
