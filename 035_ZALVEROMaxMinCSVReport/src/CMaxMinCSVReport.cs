@@ -91,7 +91,7 @@ namespace ZALVERO.MaxMinCSVReport
                     }
                 }
 
-                // Rows are sorted by local time so the dictionary gets its keys in chronological
+                // Rows are sorted by UTC capture time so the dictionary gets its keys in chronological
                 // order, and the CSV body follows that order when the values are enumerated.
                 foreach (var item in GetRowData(iReportID, valueColumns, sensorDescs).OrderBy(r => r.Key))
                 {
@@ -196,14 +196,15 @@ namespace ZALVERO.MaxMinCSVReport
                         int captureTimeIndex = reader.GetOrdinal("captureTime");
                         while (reader.Read())
                         {
-                            // Capture times are read as UTC and keyed in site local time, so rows
-                            // from different sensors merge when their local times match exactly.
-                            DateTime time = TimeZoneInfo.ConvertTimeFromUtc(reader.GetDateTime(captureTimeIndex), this.tziSite);
+                            // Capture times are read and keyed as UTC and shown in site local time,
+                            // so rows from different sensors merge when their UTC times match exactly.
+                            DateTime utcTime = reader.GetDateTime(captureTimeIndex);
+                            DateTime time = TimeZoneInfo.ConvertTimeFromUtc(utcTime, this.tziSite);
 
                             // The first sensor to report an interval creates the row. Every value
                             // column starts as "-" so that channels with no reading, or sensors
                             // with no data for that time, still keep the column layout.
-                            if (!dictCSVRecs.ContainsKey(time))
+                            if (!dictCSVRecs.ContainsKey(utcTime))
                             {
                                 List<object> newValueRow = new List<object>();
 
@@ -214,7 +215,7 @@ namespace ZALVERO.MaxMinCSVReport
                                     newValueRow.Add("-");
                                 }
 
-                                dictCSVRecs.Add(time, newValueRow);
+                                dictCSVRecs.Add(utcTime, newValueRow);
                             }
 
                             // Columns before captureTime are the channel values in groups of three
@@ -227,7 +228,7 @@ namespace ZALVERO.MaxMinCSVReport
                                     // Writes the converted value, to one decimal place, at the
                                     // sensor's offset plus the column position. NULL values keep
                                     // the "-" placeholder.
-                                    dictCSVRecs[time][ii + ci] = CReport.UnitConversion((float)reader.GetDouble(ci), currentSensorUnitPreferences[ci / 3], false, null).ToString("f1");
+                                    dictCSVRecs[utcTime][ii + ci] = CReport.UnitConversion((float)reader.GetDouble(ci), currentSensorUnitPreferences[ci / 3], false, null).ToString("f1");
                                 }
                             }
                         }
