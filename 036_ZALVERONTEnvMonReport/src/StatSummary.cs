@@ -166,9 +166,9 @@ namespace ZALVERO.NTEnvMonReport
           {
             if (rdr.Read())
             {
-              // COUNT never returns NULL, so this check never fires. When no rows match, column 0
-              // is zero and the divisions below yield NaN instead of throwing.
-              if (!rdr.IsDBNull(0) && !rdr.IsDBNull(3))
+              // COUNT never returns NULL, so only the zero-count test can fire. When no rows match,
+              // column 0 is zero and this throws rather than dividing by zero.
+              if (!rdr.IsDBNull(0) && !rdr.IsDBNull(3) && rdr.GetInt32(0) > 0)
               {
                 // Every percentage uses the total temperature reading count as its denominator.
                 // For example, 200 readings with 150 temperature readings in range gives 150 * 100
