@@ -90,7 +90,7 @@ namespace ZALVERO.AlarmAdvancedData
                                         alarmAdvancedTableData.Value = readerSelect.GetBoolean(i) ? sValStrYes : sValStrNo;
                                     }
                                 }
-                                else if (s.Equals("time(0)"))
+                                else if (s.Equals("time"))
                                 {
                                     // A null time shows as 00:00:00.
                                     alarmAdvancedTableData.Value = readerSelect.IsDBNull(i) ? (new TimeSpan()).ToString() : readerSelect.GetTimeSpan(i).ToString();
