@@ -92,7 +92,7 @@ namespace ZALVERO.AlarmLevelsData
                                         startTimeAlarmLevelsTableData.Value = readerSelect.GetBoolean(i) ? sValStrYes : sValStrNo;
                                     }
                                 }
-                                else if (s.Equals("time(0)"))
+                                else if (s.Equals("time") || s.Equals("time(0)"))
                                 {
                                     // A null time shows as 00:00:00, not as blank, so a missing
                                     // disable window looks like midnight.
