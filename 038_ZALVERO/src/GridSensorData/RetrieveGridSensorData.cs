@@ -91,8 +91,8 @@ namespace ZALVERO.GridSensorData
                                     }
 
                                     // If every sensor of a grid has a NULL physical_ID, sensName
-                                    // stays empty and Remove(-1) throws.
-                                    row.SensorNames = sensName.Remove(sensName.Length - 1);
+                                    // stays empty and is stored as it is.
+                                    row.SensorNames = sensName.Length > 0 ? sensName.Remove(sensName.Length - 1) : sensName;
                                 }
 
                                 dataList.Add(row);
