@@ -95,10 +95,8 @@ namespace ZALVERO.SiteGridData
                                         }
                                     }
 
-                                    // An empty grid list would make this Remove(-1) throw
-                                    // ArgumentOutOfRangeException, which the SqlException handler
-                                    // does not catch.
-                                    row.GridName = gridNames.Remove(gridNames.Length - 1);
+                                    // Drop the trailing comma; an empty grid list is kept as it is.
+                                    row.GridName = gridNames.Length > 0 ? gridNames.Remove(gridNames.Length - 1) : gridNames;
                                 }
 
                                 dataList.Add(row);
