@@ -392,7 +392,7 @@ namespace ZALVERO.SystemConfigurationPDFReport
                     // KeyNotFoundException for them.
                     sensorpropertiesreport.textBoxFamilyType.Value = FamilyType[prop.InputType];
                     sensorpropertiesreport.textBoxHardwareSerialNo.Value = prop.HardwareSerialNo;
-                    sensorpropertiesreport.textBoxUnits.Value = prop.Units.ToString();
+                    sensorpropertiesreport.textBoxUnits.Value = prop.Units == null ? string.Empty : prop.Units.ToString();
                     sensorpropertiesreport.textBoxSensorOutofService.Value = prop.SensorOutOfService ? loc_Yes : loc_No;
                     sensorpropertiesreport.textBoxLocation.Value = prop.Location;
                     // If the column was NULL, CalibrationDueDate keeps default(DateTime) and
