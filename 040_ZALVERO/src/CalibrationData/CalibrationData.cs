@@ -46,11 +46,12 @@ namespace ZALVERO.CalibrationData
                         }
                         cmd.CommandText = "SELECT COUNT(0) FROM dbo.reportSettings WHERE idReport = @idReport AND sensorSerialNo IS NOT NULL;";
                         // An explicit sensor list in reportSettings overrides the site or group
-                        // lookup. That query has no out-of-service, deleted or date filter, so
-                        // both tables receive the same rows.
+                        // lookup. That query applies the same out-of-service, deleted and date
+                        // filters as the site or group lookup.
                         if ((int)cmd.ExecuteScalar() > 0)
                         {
-                            SqlTemplate = "SELECT HardwareSerialNo, sensorName, calibrationDueDate FROM dbo.sensor SN JOIN dbo.reportSettings RS ON SN.sensorSerialNo = RS.sensorSerialNo WHERE RS.idReport = @idReport";
+                            SqlTemplate = "SELECT HardwareSerialNo, sensorName, calibrationDueDate FROM dbo.sensor SN JOIN dbo.reportSettings RS ON SN.sensorSerialNo = RS.sensorSerialNo WHERE RS.idReport = @idReport AND SN.sensorOutOfService = @outOfService AND SN.deleted = 0";
+                            cmd.Parameters.AddWithValue("@outOfService", outOfService);
                         }
                         else
                         {
@@ -81,16 +82,16 @@ namespace ZALVERO.CalibrationData
                                 SqlTemplate += Criteria;
                                 cmd.Parameters.AddWithValue("@outOfService", outOfService);
                             }
-                            // Dates are sent as invariant ISO text so server parsing does not
-                            // depend on the local culture.
-                            if (hasStart)
-                            {
-                                SqlTemplate += " AND calibrationDueDate >= @start";
-                                cmd.Parameters.AddWithValue("@start", start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
-                            }
-                            SqlTemplate += " AND calibrationDueDate < @end ORDER BY calibrationDueDate, sensorName;";
-                            cmd.Parameters.AddWithValue("@end", end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
                         }
+                        // Dates are sent as invariant ISO text so server parsing does not
+                        // depend on the local culture.
+                        if (hasStart)
+                        {
+                            SqlTemplate += " AND calibrationDueDate >= @start";
+                            cmd.Parameters.AddWithValue("@start", start.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
+                        }
+                        SqlTemplate += " AND calibrationDueDate < @end ORDER BY calibrationDueDate, sensorName;";
+                        cmd.Parameters.AddWithValue("@end", end.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
                         cmd.CommandText = SqlTemplate;
                         using (SqlDataReader reader = cmd.ExecuteReader())
                         {
