@@ -259,11 +259,8 @@ namespace ZALVERO.ValExtendedExcepSigReport
                     Single fSetpoint;
                     using (SqlDataReader rdrAlarmSetpointInfo = cmdAlarmSetpointInfo.ExecuteReader())
                     {
-                        // Read() is not checked, so if no alarm row matches, the IsDBNull call
-                        // below throws rather than returning zero.
-                        rdrAlarmSetpointInfo.Read();
-
-                        if (rdrAlarmSetpointInfo.IsDBNull(0))
+                        // If no alarm row matches, zero is returned as for a null setpoint.
+                        if (!rdrAlarmSetpointInfo.Read() || rdrAlarmSetpointInfo.IsDBNull(0))
                             return new TimeSpan(0);
 
                         fSetpoint = rdrAlarmSetpointInfo.GetFloat(0);
@@ -291,7 +288,7 @@ namespace ZALVERO.ValExtendedExcepSigReport
                             // The alarm is assumed to be out of spec at raise time, so time counts
                             // from dtRaise until the first in-spec sample. Later excursions add to
                             // the total each time the value comes back; an excursion still open at
-                            // the last sample is not counted.
+                            // the last sample is counted up to the reset time.
                             if (bInsideCurrentAlarm)
                             {
                                 // keep track of when we're back within the alarm levels
@@ -309,6 +306,8 @@ namespace ZALVERO.ValExtendedExcepSigReport
                                 bInsideCurrentAlarm = true;
                             }
                         }
+                        if (bInsideCurrentAlarm)
+                            tsAlarmTimeSpan += dtReset - dtOutTime;
                     }
 
                     return tsAlarmTimeSpan;
