@@ -97,8 +97,9 @@ namespace ZALVERO.ValIndSensorGraphSigReport
 												conth.Open();
 												using (SqlDataReader readerSensorChannels = commandChannelProperties.ExecuteReader())
 												{
-													// Properties fill the arrays in the order the rows
-													// come back, not by channelNumber. If there are more
+													// Properties fill the arrays at the output index of
+													// the channel matching channelNumber, or in row order
+													// when no output channel matches. If there are more
 													// property rows than output channels, the write goes
 													// past the end of the array and throws.
 													int iOutChannelIndex = 0;
@@ -106,8 +107,9 @@ namespace ZALVERO.ValIndSensorGraphSigReport
 													{
 														int sensorChannelNo = readerSensorChannels.GetInt32(0);
 														string sChannelNo = sensorChannelNo.ToString(CultureInfo.InvariantCulture);
+														int iIndex = sensorDefs[sensorDesc.iTypeCode].Values.Where(x => x.outChannelNo == sensorChannelNo && !x.Compensation && !x.controlChannel).Select(x => x.OutChannelIndex).DefaultIfEmpty(iOutChannelIndex).First();
 														string sKey = readerSensorChannels.GetString(1);
-														sensorDesc.ChannelProperties[iOutChannelIndex] = sKey;
+														sensorDesc.ChannelProperties[iIndex] = sKey;
 														string sDefaultChannelUnitType = readerSensorChannels.IsDBNull(2) ? string.Empty : readerSensorChannels.GetString(2);
 														string sParameter = DataAccess.GetChannelParameterTitle(dbConnection, sensorDesc.iSensorDBSN, sensorChannelNo, sKey);
 														string sParameterUnits = DataAccess.GetChannelParameterUnits(dbConnection, sensorDesc.iSensorDBSN, sensorChannelNo, sDefaultChannelUnitType);
@@ -116,8 +118,8 @@ namespace ZALVERO.ValIndSensorGraphSigReport
 														// property key, the translated key is shown instead.
 														// The units fall back to the default unit in the
 														// same way.
-														sensorDesc.sParameters[iOutChannelIndex] = String.IsNullOrWhiteSpace(sParameter) || sParameter.Equals(sKey) ? TranslationHelper.TranslateUnitType(sKey) : sParameter;
-														sensorDesc.sUnits[iOutChannelIndex] = String.IsNullOrWhiteSpace(sParameterUnits) || sParameterUnits.Equals(sDefaultChannelUnitType) ? sDefaultChannelUnitType : sParameterUnits;
+														sensorDesc.sParameters[iIndex] = String.IsNullOrWhiteSpace(sParameter) || sParameter.Equals(sKey) ? TranslationHelper.TranslateUnitType(sKey) : sParameter;
+														sensorDesc.sUnits[iIndex] = String.IsNullOrWhiteSpace(sParameterUnits) || sParameterUnits.Equals(sDefaultChannelUnitType) ? sDefaultChannelUnitType : sParameterUnits;
 														iOutChannelIndex++;
 													}
 												}
