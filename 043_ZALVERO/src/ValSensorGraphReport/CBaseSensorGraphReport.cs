@@ -242,6 +242,10 @@ namespace ZALVERO.ValSensorGraphReport
                         {
                             ++i;
                         }
+                        if (sensorDesc.eChanTypes[i] == ChannelType.NONE)
+                        {
+                            continue;
+                        }
                         // CalculationUnits uses one-based channel numbers, while i is zero-based.
                         ParameterUnits calcUnits = sensorDesc.CalculationUnits[i + 1];  // Index off by 1
                         string units = GetUnits(calcUnits);
