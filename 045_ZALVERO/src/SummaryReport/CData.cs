@@ -155,17 +155,17 @@ namespace ZALVERO.SummaryReport
                                     data.Spread1 = reader.IsDBNull(5) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(5), chParams, 1, true);
 
                                     // In this layout the channel 2 fields take columns 10 to 13,
-                                    // which are the channel 3 statistics. They are rounded to one
-                                    // decimal with "F1" and not passed through the channel
-                                    // parameters, while the channel 3 fields below still get the
-                                    // converted values.
+                                    // which are the channel 3 statistics. They are passed through
+                                    // the channel 3 parameters, the same as the channel 3 fields
+                                    // below.
                                     if (bDoubleChannelUsed)
                                     {
                                         // In this context, the third channel is relocated into the second channel.
-                                        data.Min2 = reader.IsDBNull(10) ? LocRM.GetString("NA") : Math.Round(reader.GetFloat(10), 1).ToString("F1");
-                                        data.Max2 = reader.IsDBNull(11) ? LocRM.GetString("NA") : Math.Round(reader.GetFloat(11), 1).ToString("F1");
-                                        data.Mean2 = reader.IsDBNull(12) ? LocRM.GetString("NA") : Math.Round(reader.GetDouble(12), 1).ToString("F1");
-                                        data.Spread2 = reader.IsDBNull(13) ? LocRM.GetString("NA") : Math.Round(reader.GetFloat(13), 1).ToString("F1");
+                                        chParams = listChannelParams.Where(p => p.channelNumber == 3).FirstOrDefault();
+                                        data.Min2 = reader.IsDBNull(10) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(10), chParams);
+                                        data.Max2 = reader.IsDBNull(11) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(11), chParams);
+                                        data.Mean2 = reader.IsDBNull(12) ? LocRM.GetString("NA") : CReport.GetDisplayValue((float)reader.GetDouble(12), chParams);
+                                        data.Spread2 = reader.IsDBNull(13) ? LocRM.GetString("NA") : CReport.GetDisplayValue(reader.GetFloat(13), chParams, 1, true);
                                     }
                                     else
                                     {
