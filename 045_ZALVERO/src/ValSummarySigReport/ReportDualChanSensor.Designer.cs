@@ -845,7 +845,6 @@ namespace ZALVERO.ValSummarySigReport
             this.tableAlarm.Body.Columns.Add(new Telerik.Reporting.TableBodyColumn(Telerik.Reporting.Drawing.Unit.Cm(1.0999996662139893D)));
             this.tableAlarm.Body.Columns.Add(new Telerik.Reporting.TableBodyColumn(Telerik.Reporting.Drawing.Unit.Cm(1.0999996662139893D)));
             this.tableAlarm.Body.Columns.Add(new Telerik.Reporting.TableBodyColumn(Telerik.Reporting.Drawing.Unit.Cm(1.0999996662139893D)));
-            this.tableAlarm.Body.Columns.Add(new Telerik.Reporting.TableBodyColumn(Telerik.Reporting.Drawing.Unit.Cm(1.0999996662139893D)));
             this.tableAlarm.Body.Rows.Add(new Telerik.Reporting.TableBodyRow(Telerik.Reporting.Drawing.Unit.Cm(0.4497916102409363D)));
             this.tableAlarm.Body.SetCellContent(0, 2, this.textBoxHighHigh1);
             this.tableAlarm.Body.SetCellContent(0, 3, this.textBoxHigh1);
