@@ -150,16 +150,18 @@ namespace ZALVERO.Sensors
                                         // Apply Compensation in the calculation for this case prior to the use of %RH
                                         // Sensor change to add Temp Compensation where Tref = 25C (298K)
 
+                                        humidity = K1 + (K2 * dRaw[channelList.SensorChannelIndex]) + (K3 * Math.Pow(dRaw[channelList.SensorChannelIndex], 2));
+
                                         if (channelComp.CompensationCalculated == false)
                                         {
-                                            // humidity and tempAmbient are set only on the first
-                                            // pass, while the thermistor clone is still unflagged.
-                                            // Any later humidity channel in the same call reuses
-                                            // these values.
-                                            humidity = K1 + (K2 * dRaw[channelList.SensorChannelIndex]) + (K3 * Math.Pow(dRaw[channelList.SensorChannelIndex], 2));
-                                            tempAmbient = channelCalibration.CalcThermistor(adcResolution, dRaw[channelComp.SensorChannelIndex], 30.9, 0.95);
+                                            // The thermistor raw value is replaced in place by its
+                                            // temperature only on the first pass, while the
+                                            // thermistor clone is still unflagged.
+                                            dRaw[channelComp.SensorChannelIndex] = channelCalibration.CalcThermistor(adcResolution, dRaw[channelComp.SensorChannelIndex], 30.9, 0.95);
                                             channelComp.SetCompensationCalculated();
                                         }
+
+                                        tempAmbient = dRaw[channelComp.SensorChannelIndex];
 
                                         if (!Double.IsNaN(tempAmbient))
                                         {
