@@ -822,11 +822,8 @@ namespace ZALVERO.ChannelCalculations
         {
             if (temperature < PKSTART)
                 return (int)PKTable[0];
-            // Here lower + 1 is read without a check, so a temperature in the final step, or
-            // beyond the first step outside the table, can index past the end of the array before
-            // the 32767 guard applies.
             var lower = (int)((temperature - PKSTART) / PKSTEP);
-            if (lower >= PKTable.Length)
+            if (lower >= PKTable.Length - 1)
                 return 32767;
             var upper = (temperature - PKSTART) / PKSTEP - lower;
             return (int)Math.Round(PKTable[lower] + (upper) * (PKTable[lower + 1] - PKTable[lower]));
@@ -857,7 +854,7 @@ namespace ZALVERO.ChannelCalculations
             if (temperature < PTSTART)
                 return (int)PTTable[0];
             var lower = (int)((temperature - PTSTART) / PTSTEP);
-            if (lower >= PTTable.Length)
+            if (lower >= PTTable.Length - 1)
                 return 32767;
             var upper = (temperature - PTSTART) / PTSTEP - lower;
             return (int)Math.Round(PTTable[lower] + (upper) * (PTTable[lower + 1] - PTTable[lower]));
@@ -868,7 +865,7 @@ namespace ZALVERO.ChannelCalculations
             if (value < JSTART)
                 return 0;
             var lower = (int)((value - JSTART) / JSTEP);
-            if (lower >= JTable.Length)
+            if (lower >= JTable.Length - 1)
                 return 4095;
             var upper = (value - JSTART) / JSTEP - lower;
             upper = Math.Round(JTable[lower] + (upper) * (JTable[lower + 1] - JTable[lower]));
@@ -882,7 +879,7 @@ namespace ZALVERO.ChannelCalculations
             if (value < KSTART)
                 return 0;
             var lower = (int)((value - KSTART) / KSTEP);
-            if (lower >= KTable.Length)
+            if (lower >= KTable.Length - 1)
                 return 4095;
             var upper = (value - KSTART) / KSTEP - lower;
             upper = Math.Round(KTable[lower] + (upper) * (KTable[lower + 1] - KTable[lower]));
@@ -894,7 +891,7 @@ namespace ZALVERO.ChannelCalculations
             if (value < RSTART)
                 return 0;
             var lower = (int)((value - RSTART) / RSTEP);
-            if (lower >= RTable.Length)
+            if (lower >= RTable.Length - 1)
                 return 4095;
             var upper = (value - RSTART) / RSTEP - lower;
             upper = Math.Round(RTable[lower] + (upper) * (RTable[lower + 1] - RTable[lower]));
@@ -912,7 +909,7 @@ namespace ZALVERO.ChannelCalculations
         public double InvCalcTType(double value)
         {
             var lower = (int)((value - TSTART) / TSTEP);
-            if (lower >= TTable.Length)
+            if (lower >= TTable.Length - 1)
                 return double.NaN;
             var upper = (value - TSTART) / TSTEP - lower;
             return Math.Round(TTable[lower] + (upper) * (TTable[lower + 1] - TTable[lower]));
