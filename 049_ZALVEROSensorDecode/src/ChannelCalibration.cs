@@ -473,6 +473,11 @@ namespace ZALVERO.SensorDecode
                 CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 6022);
                 return double.NaN;
             }
+            catch (KeyNotFoundException ex)
+            {
+                CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 6022);
+                return double.NaN;
+            }
         }
 
         public double CalcsThermocouple(double raw, int sensorDBSN, int channelNo)
