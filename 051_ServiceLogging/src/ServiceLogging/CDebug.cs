@@ -264,7 +264,17 @@ namespace ServiceLogging
                                 bytesRead));
                         }
 
-                        if (stateObject.sb.Length > 0)
+                        if (bytesRead == 0)
+                        {
+                            // client has closed its side of the connection
+                            lock (ConnectedViewers)
+                            {
+                                ConnectedViewers.Remove(handler);
+                                handler.Close();
+                                CLogIF.WriteEventLogEntry("Debug connection dropped by Debug Viewer", EventLogEntryType.Information, 3030);
+                            }
+                        }
+                        else if (stateObject.sb.Length > 0)
                         {
                                 if (stateObject.sb.ToString().Contains("CLOSE"))
                                 {
