@@ -125,6 +125,7 @@ namespace ServiceLogging
             // Service may be in process of Stopping.
             try
             {
+                string sOriginalEntry = sEntry;
                 // Identical text is written 20 times, and the 20th is prefixed with a limit
                 // notice. From the 21st on it is dropped until a different entry arrives.
                 if (sEntry == sLastEventEntry)
@@ -162,9 +163,9 @@ namespace ServiceLogging
                         iIDRepeatCount = 0;
                     }
                 }
-                // The stored text may already carry the limit prefix, so the next identical call
-                // compares against it and restarts the count.
-                sLastEventEntry = sEntry;
+                // The stored text is the entry without any limit prefix, so the next identical call
+                // compares against it and keeps the count.
+                sLastEventEntry = sOriginalEntry;
                 iLastEventID = iEventID;
 
                 eventLogWebLogger.WriteEntry(sEntry, eEventLogEntryType, iEventID);
@@ -196,13 +197,14 @@ namespace ServiceLogging
                 WriteVerboseLog(message);
             }
 
-            if (Debug != null && Debug.IsInitialised && Debug.DebugMode)
+            CDebug debug = Debug;
+            if (debug != null && debug.IsInitialised && debug.DebugMode)
             {
                 // Each debug write runs on its own thread, so lines may reach the debug output out
                 // of order.
                 new Thread(() =>
                 {
-                    Debug.WriteDebug(message + Environment.NewLine);
+                    debug.WriteDebug(message + Environment.NewLine);
                 }).Start();
             }
         }
