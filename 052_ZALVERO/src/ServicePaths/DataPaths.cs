@@ -7,10 +7,10 @@ namespace ServicePaths
     {
         /// <summary>
         /// Uses the AppDomain name up to its first dot, for example "ObviVan.exe" gives
-        /// "ObviVan". Unit test hosts get a fixed name. A name with no dot makes IndexOf
-        /// return -1, and Remove then throws during type initialisation.
+        /// "ObviVan". Unit test hosts get a fixed name. A name with no dot is used
+        /// whole.
         /// </summary>
-        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") ? "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.'));
+        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") ? "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Split('.')[0];
 
         /// <summary>
         /// Every path below is built under CommonApplicationData and ends with a backslash, so file
