@@ -185,19 +185,19 @@ namespace ZALVERO.WCFService
         }
 
         /// <summary>
-        /// Inserts userGroupGrids and siteDashboardConfig rows keyed by the archive user's idUser,
-        /// copied from every group the admin belongs to. Rows are repeated once for each
-        /// userUserGroups row that joins to them.
+        /// Inserts userGroupGrids and siteDashboardConfig rows keyed by the archive user's group,
+        /// copied from every group the admin belongs to. Nothing is inserted when the archive
+        /// user has no group.
         /// </summary>
         public static int CopyAdminToArchive(string dbConnection, string adminUser, string archiveUser)
         {
             string sqlCommand = "DECLARE @idUserArch int = (SELECT idUser FROM [dbo].[users] WHERE userName = @archiveUser); "
                                 + "DECLARE @idUserGroup int = (SELECT idUserGroup FROM [dbo].[userUserGroups] where idUser = @idUserArch); "
                                 + "INSERT INTO [dbo].[userGroupGrids] "
-                                + "SELECT @idUserArch, idSite, idGrid FROM [dbo].[userGroupGrids] ugg JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = ugg.idUserGroup WHERE ugg.idUserGroup IN (SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug " +
+                                + "SELECT DISTINCT @idUserGroup, idSite, idGrid FROM [dbo].[userGroupGrids] ugg JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = ugg.idUserGroup WHERE @idUserGroup IS NOT NULL AND ugg.idUserGroup IN (SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug " +
                                 "JOIN [dbo].[userGroups] ug ON uug.idUserGroup = ug.idUserGroup JOIN [dbo].[users] u ON u.idUser = uug.idUser WHERE u.userName = @adminUser) "
-                                + "INSERT INTO[dbo].[siteDashboardConfig] SELECT @idUserArch, idSite, dashboardDisplay FROM [dbo].[siteDashboardConfig] sdc "
-                                + "JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = sdc.idUserGroup WHERE sdc  .idUserGroup IN (SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug " +
+                                + "INSERT INTO[dbo].[siteDashboardConfig] SELECT DISTINCT @idUserGroup, idSite, dashboardDisplay FROM [dbo].[siteDashboardConfig] sdc "
+                                + "JOIN [dbo].[userUserGroups] uug ON uug.idUserGroup = sdc.idUserGroup WHERE @idUserGroup IS NOT NULL AND sdc  .idUserGroup IN (SELECT uug.idUserGroup FROM [dbo].[userUserGroups] uug " +
                                 "JOIN [dbo].[userGroups] ug ON uug.idUserGroup = ug.idUserGroup JOIN [dbo].[users] u ON u.idUser = uug.idUser WHERE u.userName = @adminUser)";
 
             using (SqlConnection dbCon = new SqlConnection(dbConnection))
@@ -220,7 +220,7 @@ namespace ZALVERO.WCFService
         public static void CopyUsersToArchive(string dbConnection, string adminUser, string archiveUser)
         {           
             // @idUserGroup is the archive user's group, and it is NULL if that user has no group.
-            // GetInt32(0) then throws on the first row.
+            // Such rows are skipped, since there is no group to copy into.
             string sqlCommand = "DECLARE @idUserArch int = (SELECT idUser FROM [dbo].[users] WHERE userName = @archiveUser); DECLARE @idUserGroup int = (SELECT idUserGroup FROM [dbo].[userUserGroups] where idUser = @idUserArch); SELECT @idUserGroup, s.idSite, s.idGrid, sdc.dashboardDisplay FROM [dbo].[userGroupGrids] s LEFT JOIN [dbo].[userGroupGrids] d ON d.idUserGroup = s.idUserGroup AND d.idSite = s.idSite AND d.idGrid = s.idGrid JOIN [dbo].[userUserGroups] uug ON d.idUserGroup = uug.idUserGroup JOIN [dbo].[users] u ON u.idUser = uug.idUser JOIN [dbo].[siteDashboardConfig] sdc ON sdc.idUserGroup = d.idUserGroup WHERE(u.userName != @adminUser AND u.userName != @archiveUser)";
 
             using (SqlConnection dbCon = new SqlConnection(dbConnection))
@@ -234,6 +234,8 @@ namespace ZALVERO.WCFService
                     {
                         while (sReader.Read())
                         {
+                            if (sReader.IsDBNull(0))
+                                continue;
                             int idUserGroup = sReader.GetInt32(0);
                             int idSite = sReader.GetInt32(1);
                             int idGrid = sReader.GetInt32(2);
