@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using WebLoggerDataService;
@@ -128,6 +129,72 @@ namespace ProductTests
             {
                 AppDomain.Unload(domain);
             }
+        }
+
+        /// <summary>Runs the action in a domain named like a program whose app data holds SensorDefs (with extra sensors).</summary>
+        private static object InProgramDomain(string db, string extraSensors, CrossAppDomainDelegate action)
+        {
+            string appData = IsolatedApp.AppData("ObviVanBlocks");
+            File.Copy(Path.Combine(IsolatedApp.RepoRoot, "050_ZALVERO", "data", "SensorDefs.xsd"), Path.Combine(appData, "SensorDefs.xsd"), true);
+            File.WriteAllText(Path.Combine(appData, "SensorDefs.XML"), File.ReadAllText(Path.Combine(IsolatedApp.RepoRoot, "050_ZALVERO", "data", "SensorDefs.XML")).Replace("<CalDefs>", extraSensors + "<CalDefs>"));
+            AppDomain domain = AppDomain.CreateDomain("ObviVanBlocks.exe", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                domain.SetData("db", db);
+                domain.DoCallBack(action);
+                return domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void UnpackFourChannels()
+        {
+            var decoder = new SensorDecoder(null, (string)AppDomain.CurrentDomain.GetData("db"));
+            MethodInfo decode = typeof(SensorDecoder).GetMethod("DecodeRawValues", BindingFlags.NonPublic | BindingFlags.Instance);
+            AppDomain.CurrentDomain.SetData("result", (double[])decode.Invoke(decoder, new object[] { new[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC }, 9, false }));
+        }
+
+        [Fact]
+        public void SixRawBytesUnpackIntoFourChannels()
+        {
+            // laid out as SensorDefs.XML is: its reader steps over the white space between elements
+            string channel = "\n <Channel Compensation=\"false\" ControlChannel=\"false\" Removable=\"false\" Parameter=\"Temperature\">\n <OutputChannel>{0}</OutputChannel>\n <Type>Thermistor</Type>\n <SensorChannel>{0}</SensorChannel>\n </Channel>";
+            string sensor = "<Sensor Name=\"Four Temperatures\">\n <TypeCode>9</TypeCode>" + string.Format(channel, 1) + string.Format(channel, 2) + string.Format(channel, 3) + string.Format(channel, 4)
+                + "\n <CR2>\n <PackCode>1</PackCode>\n <AdditionalBlocks>0</AdditionalBlocks>\n <ConnectionType>0</ConnectionType>\n <LogEverything>false</LogEverything>\n </CR2>\n </Sensor>\n ";
+            var values = (double[])InProgramDomain(TestDatabase.NewDatabase(), sensor, UnpackFourChannels);
+            // channels 3 and 4: bytes 3 and 5 with the high and the low nibble of byte 4
+            Assert.Equal(new double[] { (0x34 << 4) + 0x6, (0x12 << 4) + 0x5, (0x78 << 4) + 0x9, (0xBC << 4) + 0xA }, values);
+        }
+
+        private static void BuildBlocks()
+        {
+            AppDomain.CurrentDomain.SetData("result", new CCR2Data((string)AppDomain.CurrentDomain.GetData("db")).BuildDataBlocks(5));
+        }
+
+        /// <summary>
+        /// The 256-byte block a CR2 gets for its configuration starts with a header from its CR2Data
+        /// row (index 5, profile 9, log interval 10, category 1: one channel) and the hazardous
+        /// timeout of its profile's recorder.
+        /// </summary>
+        [Fact]
+        public void Cr2ConfigurationBlockComesFromItsRowAndProfile()
+        {
+            string db = TestDatabase.NewDatabase();
+            ObviVanService.Exec(db, "CREATE TABLE CR2Data (iIndex int, strDevName nvarchar(50), iConfProfileID int, iLogInterval int, iCR2Category int)");
+            ObviVanService.Exec(db, "INSERT INTO CR2Data VALUES (5, N'Cold room', 9, 10, 1)");
+            ObviVanService.Exec(db, "CREATE TABLE CR2ALByCR2 (iCR2Index int, iBlockIndex int, iChannelProfileID int)");
+            ObviVanService.Exec(db, "INSERT INTO CR2ALByCR2 VALUES (5, 5, 1)");
+            ObviVanService.Exec(db, "CREATE TABLE DataRecorders (iConfProfileID int, iHazardousTimeOut int)");
+            ObviVanService.Exec(db, "INSERT INTO DataRecorders VALUES (5, 30), (9, 45)");
+
+            var block = (byte[])InProgramDomain(db, "", BuildBlocks);
+
+            Assert.Equal(256, block.Length);
+            Assert.Equal(new byte[] { 9, 0, 1, 0, 0, 45, 0, 10, 0, 1 }, block.Take(10));
+            Assert.Equal("Cold room", Encoding.ASCII.GetString(block, 12, block[11]));
         }
     }
 }
