@@ -366,6 +366,30 @@ namespace ProductTests
         }
 
         [Fact]
+        public void NewSite_OpensWhenTwoSitesShareANameAndStoresASubSite()
+        {
+            ConfigDomain.InProgram(nameof(NewSiteSharedName));
+        }
+
+        private static void NewSiteSharedName(ConfigDb db)
+        {
+            db.Insert("INSERT INTO dbo.company (companyName) VALUES ('Acme')");
+            db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            int second = db.Insert("INSERT INTO dbo.sites (siteName, timeZone) VALUES ('North Store', 'Europe/London')");
+            new ConfigUi().Run(() =>
+            {
+                var dlg = new CDialogNewSite(db.Connection);
+                dlg.Show();
+                ConfigUi.Get<TextBox>(dlg, "textBoxSiteName").Text = "Cold Room";
+                ConfigUi.Get<ComboBox>(dlg, "comboBoxTimeZone").SelectedIndex = 0;
+                ConfigUi.Get<CheckBox>(dlg, "checkBoxIsSubSite").Checked = true;
+                ConfigUi.Click(dlg, "buttonAccept_Click");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            });
+            Assert.Equal(1, db.Count("sites", "siteName = 'Cold Room' AND subSite = @p0", second));
+        }
+
+        [Fact]
         public void CompanyDetails_StoresCompanySiteAndFirstGrid()
         {
             ConfigDomain.InProgram(nameof(CompanyDetailsStore));
@@ -973,6 +997,44 @@ namespace ProductTests
             Assert.Equal(1, db.Count("activitylog", "activityName = 'Room 1 Logger' AND idActivityType = @p0 AND idSites = @p1",
                 (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Run, site));
             Assert.Equal(0, db.Count("activitylog", "idActivityType = @p0", (int)ZALVERO.WebLogDatabaseTypes.ACTIVITYTYPE.Completed));
+        }
+
+        [Fact]
+        public void RL8AuditImport_StoresNamesWithAnApostropheAsWritten()
+        {
+            ConfigDomain.InProgram(nameof(RL8AuditApostrophes));
+        }
+
+        private static void RL8AuditApostrophes(ConfigDb db)
+        {
+            int sensor = RoomSensorOnCR2(db, out int site);
+            db.Scalar("UPDATE dbo.sites SET siteName = N'O''Neill Store' WHERE idSites = @p0", site);
+            int grid = db.Insert("INSERT INTO dbo.grid (gridName, grid_idSites) VALUES ('Zone1', @p0)", site);
+            db.Insert("INSERT INTO dbo.gridsensor (idGrid, sensorSerialNo, idSites, deleted) VALUES (@p0, @p1, @p2, 0)", grid, sensor, site);
+            db.Insert("INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime) VALUES (@p0, '2024-03-01T10:00:00'), (@p0, '2024-03-01T12:00:00')", sensor);
+
+            string root = Path.Combine(Path.GetTempPath(), "rl8q_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Audit"));
+            string sensorList = Path.Combine(root, "sensors.SZSL");
+            File.WriteAllText(sensorList, "PrimarySite,O'Neill Store\n30012," + sensor + ",2,2,SN1,Room 1\n");
+            File.WriteAllText(Path.Combine(root, "Audit", "10001AL.CSV"), "2024-03-01 10:20:00,Jo's Fridge,Logger,Run,,,,\r\n");
+            var ui = new ConfigUi(f => LoginAnswer(db, f) ?? (f.GetType().Name == "DialogForm" ? FileDialogOpen(f) : DialogResult.OK));
+            try
+            {
+                ui.Run(() =>
+                {
+                    CDialogWebLoggerConfig form = OpenConnected(db);
+                    ConfigUi.Get<TextBox>(form, "textBoxRootPath").Text = root;
+                    ConfigUi.Get<OpenFileDialog>(form, "openFileDialogSensorList").FileName = sensorList;
+                    ConfigUi.Click(form, "buttonRL8AuditImport_Click");
+                    form.Close();
+                });
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+            Assert.True(db.Count("activitylog", "activityName = N'Jo''s Fridge Logger' AND idSites = @p0", site) == 1, string.Join(" / ", ui.Seen));
         }
 
         [Fact]
