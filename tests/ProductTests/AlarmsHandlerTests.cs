@@ -115,6 +115,27 @@ namespace ProductTests
         }
 
         [Fact]
+        public void CellularReadingAboveHighLevelRaisesAlarm()
+        {
+            int sn;
+            string db = SiteWithAlarmedSensor(out sn);
+            RunAsService("AlarmJob", db, MobileAlarmJob);
+            Assert.Equal((int)DBAlarmlogAlarmType.AlarmHighLevel,
+                Convert.ToInt32(Scalar(db, "SELECT alarmType FROM dbo.alarmlog WHERE sensorSerialNo = 1 AND Alarm_idAlarm = 1")));
+        }
+
+        private static void MobileAlarmJob(string db)
+        {
+            using (CAlarmsHandlerLib handler = NewHandler(db))
+            {
+                // as 025 stores an MM7000 reading and hands it on
+                DateTime time = DateTime.UtcNow.AddMinutes(-1);
+                Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, physical_id) VALUES (1, @p0, 35, -1)", time);
+                handler.dataAlarms.NewMobileData(1, time, ChannelType.GENERAL_TEMPERATURE_CTN, 35.0);
+            }
+        }
+
+        [Fact]
         public void SensorSilentLongerThanItsWarningRaisesElapsedTimeAlarm()
         {
             int sn;

@@ -165,6 +165,20 @@ namespace ProductTests
         }
 
         [Fact]
+        public void LimitsCarryABluetoothSensorsMacAsHex()
+        {
+            string db = SiteWithNotionBase();
+            AlarmsHandlerTests.Exec(db, "INSERT INTO dbo.sensor (sensorName, HardwareSerialNo, idSensorType, inputType, controlDeviceGroupId) VALUES ('Probe', 'C4A1B2D3E4F5', 100001, @p0, 1)",
+                (int)INPUTTYPE.MOBILE_BLUETOOTH);
+
+            string[] replies = PlayBase("NotionJob", db, null,
+                "{\"cd\":\"pu\",\"bs\":\"" + BaseSerial + "\",\"rq\":true,\"utc\":\"" + DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) + "\"}");
+
+            // 0xFF, then the MAC's first three bytes
+            Assert.Equal(BitConverter.GetBytes(0x00A1B2C3u).Concat(BitConverter.GetBytes(0xFFC4A1B2u)), Convert.FromBase64String((string)JObject.Parse(replies[0])["ts"]));
+        }
+
+        [Fact]
         public void NoiseSpikeInIntervalDataIsFilteredOut()
         {
             string db = SiteWithNotionBase();
