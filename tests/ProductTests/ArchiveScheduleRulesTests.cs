@@ -70,6 +70,22 @@ namespace ProductTests
         }
 
         [Fact]
+        public void TypingInOneUnitReplacesTheValueOfAnother()
+        {
+            using (var client = new CArchiveCommandClient(true))
+            using (var dialog = EntryDialog(client))
+            {
+                Control<CheckBox>(dialog, "checkBoxInteval").Checked = true;
+                Control<MaskedTextBox>(dialog, "maskedTextBoxIntMonths").Text = "03";
+                Control<MaskedTextBox>(dialog, "maskedTextBoxIntDays").Text = "05";
+
+                Assert.Equal("05", Control<MaskedTextBox>(dialog, "maskedTextBoxIntDays").Text);
+                Assert.Equal("00", Control<MaskedTextBox>(dialog, "maskedTextBoxIntMonths").Text);
+                Assert.Equal(new DateTime(1900, 1, 6), Entry(dialog).ScheduleInterval);
+            }
+        }
+
+        [Fact]
         public void OverlapGoesWithArchivingAndOverwriteWithBackups()
         {
             using (var client = new CArchiveCommandClient(true))

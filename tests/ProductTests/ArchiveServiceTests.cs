@@ -113,6 +113,25 @@ namespace ProductTests
         }
 
         [Fact]
+        public void ServiceWithoutItsSetupFileDoesNotStart()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "archsvc_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "u", "TELLERAArchiveService"));
+            Directory.CreateDirectory(Path.Combine(folder, "w"));
+            var process = OverlayProcess.Start(folder, "mono-service --no-daemon -l:" + Path.Combine(folder, "lock") + " TELLERAArchiveService.exe", Path.Combine(TestDatabase.RepoRoot, "bin"));
+            try
+            {
+                Assert.True(process.WaitForExit(20000));
+                Assert.NotEqual(0, process.ExitCode);
+            }
+            finally
+            {
+                OverlayProcess.Stop(process);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void SchedulerRunsADueEntryAndWritesItsJobLog()
         {
             var db = new ArchiveDatabases();
