@@ -93,6 +93,17 @@ namespace ProductTests
         }
 
         [Fact]
+        public void ActivityLogReportShowsNAForAnEntryWithNoAuthor()
+        {
+            string db = NewReport(5, "Activity Log CSV Report", "Activity January");
+            ReportHost.Exec(db, "INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idSites) VALUES (N'System start', '2024-01-10T12:00:00', NULL, 1)");
+
+            string[] body = Body(Run(db, 5), "Activity January");
+
+            Assert.Equal(Row(Local(new DateTime(2024, 1, 10, 12, 0, 0)), "System start", "N/A", "N/A", "N/A"), body[1]);
+        }
+
+        [Fact]
         public void SensorDataReportListsReadingsInSiteTimeAndUnitsThenAlarmLimits()
         {
             string db = NewReport(8, "Sensor Data CSV Report", "Freezer data", forSite: false);
@@ -203,6 +214,45 @@ namespace ProductTests
                 Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 0, 0), zone), 68f.ToString("f1"), 86f.ToString("f1"), 77f.ToString("f1"), 50f.ToString("f1"), 54f.ToString("f1"), 52f.ToString("f1")),
                 Row(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2024, 1, 10, 6, 15, 0), zone), 50f.ToString("f1"), 50f.ToString("f1"), 50f.ToString("f1"), "-", "-", "-"),
             }, body.Take(3));
+        }
+
+        [Fact]
+        public void KwhReportLeavesBlankColumnsUnderASensorThatIsNotATripleClamp()
+        {
+            string db = NewReport(7, "Daily kWh CSV Report", "Energy", forSite: false);
+            ReportHost.Exec(db, "INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (100, N'Main board', 58), (101, N'Freezer', 2)");
+            ReportHost.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites) VALUES (100, 1), (101, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite, sensorOrder) VALUES (1, 101, 1, 1), (1, 100, 1, 2)");
+            ReportHost.Exec(db, "INSERT INTO dbo.meterProperties (idSensor, voltage, powerFactor) VALUES (100, 230, 0.5)");
+            DateTime dayStartUtc = new DateTime(2024, 1, 9, 23, 0, 0);
+            for (int i = 1; i <= 48; i++)
+                ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data, channel3_Data) VALUES (100, @p0, 2, 4, 6)",
+                    dayStartUtc.AddMinutes(30 * i));
+
+            string[] body = Body(Run(db, 7), "Energy");
+
+            // The Freezer's two columns come first and stay blank; the meter's values follow under its own headers.
+            Assert.Equal(new[]
+            {
+                Row(TimeZoneInfo.ConvertTimeFromUtc(dayStartUtc, TimeZoneInfo.FindSystemTimeZoneById(Zone)), "\"\"", "\"\"", 5.52, 11.04, 16.56, 33.12),
+                Row("Minimum", "\"\"", "\"\"", "5.52", "11.04", "16.56", "33.12"),
+            }, body.Skip(1).Take(2));
+        }
+
+        [Fact]
+        public void MinMaxReportKeepsBothHoursOfTheAutumnClockChange()
+        {
+            string db = NewReport(9, "Min Max CSV Report", "Freezer min max", forSite: false);
+            ReportHost.Exec(db, "UPDATE dbo.customReports SET reportStart = '2024-10-26T22:00:00', reportEnd = '2024-10-27T23:00:00'");
+            PdfReportTests.AddTemperatureHumiditySensor(db);
+            // 00:05 and 01:05 UTC are both 02:05 in Berlin that night.
+            ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES " +
+                "(200, '2024-10-27T00:05:00', 20, 50), (200, '2024-10-27T01:05:00', 30, 60)");
+
+            string[] body = Body(Run(db, 9), "Freezer min max");
+
+            Assert.Contains(Row(68f.ToString("f1"), 68f.ToString("f1"), 68f.ToString("f1")), body[1]);
+            Assert.Contains(Row(86f.ToString("f1"), 86f.ToString("f1"), 86f.ToString("f1")), body[2]);
         }
 
         [Fact]

@@ -246,6 +246,21 @@ namespace ProductTests
         }
     
         [Fact]
+        public void GovIndemnityPdfReportListsAnExtremeThatLiesOnAHalfStep()
+        {
+            string db = NewReport(25, "Government Indemnity Scheme PDF Report", "Gallery GIS", Start, End);
+            AddTemperatureHumiditySensor(db);
+            ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel2_Data) VALUES " +
+                "(200, '2024-01-10T06:00:00', 20, 50), (200, '2024-01-10T06:30:00', 20.25, 55)");
+            CopySensorDefs();
+
+            List<string> texts = Run(db, 25);
+
+            // SQL rounds 20.25 to 20.3, and the reading is matched to that maximum.
+            InOrder(texts, 0, "Date-Time", "Freezer", "Temperature (C)", "2024-01-10 07:30", "Max: 20.3");
+        }
+
+        [Fact]
         public void GovIndemnityRtfReportChartsTenMinuteMaxAndMinOverSeveralDays()
         {
             string db = NewReport(26, "Government Indemnity Scheme RTF Report", "Gallery GIS", Start, Start.AddDays(3));
