@@ -184,8 +184,9 @@ namespace ZALVERO.ValSensorGraphSigReport
                                     cnConn3.Open();
                                     using (SqlDataReader drTitles = cmCommand1.ExecuteReader())
                                     {
-                                        // Titles and units are stored in the order the property
-                                        // rows are returned, not by channelNumber. If a type has
+                                        // Titles and units are stored at the output index of the
+                                        // channel matching channelNumber, or in row order when no
+                                        // output channel matches. If a type has
                                         // more non-compensation property rows than output
                                         // channels, the index runs past the arrays and the report
                                         // fails.
@@ -193,8 +194,9 @@ namespace ZALVERO.ValSensorGraphSigReport
                                         while (drTitles.Read())
                                         {
                                             int iChanNo = drTitles.GetInt32(0);
+                                            int iIndex = sensors[SenDescRead.iTypeCode].Values.Where(x => x.outChannelNo == iChanNo && !x.Compensation && !x.controlChannel).Select(x => x.OutChannelIndex).DefaultIfEmpty(outChanIndex).First();
                                             string sPropertyName = drTitles.GetString(1);
-                                            SenDescRead.ChannelProperties[outChanIndex] = sPropertyName;
+                                            SenDescRead.ChannelProperties[iIndex] = sPropertyName;
                                             string sDefaultUnits = drTitles.IsDBNull(2) ? string.Empty : drTitles.GetString(2);
 
                                              string typeTitle = DataAccess.GetChannelParameterTitle(dbConnection, SenDescRead.iSensorDBSN, iChanNo, sPropertyName);
@@ -204,10 +206,10 @@ namespace ZALVERO.ValSensorGraphSigReport
                                              // channel has no title of its own or its title equals
                                              // the property name. Otherwise the channel's own
                                              // title is kept.
-                                             SenDescRead.sParameters[outChanIndex] = string.IsNullOrWhiteSpace(typeTitle) || typeTitle.Equals(sPropertyName) ? base.TranslationHelper.TranslateUnitType(sPropertyName) : typeTitle;
+                                             SenDescRead.sParameters[iIndex] = string.IsNullOrWhiteSpace(typeTitle) || typeTitle.Equals(sPropertyName) ? base.TranslationHelper.TranslateUnitType(sPropertyName) : typeTitle;
                                              // Units fall back the same way, to the type's default
                                              // units, which are empty when the column is NULL.
-                                             SenDescRead.sUnits[outChanIndex] = string.IsNullOrWhiteSpace(actualTitle) || actualTitle.Equals(sDefaultUnits) ? sDefaultUnits : actualTitle;
+                                             SenDescRead.sUnits[iIndex] = string.IsNullOrWhiteSpace(actualTitle) || actualTitle.Equals(sDefaultUnits) ? sDefaultUnits : actualTitle;
                                             outChanIndex++;
 
                                         }
