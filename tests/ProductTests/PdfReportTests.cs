@@ -119,6 +119,20 @@ namespace ProductTests
             Assert.DoesNotContain("Fridge C", texts);
             Assert.DoesNotContain("Old D", texts);
         }
+
+        [Fact]
+        public void CalibrationReportOfASensorListKeepsOutOfServiceSensorsApart()
+        {
+            string db = NewReport(20, "Calibration Signature Report", "Due calibrations", Start, Start.AddDays(30));
+            ReportHost.Exec(db, "SET IDENTITY_INSERT dbo.sensor ON; INSERT INTO dbo.sensor (sensorSerialNo, sensorName, HardwareSerialNo, sensorOutOfService, deleted, calibrationDueDate) VALUES " +
+                "(1, N'Fridge A', N'HW-001', 0, 0, '2024-01-20T00:00:00'), (2, N'Freezer B', N'HW-002', 1, 0, '2024-01-25T00:00:00'); SET IDENTITY_INSERT dbo.sensor OFF");
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite) VALUES (1, 1, 1), (1, 2, 1)");
+
+            List<string> texts = Run(db, 20);
+
+            Assert.Equal(new[] { "In Service Sensors", "Fridge A", "Out of Service Sensors", "Freezer B" },
+                texts.Where(t => t.EndsWith("Service Sensors") || t == "Fridge A" || t == "Freezer B"));
+        }
     
         [Fact]
         public void ActivityLogSignatureReportListsTheSiteAndSystemEntriesOfThePeriod()

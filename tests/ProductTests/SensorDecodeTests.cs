@@ -71,6 +71,7 @@ namespace ProductTests
             string cs = Setup(out _);
             var cal = new ChannelCalibration(cs, 4096);
             Assert.True(double.IsNaN(cal.CalcsHumidity(2500, 7, 2)));
+            Assert.True(double.IsNaN(cal.CalcsPT1000(2500, 7, 2)));
         }
     }
 }

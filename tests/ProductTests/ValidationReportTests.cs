@@ -102,6 +102,21 @@ namespace ProductTests
         }
     
         [Fact]
+        public void SummaryOfATypeWithoutChannel2ShowsChannel3ThereInTheSiteUnits()
+        {
+            string db = PdfReportTests.NewReport(32, "Summary Signature Report", "Summary January", Start, End);
+            AddTemperatureHumiditySensor(db);
+            ReportHost.Exec(db, "UPDATE dbo.sensortypeproperties SET channelNumber = 3, sensorProperties_idSensorProperties = 1 WHERE channelNumber = 2");
+            ReportHost.Exec(db, "INSERT INTO dbo.databaseProperties (noMkt) VALUES (0)");
+            ReportHost.Exec(db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data, channel3_Data) VALUES (200, '2024-01-10T08:00:00', 0, 10), (200, '2024-01-10T09:00:00', 10, 20)");
+
+            List<string> texts = PdfReportTests.Run(db, 32);
+
+            // Channel 1 (0 and 10 C), then channel 3 (10 and 20 C) in the channel 2 columns, both in F.
+            PdfReportTests.InOrder(texts, 0, "Freezer", "7", "32.0 F", "50.0 F", "41.0 F", "18.0 F", "50.0 F", "68.0 F", "59.0 F", "18.0 F");
+        }
+
+        [Fact]
         public void ExtendedExceptionReportGivesEachAlarmsTimesReadingsAcknowledgerAndNotes()
         {
             string db = PdfReportTests.NewReport(33, "Extended Exception Report", "Exceptions January", Start, End);
@@ -124,6 +139,22 @@ namespace ProductTests
                 "0d 00h 30m 00s", "0d 02h 00m 00s", "59.00 F/68.00 F/63.50 F");
             PdfReportTests.InOrder(texts, row, "alice", "1", "Comment:", "1", "alice", "10-Jan-2024 12:05:00", "door left open");
             Assert.DoesNotContain("12-Jan-2024 11:30:00", texts);
+        }
+
+        [Fact]
+        public void ExtendedExceptionReportCountsAnExcursionStillOpenAtTheResetUpToTheReset()
+        {
+            string db = PdfReportTests.NewReport(33, "Extended Exception Report", "Exceptions January", Start, End);
+            AddTemperatureHumiditySensor(db);
+            AddReadings(db, new DateTime(2024, 1, 10, 11, 0, 0), 10f, 40f, new DateTime(2024, 1, 10, 11, 30, 0), 20f, 40f);
+            ReportHost.Exec(db, "INSERT INTO dbo.advancealarmproperties (sensorSerialNo, elapsedTimeWarning, globalDigitalEnable) VALUES (200, 0, 0)");
+            ReportHost.Exec(db, "INSERT INTO dbo.alarm (Sensor_sensorSerialNo, channelNumber, idSensorProperties, highAlarm, lowAlarm, globalEnable, highAlarmEnable) VALUES (200, 1, 1, 12, 0, 1, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.alarmlog (sensorSerialNo, alarmType, alarmActivationDateTime, alarmAcknowledged, Alarm_idAlarm, alarmResetDateTime) VALUES (200, 1, '2024-01-10T10:30:00', 0, 1, '2024-01-10T12:30:00')");
+
+            List<string> texts = PdfReportTests.Run(db, 33);
+
+            // Above 12 C from the raise to 11:00, then from 11:30 to the reset: 30 + 60 minutes.
+            Assert.Contains("0d 01h 30m 00s", texts);
         }
 
         [Fact]
@@ -178,6 +209,20 @@ namespace ProductTests
             at = PdfReportTests.InOrder(texts, at, "User Group Privileges", "User Group: Night shift", "North Wing", "1: Ward 3");
             at = PdfReportTests.InOrder(texts, at, "User Privileges", "User: tester", "North Wing", "1: Ward 3");
             PdfReportTests.InOrder(texts, at, "Site: North Wing", "Europe/Berlin");
+        }
+
+        [Fact]
+        public void ConfigurationReportListsAZoneWhoseSensorsHaveNoPhysicalId()
+        {
+            string db = PdfReportTests.NewReport(36, "Administrator only Configuration Report", "Config", Start, End);
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, idSite) VALUES (1, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.grid (gridName, grid_idSites) VALUES (N'Ward 3', 1)");
+            ReportHost.Exec(db, "SET IDENTITY_INSERT dbo.sensor ON; INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (200, N'Freezer', 2); SET IDENTITY_INSERT dbo.sensor OFF");
+            ReportHost.Exec(db, "INSERT INTO dbo.gridsensor (sensorSerialNo, idSites, idGrid) VALUES (200, 1, 1)");
+
+            List<string> texts = Assert.Single(RunWithSensorDefs(db, 36)).Value;
+
+            PdfReportTests.InOrder(texts, 0, "Site: North Wing", "Ward 3");
         }
 
         [Fact]
