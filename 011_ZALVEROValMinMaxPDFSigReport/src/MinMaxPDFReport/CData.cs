@@ -77,7 +77,7 @@ namespace ZALVERO.ValMinMaxPDFReport
                             int captureTimeIndex = reader.GetOrdinal("captureTime");
                             while (reader.Read())
                             {
-                                DateTime time = TimeZoneInfo.ConvertTimeFromUtc(reader.GetDateTime(captureTimeIndex), tziSite);
+                                DateTime time = reader.GetDateTime(captureTimeIndex);
                                 string[] values;
                                 if (!rows.TryGetValue(time, out values))
                                 {
@@ -112,7 +112,7 @@ namespace ZALVERO.ValMinMaxPDFReport
                 string[] v = row.Value;
                 table.Add(new CTableData
                 {
-                    Date = row.Key.ToString(LocRM.GetString("DateFormat")),
+                    Date = TimeZoneInfo.ConvertTimeFromUtc(row.Key, tziSite).ToString(LocRM.GetString("DateFormat")),
                     SN1 = v[0], SN2 = v[1], SN3 = v[2], SN4 = v[3], SN5 = v[4], SN6 = v[5],
                     SN7 = v[6], SN8 = v[7], SN9 = v[8], SN10 = v[9], SN11 = v[10], SN12 = v[11],
                 });
