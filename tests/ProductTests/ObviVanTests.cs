@@ -215,6 +215,29 @@ namespace ProductTests
             Assert.Equal(new object[] { "edit_sites" }, ObviVanService.Rows(db, "SELECT p.permKey FROM dbo.user_perms u JOIN dbo.permissions p ON p.ID = u.permID WHERE u.userID = 5").Select(r => r[0]));
         }
 
+        /// <summary>
+        /// The new archive user is in no group while another user's group holds a grid with its
+        /// dashboard setting: the user is still made.
+        /// </summary>
+        [Fact]
+        public void WebServiceCreatesTheArchiveUserWhileOtherGroupsHoldGrids()
+        {
+            string db = NewDatabase(out int port);
+            ObviVanService.Exec(db, "INSERT INTO dbo.users (userName, admin) VALUES (N'tester', 'Y')");
+            ObviVanService.Exec(db, "INSERT INTO dbo.userUserGroups (idUser, idUserGroup) VALUES (1, 3)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.userGroupGrids (idUserGroup, idSite, idGrid) VALUES (3, 1, 2)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.siteDashboardConfig (idUserGroup, idSite, dashboardDisplay) VALUES (3, 1, 1)");
+
+            using (var service = new ObviVanService(db, NewReportsFolder()))
+            {
+                CallWebService(service, client =>
+                {
+                    WcfCallStatus status = client.CreateArchiveUser(new System.Data.SqlClient.SqlConnectionStringBuilder(db).InitialCatalog, 5);
+                    Assert.False(status.Failed, status.Message);
+                });
+            }
+        }
+
         /// <summary>Calls ObviVan's web service (052) over HTTP, as the web UI does.</summary>
         private static void CallWebService(ObviVanService service, Action<IEMSWCFService> calls)
         {

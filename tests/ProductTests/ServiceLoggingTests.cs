@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using ServiceLogging;
 using Xunit;
 
@@ -22,6 +24,39 @@ namespace ProductTests
             string text = File.ReadAllText(log);
             Assert.Contains("Start Log", text);
             Assert.Contains("debug line for the log", text);
+        }
+
+        [Fact]
+        public void DebugViewerThatHangsUpIsClosed()
+        {
+            string setup = "<?xml version=\"1.0\"?><Setup><Debug x=\"true\"><Port>" + ObviVanService.FreePort() + "</Port></Debug></Setup>";
+            File.WriteAllText(Path.Combine(IsolatedApp.AppData("DebugViewerJob"), "Setup.XML"), setup);
+
+            Assert.Equal(true, IsolatedApp.Run("DebugViewerJob", HangUpViewer, "closed"));
+        }
+
+        private static void HangUpViewer()
+        {
+            string setup = File.ReadAllText(Path.Combine(IsolatedApp.AppData("DebugViewerJob"), "Setup.XML"));
+            CLogIF.WriteDebugLine("debug on");
+            using (var viewer = new TcpClient("127.0.0.1", int.Parse(Regex.Match(setup, "<Port>(\\d+)").Groups[1].Value)))
+            {
+                viewer.ReceiveTimeout = 5000;
+                var buffer = new byte[1024];
+                viewer.GetStream().Read(buffer, 0, buffer.Length);
+                viewer.Client.Shutdown(SocketShutdown.Send);
+                try
+                {
+                    // the service closes its side once the viewer has hung up
+                    while (viewer.GetStream().Read(buffer, 0, buffer.Length) > 0) { }
+                    AppDomain.CurrentDomain.SetData("closed", true);
+                }
+                catch (IOException)
+                {
+                    AppDomain.CurrentDomain.SetData("closed", false);
+                }
+            }
+            CLogIF.Dispose();
         }
 
         private static void WriteEntries()
