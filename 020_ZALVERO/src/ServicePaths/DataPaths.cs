@@ -10,9 +10,9 @@ namespace ServicePaths
         /// <summary>
         /// The folder name comes from the app domain name up to its first dot, so
         /// "ObviVan.exe" gives "ObviVan". Under a unit test adapter the fixed name is
-        /// used instead. A name with no dot makes IndexOf return -1 and Remove throw.
+        /// used instead. A name with no dot is used whole.
         /// </summary>
-        static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") ? "ObviVan" : (AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.')));
+        static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") ? "ObviVan" : (AppDomain.CurrentDomain.FriendlyName.Split('.')[0]);
 
         /// <summary>
         /// Store of the .SR2 "download" files from all SMX devices
