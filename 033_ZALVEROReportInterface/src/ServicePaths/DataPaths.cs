@@ -13,11 +13,11 @@ namespace ServicePaths
     {
         /// <summary>
         /// Under a unit test host the name is fixed. Otherwise it is the AppDomain name up to its
-        /// first dot, so "ObviVan.exe" gives "ObviVan". A name with no dot makes
-        /// Remove throw when the class is first used.
+        /// first dot, so "ObviVan.exe" gives "ObviVan". A name with no dot is
+        /// used whole.
         /// </summary>
         static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") ?
-                                                "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.'));
+                                                "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Split('.')[0];
         internal static string SR2Data
         {
             get { return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + sAppName + "\\SR2Data\\"; }
