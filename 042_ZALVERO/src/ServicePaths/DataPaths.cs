@@ -7,12 +7,11 @@ namespace ServicePaths
 	{
 		/// <summary>
 		/// The app name is the domain's friendly name up to its first dot, and unit test hosts are
-		/// mapped to a fixed name. If the friendly name has no dot, IndexOf returns -1 and Remove
-		/// throws while the type initializes.
+		/// mapped to a fixed name. A friendly name with no dot is used whole.
 		/// </summary>
 		private static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") 
 			                                 ? "ObviVan" 
-			                                 : AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.'));
+			                                 : AppDomain.CurrentDomain.FriendlyName.Split('.')[0];
 
 		internal static string SR2Data
 		{
