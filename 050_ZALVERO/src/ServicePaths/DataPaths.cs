@@ -6,10 +6,10 @@ namespace ServicePaths
 	{
 		/// <summary>
 		/// Under the unit test host the name is fixed. Otherwise everything from the first dot is
-		/// cut, and a name without a dot would throw from Remove(-1) during type initialisation.
+		/// cut; a name without a dot is used whole.
 		/// </summary>
 		private static string sAppName = AppDomain.CurrentDomain.FriendlyName.StartsWith("UnitTestAdapter") 
-			            ? "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.'));
+			            ? "ObviVan" : AppDomain.CurrentDomain.FriendlyName.Split('.')[0];
 
 		internal static string SR2Data
 		{
