@@ -6,10 +6,9 @@ internal class AppPaths
 {
     /// <summary>
     /// The name comes from the AppDomain friendly name up to its first dot. A name with no dot
-    /// makes IndexOf return -1, and Remove then throws while the type is being initialized. Under
-    /// w3wp a fixed name is used.
+    /// is used whole. Under w3wp a fixed name is used.
     /// </summary>
-    private static string appName = AppDomain.CurrentDomain.FriendlyName.StartsWith("w3wp") ? "Alsaria" : AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.IndexOf('.'));
+    private static string appName = AppDomain.CurrentDomain.FriendlyName.StartsWith("w3wp") ? "Alsaria" : AppDomain.CurrentDomain.FriendlyName.Split('.')[0];
 
     internal static string DataFolderPath
     {
