@@ -101,7 +101,7 @@ namespace ProductTests
         {
             var rest = new HttpRest(AuthenticationType.Basic)
             {
-                Authentication = AuthenticationType.NoAuthentication,
+                Authentication = AuthenticationType.Basic,
                 AuthDetail = HttpRest.GetBasicAuthKey(SystemId, "key"),
                 ApiVersion = "1.0.0a",
                 IsApiVersionDefined = false
