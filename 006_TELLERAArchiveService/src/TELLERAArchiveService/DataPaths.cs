@@ -46,6 +46,6 @@ namespace TELLERAArchiveService
         /// <summary>
         /// Gets rid of any pesky ".exe" extensions from our app domain name.
         /// </summary>
-        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.'));
+        private static string sAppName = System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
     }
 }
