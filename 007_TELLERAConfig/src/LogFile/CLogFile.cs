@@ -6,7 +6,7 @@ namespace LogFile
 
     internal static class CLogFile
     {
-        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.'));
+        private static string sAppName = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
         private static string sLogFile;
         private static int iErrorCount = 0;
         private static int iWarningCount = 0;
