@@ -7,10 +7,9 @@ namespace ServicePaths
     {
         private static string product = "\\TELLERA";
         /// <summary>
-        /// Strips the extension from the executable name. A name without a dot makes Remove throw
-        /// when the class is first used.
+        /// Strips the extension from the executable name. A name without a dot is used whole.
         /// </summary>
-        private static string sAppName = AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.'));
+        private static string sAppName = System.IO.Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
 
         internal static string AppData
         {
