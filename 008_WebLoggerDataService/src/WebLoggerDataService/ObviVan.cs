@@ -273,7 +273,7 @@ namespace WebLoggerDataService {
                 this.rh = new CReportHandler(connectionString, false);
 
                 // Load wcf service
-                WCF = EMSWCFService.Create(connectionString, dbserver, port, AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.')), alarmsHandler);
+                WCF = EMSWCFService.Create(connectionString, dbserver, port, Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName), alarmsHandler);
 
                 this.NotionDevices = new NotionDevicesLib(connectionString, this.alarmsHandler);
 
