@@ -123,9 +123,8 @@ namespace WebLoggerDataService
                 m_ReportsHandler = new CReportHandler(m_ConnectionString, false);
 
                 // The service name is the app domain name cut at its last dot, e.g.
-                // "ObviVan.exe" gives "ObviVan". LastIndexOf returns -1 when there
-                // is no dot, and Remove(-1) then throws ArgumentOutOfRangeException.
-                m_EMSWCFService = ZALVERO.WCFService.EMSWCFService.Create(m_ConnectionString, m_WCFEmailClientBaseAddress, m_WCFEmailHttpPort, AppDomain.CurrentDomain.FriendlyName.Remove(AppDomain.CurrentDomain.FriendlyName.LastIndexOf('.')), m_AlarmsNotificationsHandler);
+                // "ObviVan.exe" gives "ObviVan"; a name with no dot is used whole.
+                m_EMSWCFService = ZALVERO.WCFService.EMSWCFService.Create(m_ConnectionString, m_WCFEmailClientBaseAddress, m_WCFEmailHttpPort, Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName), m_AlarmsNotificationsHandler);
 
                 m_NotionDevicesLib = new NotionDevicesLib(m_ConnectionString, m_AlarmsNotificationsHandler);
 
