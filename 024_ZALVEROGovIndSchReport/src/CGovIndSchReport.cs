@@ -755,18 +755,18 @@ namespace ZALVERO.GovIndSchReport
                                 {//Exclude compensation channels (which are stored as 0) and channels which are not implemented
                                     sensorDesc.eChanTypes[channel.OutChannelIndex] = channel.type;
                                 }
-                                // If the sensor has a 'Units' calibration entry, its
-                                // alternateValue is used in place of the default units. Otherwise
+                                // A channel with its own 'Units' calibration entry uses its
+                                // alternateValue in place of the default units. Otherwise
                                 // column 3 is NULL.
                                 SqlCom2.CommandText =
                                     "IF EXISTS (SELECT * FROM dbo.calibrationdata CD JOIN dbo.calibrationdescription CDS ON CD.idCalibrationDescription = CDS.idCalibrationDescription WHERE Sensor_sensorSerialNo = " + sensorDesc.iSensorDBSN.ToString(CultureInfo.InvariantCulture) + " AND CDS.description = 'Units') " +
                                     "SELECT  channelNumber, propertyName, defaultUnits, CD.alternateValue " +
                                     "FROM sensorproperties JOIN sensortypeproperties ON idSensorProperties = sensorProperties_idSensorProperties " +
                                     "JOIN dbo.calibrationdescription CDS ON CDS.description = 'Units' " +
-                                    "JOIN dbo.calibrationdata CD ON CD.idCalibrationDescription = CDS.idCalibrationDescription " +
+                                    "LEFT JOIN dbo.calibrationdata CD ON CD.idCalibrationDescription = CDS.idCalibrationDescription AND CD.channelNo = channelNumber " +
+                                    " AND CD.Sensor_sensorSerialNo = " + sensorDesc.iSensorDBSN.ToString(CultureInfo.InvariantCulture) + " " +
                                     "WHERE sensorType_idSensorType = " + sensorDesc.iTypeCode.ToString(CultureInfo.InvariantCulture) +
-                                    " AND compensationChannel = 0 " +
-                                    " AND CD.Sensor_sensorSerialNo = " + sensorDesc.iSensorDBSN.ToString(CultureInfo.InvariantCulture) + "; " +
+                                    " AND compensationChannel = 0; " +
                                     "ELSE SELECT channelNumber, propertyName, defaultUnits, NULL " +
                                     "FROM sensorproperties JOIN sensortypeproperties ON idSensorProperties = sensorProperties_idSensorProperties " +
                                     "WHERE sensorType_idSensorType = " + sensorDesc.iTypeCode.ToString(CultureInfo.InvariantCulture) +
