@@ -96,12 +96,18 @@ namespace ProductTests
             Assert.Equal(new DateTime(2024, 1, 10, 6, 30, 45), r.Timestamp);
         }
 
-        /// <summary>Unpacks raw bytes with a decoder made as the service makes it, in a domain named like a program.</summary>
-        private static void Unpack()
+        /// <summary>A decoder made as the service makes it, on the domain's database; it unpacks raw bytes for a sensor type.</summary>
+        private static Func<int[], int, bool, double[]> Decoder()
         {
             var decoder = new SensorDecoder(null, (string)AppDomain.CurrentDomain.GetData("db"));
             MethodInfo decode = typeof(SensorDecoder).GetMethod("DecodeRawValues", BindingFlags.NonPublic | BindingFlags.Instance);
-            Func<int[], int, bool, double[]> run = (raw, type, pass) => (double[])decode.Invoke(decoder, new object[] { raw, type, pass });
+            return (raw, type, pass) => (double[])decode.Invoke(decoder, new object[] { raw, type, pass });
+        }
+
+        /// <summary>Unpacks raw bytes in a domain named like a program.</summary>
+        private static void Unpack()
+        {
+            Func<int[], int, bool, double[]> run = Decoder();
             AppDomain.CurrentDomain.SetData("result", string.Join(";",
                 string.Join(",", run(new[] { 0x12, 0x34, 0x56 }, 2, false)),
                 string.Join(",", run(new[] { 0x12, 0x34, 0x56 }, 1, false)),
@@ -111,24 +117,10 @@ namespace ProductTests
         [Fact]
         public void RawSamplesUnpackIntoTwelveBitChannels()
         {
-            string appData = IsolatedApp.AppData("ObviVanDecode");
-            foreach (string file in new[] { "SensorDefs.XML", "SensorDefs.xsd" })
-                File.Copy(Path.Combine(IsolatedApp.RepoRoot, "050_ZALVERO", "data", file), Path.Combine(appData, file), true);
-            string db = TestDatabase.NewDatabase();
-
-            AppDomain domain = AppDomain.CreateDomain("ObviVanDecode.exe", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
-            try
-            {
-                domain.SetData("db", db);
-                domain.DoCallBack(Unpack);
-                // channel 1: byte 1 and the low nibble of byte 2; channel 2: byte 0 and the high
-                // nibble of byte 2; pass-through copies the bytes
-                Assert.Equal(string.Join(";", (0x34 << 4) + 0x6 + "," + ((0x12 << 4) + 0x5), (0x34 << 4) + 0x6, "18,52"), domain.GetData("result"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            object result = InProgramDomain(TestDatabase.NewDatabase(), "", Unpack);
+            // channel 1: byte 1 and the low nibble of byte 2; channel 2: byte 0 and the high
+            // nibble of byte 2; pass-through copies the bytes
+            Assert.Equal(string.Join(";", (0x34 << 4) + 0x6 + "," + ((0x12 << 4) + 0x5), (0x34 << 4) + 0x6, "18,52"), result);
         }
 
         /// <summary>Runs the action in a domain named like a program whose app data holds SensorDefs (with extra sensors).</summary>
@@ -152,9 +144,7 @@ namespace ProductTests
 
         private static void UnpackFourChannels()
         {
-            var decoder = new SensorDecoder(null, (string)AppDomain.CurrentDomain.GetData("db"));
-            MethodInfo decode = typeof(SensorDecoder).GetMethod("DecodeRawValues", BindingFlags.NonPublic | BindingFlags.Instance);
-            AppDomain.CurrentDomain.SetData("result", (double[])decode.Invoke(decoder, new object[] { new[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC }, 9, false }));
+            AppDomain.CurrentDomain.SetData("result", Decoder()(new[] { 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC }, 9, false));
         }
 
         [Fact]
