@@ -189,16 +189,6 @@ namespace TELLERA.MobileApp.WebAccess
             webRequest.Method = requestType.ToString();
             webRequest.ContentType = "application/json";
 
-            // A null or empty body sends no content, which is the case for Get and the
-            // one-argument Delete.
-            if (!string.IsNullOrEmpty(content))
-            {
-                byte[] requestContent = Encoding.UTF8.GetBytes(content);
-
-                using (var requestStream = webRequest.GetRequestStream())
-                    requestStream.Write(requestContent, 0, requestContent.Length);
-            }
-
             switch (this.Authentication)
             {
                 case AuthenticationType.Basic:
@@ -216,6 +206,16 @@ namespace TELLERA.MobileApp.WebAccess
             // The header is added only when the flag is set. ApiVersion alone has no effect.
             if (this.IsApiVersionDefined)
                 webRequest.Headers["api-version"] = this.ApiVersion;
+
+            // A null or empty body sends no content, which is the case for Get and the
+            // one-argument Delete.
+            if (!string.IsNullOrEmpty(content))
+            {
+                byte[] requestContent = Encoding.UTF8.GetBytes(content);
+
+                using (var requestStream = webRequest.GetRequestStream())
+                    requestStream.Write(requestContent, 0, requestContent.Length);
+            }
 
             try
             {
