@@ -126,7 +126,7 @@ internal sealed class DeflateDecoder
 				if (storedRemaining > 0)
 				{
 					int length = Math.Min(count, storedRemaining);
-					bits.ReadBytes(buffer, offset, length);
+					length = bits.ReadBytes(buffer, offset, length);
 					window.Write(buffer, offset, length);
 					storedRemaining -= length;
 					offset += length;
@@ -405,11 +405,12 @@ internal sealed class DeflateDecoder
 			bitBuffer = 0u;
 		}
 
-		internal void ReadBytes(byte[] buffer, int offset, int count)
+		internal int ReadBytes(byte[] buffer, int offset, int count)
 		{
 			int read = stream.Read(buffer, offset, count);
 			// Advances position by the bytes actually read, times 8 bits.
 			position += read << 3;
+			return read;
 		}
 	}
 
