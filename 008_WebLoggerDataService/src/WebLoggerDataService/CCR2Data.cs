@@ -1271,12 +1271,12 @@ namespace WebLoggerDataService
         private DateTime fDayToDate(ushort piDay)
         {
             // 0 and 65535 are the "unset" values and map to DateTime.MinValue. Any other day N is
-            // added to 31 December of the current UTC year. For example, day 1 gives 1 January of
-            // the following year.
+            // the day of the year written by BuildSensorFileBytes, added to 31 December of the
+            // previous UTC year. For example, day 1 gives 1 January of the current year.
             if (piDay == 0 || piDay == 65535) return DateTime.MinValue;
 
             DateTime dtAux = DateTime.UtcNow;
-            dtAux = new DateTime(dtAux.Year, 12, 31);
+            dtAux = new DateTime(dtAux.Year - 1, 12, 31);
             return dtAux.AddDays(piDay);
         }
 
