@@ -164,6 +164,32 @@ namespace ProductTests
             AppDomain.CurrentDomain.SetData("result", new CCR2Data((string)AppDomain.CurrentDomain.GetData("db")).BuildDataBlocks(5));
         }
 
+        private static void ParseSensorFile()
+        {
+            int year = DateTime.UtcNow.Year;
+            var record = new byte[64];
+            record[0] = 1; // rule 1
+            BitConverter.GetBytes((ushort)new DateTime(year, 3, 1).DayOfYear).CopyTo(record, 14);
+            BitConverter.GetBytes((ushort)new DateTime(year, 11, 30).DayOfYear).CopyTo(record, 16);
+            record[19] = 1; // with a date range
+            BitConverter.GetBytes((ushort)new DateTime(year, 1, 1).DayOfYear).CopyTo(record, 20);
+            BitConverter.GetBytes((ushort)new DateTime(year, 12, 31).DayOfYear).CopyTo(record, 22);
+            DeviceDataAccess.ScheduleSettings schedule = new CCR2Data((string)AppDomain.CurrentDomain.GetData("db")).ParseSensorFile(record);
+            AppDomain.CurrentDomain.SetData("result", new[] { schedule.ValidFrom, schedule.ValidUntil, schedule.Rules[0].Since, schedule.Rules[0].Until });
+        }
+
+        /// <summary>
+        /// A sensor file read back from a CR2 holds its validity and date-range days as days of the
+        /// year (as BuildSensorFileBytes writes them); they are read as dates of the current year.
+        /// </summary>
+        [Fact]
+        public void SensorFileDaysOfTheYearAreDatesOfThisYear()
+        {
+            int year = DateTime.UtcNow.Year;
+            var dates = (DateTime[])InProgramDomain(TestDatabase.NewDatabase(), "", ParseSensorFile);
+            Assert.Equal(new[] { new DateTime(year, 3, 1), new DateTime(year, 11, 30), new DateTime(year, 1, 1), new DateTime(year, 12, 31) }, dates);
+        }
+
         /// <summary>
         /// The 256-byte block a CR2 gets for its configuration starts with a header from its CR2Data
         /// row (index 5, profile 9, log interval 10, category 1: one channel) and the hazardous
