@@ -871,6 +871,7 @@ namespace WebLoggerDataService
 				string sql;
 				string deviceLogAdd;
 				string strTranscode;
+				string strMID;
 				using (MemoryStream ms = new MemoryStream(xmlBuffer))
 				{
 					using (XmlReader xmlReader = XmlReader.Create(ms))
@@ -885,7 +886,7 @@ namespace WebLoggerDataService
 						{
 							xmlReader.ReadToFollowing("IMEI");
 						}
-						string strMID = xmlReader.ReadElementContentAsString();
+						strMID = xmlReader.ReadElementContentAsString();
 						if (xmlReader.Name != "MSGSTR")
 						{
 							xmlReader.ReadToFollowing("MSGSTR");
@@ -921,14 +922,14 @@ namespace WebLoggerDataService
 						else if (!string.IsNullOrWhiteSpace(strTranscode))
 						{
 							sql += "'EVAL'";
-							deviceLogAdd = "transCode :" + BaseDataAccess.EscapeQuotationMarks(strTranscode) + " Function :";
+							deviceLogAdd = "transCode :@transCode Function :";
 							processActivityTransCodes = " - Informational Message Logged";
 							deviceName = CommonDataAccess.GetDeviceNameFromSerialNo(this.sql_ZALVERO_con, strTranscode);
 						}
 						else
 						{
 							sql += "'IMEI'";
-							deviceLogAdd = "MID :" + BaseDataAccess.EscapeQuotationMarks(strMID) + " Function :";
+							deviceLogAdd = "MID :@MID Function :";
 							deviceName = SiteDataAccess.QueryFirstText(this.sql_ZALVERO_con, strMID);
 						}
 						if (string.IsNullOrWhiteSpace(deviceName))
@@ -1083,17 +1084,19 @@ namespace WebLoggerDataService
 					{
 						if (NetworkUtils.IsIPv4Address(strTranscode))
 						{
-							deviceLogAdd = deviceLogAdd + processActivityTransCodes + " MID: " + BaseDataAccess.EscapeQuotationMarks(strTranscode) + " Function :";
+							deviceLogAdd = deviceLogAdd + processActivityTransCodes + " MID: @transCode Function :";
 						}
 						else
 						{
-							deviceLogAdd = deviceLogAdd + processActivityTransCodes + " Serial No: " + BaseDataAccess.EscapeQuotationMarks(strTranscode) + " Function :";
+							deviceLogAdd = deviceLogAdd + processActivityTransCodes + " Serial No: @transCode Function :";
 						}
 					}
 					using (SqlConnection con = new SqlConnection(this.sql_ZALVERO_con))
 					{
 						using (SqlCommand insComm = new SqlCommand(sql + activityType + deviceLogAdd, con))
 						{
+							insComm.Parameters.AddWithValue("@transCode", strTranscode);
+							insComm.Parameters.AddWithValue("@MID", strMID);
 							con.Open();
 							insComm.ExecuteNonQuery();
 						}
