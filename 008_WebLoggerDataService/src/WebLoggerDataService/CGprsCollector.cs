@@ -666,7 +666,16 @@ namespace WebLoggerDataService
 									oConnection))
 							{
 								oConnection.Open();
-								oSqlCommand.ExecuteNonQuery();
+								// The status text is XML, which no statement here takes: it fails
+								// for this device alone, and the pass goes on to the others.
+								try
+								{
+									oSqlCommand.ExecuteNonQuery();
+								}
+								catch (SqlException ex)
+								{
+									CLogIF.WriteEventLogEntry(ex.Message, EventLogEntryType.Error, 40004);
+								}
 							}
 						}
 					}
