@@ -333,6 +333,34 @@ namespace ProductTests
         }
 
         /// <summary>
+        /// A GPRS device that has never communicated gets its configuration written; the
+        /// collection then goes on to the system's own data files.
+        /// </summary>
+        [Fact]
+        public void GprsCollectorGoesOnAfterADeviceThatNeverCommunicated()
+        {
+            string db = NewDatabase(out int port);
+            string system = Guid.NewGuid().ToString();
+            string device = Guid.NewGuid().ToString();
+            ObviVanService.Exec(db, "INSERT INTO dbo.RemoteServers (RemoteServerGUID, RemoteServerType) VALUES (@p0, 103)", system);
+            ObviVanService.Exec(db, "INSERT INTO dbo.sites (siteName, SiteID) VALUES (N'North Wing', 1)");
+            ObviVanService.Exec(db, "INSERT INTO dbo.ControlDevices (ControlDeviceName, SiteID, ControlDeviceGUID, RemoteServerID) VALUES (N'Hub', 1, @p0, 1)", device);
+
+            using (var routing = new RoutingService())
+            {
+                string queue = Path.Combine(routing.Folder, system);
+                Directory.CreateDirectory(queue);
+                File.WriteAllBytes(Path.Combine(queue, "a.dat"), new byte[] { 7, 7, 48, 48, 48, 48 });
+
+                using (var service = new ObviVanService(db, NewReportsFolder(), routing.Address))
+                {
+                    Assert.True(ObviVanService.WaitFor(() => routing.Lines.Contains("ClearData " + Path.Combine(system, "a.dat")), 30), routing.Lines + service.Log);
+                    Assert.True(File.Exists(Path.Combine(routing.Folder, device, "settings.bin")));
+                }
+            }
+        }
+
+        /// <summary>
         /// The CR2 Ethernet poller: its construction reads its settings names from the hidden
         /// ResourceStrings, so the service never has one; and each exchange with a device (here
         /// the acknowledgement, played by the test) connects, then stops at the hidden log text
