@@ -276,7 +276,7 @@ internal class DataCollector : IDisposable
                 //Only check type if its the first time.
                 if (conn.protocol == ProtocolKind.NotConnected && conn.bufferedCount > 12)
                 {
-                    compareEasiDiviceReturn = Encoding.ASCII.GetString(conn.buffer, 0, 15);
+                    compareEasiDiviceReturn = Encoding.ASCII.GetString(conn.buffer, 0, 16);
                     if (compareEasiDiviceReturn.Contains("BEGINBACKUPSTORE"))
                     {
                         conn.protocol = ProtocolKind.Backup;
