@@ -287,15 +287,15 @@ internal class DataCollector : IDisposable
                     }
                     else if (compareEasiDiviceReturn.Contains("EASIDEVICE"))
                     {
-                        conn.protocol = ProtocolKind.EasiConfig;
+                        conn.protocol = ProtocolKind.WebLogger;
                     }
                     else if (compareEasiDiviceReturn.Contains("EasiConfig"))
                     {
-                        conn.protocol = ProtocolKind.EasiEventLogger;
+                        conn.protocol = ProtocolKind.EasiConfig;
                     }
                     else if (compareEasiDiviceReturn.Contains("EasiEventLogger"))
                     {
-                        conn.protocol = ProtocolKind.WebLogger;
+                        conn.protocol = ProtocolKind.EasiEventLogger;
                     }
                     else
                     {
