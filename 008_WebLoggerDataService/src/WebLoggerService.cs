@@ -344,7 +344,7 @@ internal class DataCollector : IDisposable
 
                     if (conn.bufferedCount > 20)
                     {
-                        lastBytesCheck = 12;
+                        lastBytesCheck = 13;
                     }
                     else
                     {
