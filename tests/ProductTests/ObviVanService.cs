@@ -172,13 +172,14 @@ namespace ProductTests
             }
         }
 
-        /// <summary>Sends one message framed as a logger frames it and returns the reply.</summary>
-        public static string SendFramed(IPAddress address, int port, string xml)
+        /// <summary>Sends one message framed as a logger frames it (or between the start and end
+        /// markers given) and returns the reply.</summary>
+        public static string SendFramed(IPAddress address, int port, string xml, string start = "EasiLog", string end = "EasiLogEnd")
         {
             using (var client = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp))
             {
                 client.Connect(new IPEndPoint(address, port));
-                client.Send(Encoding.ASCII.GetBytes("EasiLog" + xml + "EasiLogEnd"));
+                client.Send(Encoding.ASCII.GetBytes(start + xml + end));
                 client.ReceiveTimeout = 20000;
                 byte[] reply = new byte[256];
                 int n = client.Receive(reply);

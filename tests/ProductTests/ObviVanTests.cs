@@ -58,6 +58,26 @@ namespace ProductTests
         }
 
         /// <summary>
+        /// Each client kind is known by its start marker and answered once its end marker comes:
+        /// a backup upload and an event logger's log go to the notification handler (whose
+        /// message names are hidden) and are answered "Close"; a device's and a config client's
+        /// messages go to the data handler and get its reply.
+        /// </summary>
+        [Theory]
+        [InlineData("BEGINBACKUPSTORE", "<BACKUP><STORE>1</STORE></BACKUP>", "ENDBACKUPSTORE", "Close")]
+        [InlineData("EasiEventLogger", "<EVENTLOG><EVENT>1</EVENT></EVENTLOG>", "ENDEVENTLOGGERLOG", "Close")]
+        [InlineData("EASIDEVICE", "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>", "ENDEASIDEVICE", "HTTP/1.1 200 OK\r\n")]
+        [InlineData("EasiConfig", "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>", "EasiConfigEnd", "HTTP/1.1 200 OK\r\n")]
+        public void EachClientKindIsAnsweredAtItsEndMarker(string start, string xml, string end, string reply)
+        {
+            string db = NewDatabase(out int port);
+            using (new ObviVanService(db, NewReportsFolder()))
+            {
+                Assert.Equal(reply, ObviVanService.SendFramed(IPAddress.Loopback, port, xml, start, end));
+            }
+        }
+
+        /// <summary>
         /// A logger's sample (LOGMSG) is answered at once and decoded for the sensor its serial and
         /// physical id name; storing it needs the statement text ResourceStrings hides (entry
         /// 25770, the date format of the raw-value statement), so it stops there: the message is
