@@ -470,9 +470,10 @@ namespace ZALVERO.SummaryReport
             }
             catch (SqlException sqlEx)
             {
-                // Only SqlException is caught. The rows finished before the error are returned,
-                // and the sensor being built when it happened is left out.
+                // Only SqlException is caught. It is logged and passed on, so the report shows
+                // the error in place of the table rather than a table missing sensors.
                 CLogIF.WriteEventLogEntry(sqlEx.Message, EventLogEntryType.Error, EventLog.eROID.TELERIK_REPORT_ERROR_PROCESSING_DATA);
+                throw;
             }
 
             return listOfSensors;
