@@ -38,9 +38,11 @@ namespace ZALVERO.ValExtendedExcepSigReport
     internal class CData
     {
         /// <summary>
-        /// Static, so comments are shared across instances. Each GetTable call replaces them, and
-        /// GetCommentData returns the list from the latest call, which must come after GetTable.
+        /// Static per thread, so comments are shared across instances but not with a report run on
+        /// another thread. Each GetTable call replaces them, and GetCommentData returns the list
+        /// from the latest call on its thread, which must come after GetTable.
         /// </summary>
+        [ThreadStatic]
         private static IList<CommentData> commentDatas;
 
         // Get aggregated alarms and combined into one table for reports
