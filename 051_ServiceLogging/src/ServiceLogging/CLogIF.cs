@@ -11,7 +11,8 @@ namespace ServiceLogging
 
     /// <summary>
     /// Static logging front end for the service. The static constructor runs on first use, so the
-    /// event source, debug output and VerboseLog setting are fixed before any write.
+    /// event source, debug output and VerboseLog setting are fixed before any write; SetAppName
+    /// sets them again under its name.
     /// </summary>
     public static class CLogIF
     {
@@ -36,8 +37,8 @@ namespace ServiceLogging
         private static int iIDRepeatCount = 0;
 
         /// <summary>
-        /// The event source is registered under DataPaths.sAppName here, so SetAppName only affects
-        /// this source if it is called before any other CLogIF member is touched.
+        /// The event source is registered under DataPaths.sAppName here. Calling SetAppName runs
+        /// this first, so SetAppName sets the source and the settings up again under the new name.
         /// </summary>
         static CLogIF()
         {
@@ -79,12 +80,42 @@ namespace ServiceLogging
 
 
         /// <summary>
-        /// Sets the name used for the event source and the AppData folder. It has no effect on the
-        /// event log once the static constructor has run.
+        /// Sets the name used for the event source and the AppData folder. The static constructor
+        /// has already run under the old name, so the event source, debug output and VerboseLog
+        /// setting are set up again from the new name's Setup.xml.
         /// </summary>
         public static void SetAppName(string appName)
         {
             DataPaths.sAppName = appName;
+
+            if (!EventLog.SourceExists(DataPaths.sAppName))
+            {
+                EventLog.CreateEventSource(DataPaths.sAppName, "Application");
+            }
+
+            eventLogWebLogger.Close();
+            eventLogWebLogger = new EventLog("Application", ".", DataPaths.sAppName);
+
+            if (Debug != null)
+            {
+                Debug.Dispose();
+            }
+            Debug = new CDebug();
+
+            VerboseLog = false;
+            if (File.Exists(DataPaths.AppData + "Setup.XML"))
+            {
+                using (var steam = File.Open(DataPaths.AppData + "Setup.XML", FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    using (XmlReader reader = XmlReader.Create(steam))
+                    {
+                        if (reader.ReadToDescendant("Debug") && reader.ReadToDescendant("VerboseLog"))
+                        {
+                            VerboseLog = reader.ReadElementContentAsBoolean();
+                        }
+                    }
+                }
+            }
         }
 
 
