@@ -545,7 +545,7 @@ namespace DBIniFunctions
 
         /// <summary>
         /// Splits the script into batches at lines reading exactly GO, after trimming and
-        /// case-sensitively. Text after the last GO is never sent.
+        /// case-sensitively. Text after the last GO is sent as the last batch.
         /// </summary>
         internal static bool RunScript(string sDBConnection, string[] sScript)
         {
@@ -593,6 +593,12 @@ namespace DBIniFunctions
                             }
                         }
                         else if (sQuery.Contains("*/")) skipMultiCommentRow = false;
+                    }
+
+                    if (querySegment.Trim() != string.Empty)
+                    {
+                        dbCmd.CommandText = querySegment;
+                        dbCmd.ExecuteNonQuery();
                     }
                 }
 
