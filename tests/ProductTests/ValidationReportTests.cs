@@ -1,6 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
 using Xunit;
 
 namespace ProductTests
@@ -117,6 +122,24 @@ namespace ProductTests
         }
 
         [Fact]
+        public void SummaryShowsTheErrorWhenTheDatabaseFailsOnOneOfTheSensors()
+        {
+            string db = PdfReportTests.NewReport(32, "Summary Signature Report", "Summary January", Start, End);
+            AddTemperatureHumiditySensor(db);
+            AddReadings(db, new DateTime(2024, 1, 10, 8, 0, 0), 0f, 40f);
+            ReportHost.Exec(db, "INSERT INTO dbo.databaseProperties (noMkt) VALUES (0)");
+            // A sensor of the same type before the Freezer, without readings in the period.
+            ReportHost.Exec(db, "SET IDENTITY_INSERT dbo.sensor ON; INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType, physical_ID) VALUES (201, N'Fridge', 2, 8); SET IDENTITY_INSERT dbo.sensor OFF");
+            ReportHost.Exec(db, "INSERT INTO dbo.reportSettings (idReport, sensorSerialNo, idSite, sensorOrder) VALUES (1, 201, 1, 0)");
+            // The Freezer's mean kinetic temperature reads its calibration, whose table is missing.
+            ReportHost.Exec(db, "DROP TABLE dbo.calibrationdata");
+
+            List<string> texts = PdfReportTests.Run(db, 32);
+
+            Assert.Contains(texts, t => t.StartsWith("#ERROR") && t.Contains("calibrationdata"));
+        }
+
+        [Fact]
         public void ExtendedExceptionReportGivesEachAlarmsTimesReadingsAcknowledgerAndNotes()
         {
             string db = PdfReportTests.NewReport(33, "Extended Exception Report", "Exceptions January", Start, End);
@@ -139,6 +162,76 @@ namespace ProductTests
                 "0d 00h 30m 00s", "0d 02h 00m 00s", "59.00 F/68.00 F/63.50 F");
             PdfReportTests.InOrder(texts, row, "alice", "1", "Comment:", "1", "alice", "10-Jan-2024 12:05:00", "door left open");
             Assert.DoesNotContain("12-Jan-2024 11:30:00", texts);
+        }
+
+        [Fact]
+        public void ExtendedExceptionNotesStayWithTheReportOfTheirThreadWhileAnotherRuns()
+        {
+            string db = PdfReportTests.NewReport(33, "Extended Exception Report", "Exceptions January", Start, End);
+            AddTemperatureHumiditySensor(db);
+            ReportHost.Exec(db, "SET IDENTITY_INSERT dbo.sensor ON; INSERT INTO dbo.sensor (sensorSerialNo, sensorName, idSensorType) VALUES (201, N'Fridge', 2); SET IDENTITY_INSERT dbo.sensor OFF");
+            ReportHost.Exec(db, "INSERT INTO dbo.alarm (Sensor_sensorSerialNo, channelNumber, idSensorProperties, highAlarm, lowAlarm, globalEnable, highAlarmEnable) VALUES (200, 1, 1, 12, 0, 1, 1), (201, 1, 1, 12, 0, 1, 1)");
+            ReportHost.Exec(db, "INSERT INTO dbo.alarmlog (sensorSerialNo, alarmType, alarmActivationDateTime, alarmAcknowledged, alarmAcknowledgedDateTime, alarmAcknowledgedBy, Alarm_idAlarm, alarmResetDateTime) " +
+                "VALUES (200, 1, '2024-01-10T10:30:00', 1, '2024-01-10T11:00:00', N'alice', 1, '2024-01-10T12:30:00'), (201, 1, '2024-01-10T10:30:00', 1, '2024-01-10T11:00:00', N'bob', 2, '2024-01-10T12:30:00')");
+            ReportHost.Exec(db, "INSERT INTO dbo.alarmNotes (noteDescription, noteEntryDateTime, idAlarmLog, noteBy) VALUES (N'door left open', '2024-01-10T11:05:00', 1, N'alice'), (N'fan stopped', '2024-01-10T11:05:00', 2, N'bob')");
+            ReportHost.Run(r => true);   // puts this assembly beside the plug-ins in bin/
+
+            AppDomain domain = AppDomain.CreateDomain(ReportHost.Name + ".exe", null, new AppDomainSetup { ApplicationBase = ReportHost.BinDir });
+            try
+            {
+                domain.SetData("db", db);
+                domain.DoCallBack(FreezerNotesWhileTheFridgeReportReadsItsAlarms);
+                Assert.Equal(new[] { "door left open" }, (string[])domain.GetData("notes"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
+        /// In the host domain: the Freezer's subreport reads its alarms on one thread, the Fridge's
+        /// of a report run on another thread reads its own, then the Freezer's notes table is filled.
+        /// </summary>
+        private static void FreezerNotesWhileTheFridgeReportReadsItsAlarms()
+        {
+            Assembly plugIn = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZALVERO.Report.ValExtendedExcepSigReport.DLL"));
+            Type data = plugIn.GetType("ZALVERO.ValExtendedExcepSigReport.CData");
+            object source = Activator.CreateInstance(data, true);
+            var strings = new ResourceManager("ZALVERO.ValExtendedExcepSigReport.ExdendedExceptionReportStrings", plugIn);
+            string db = (string)AppDomain.CurrentDomain.GetData("db");
+            Func<int, object[]> args = sensor => new object[] { db, sensor, Start, End, TimeZoneInfo.Utc, 1, strings };
+            IEnumerable notes = null;
+            Exception error = null;
+            using (var freezerRead = new ManualResetEvent(false))
+            using (var fridgeRead = new ManualResetEvent(false))
+            {
+                var freezer = new Thread(() =>
+                {
+                    try
+                    {
+                        data.GetMethod("GetTable").Invoke(source, args(200));
+                        freezerRead.Set();
+                        fridgeRead.WaitOne();
+                        notes = (IEnumerable)data.GetMethod("GetCommentData").Invoke(source, null);
+                    }
+                    catch (Exception e) { error = e; freezerRead.Set(); }
+                });
+                freezer.Start();
+                freezerRead.WaitOne();
+                var fridge = new Thread(() =>
+                {
+                    try { data.GetMethod("GetTable").Invoke(Activator.CreateInstance(data, true), args(201)); }
+                    catch (Exception e) { error = e; }
+                });
+                fridge.Start();
+                fridge.Join();
+                fridgeRead.Set();
+                freezer.Join();
+            }
+            if (error != null)
+                throw error;
+            AppDomain.CurrentDomain.SetData("notes", notes.Cast<object>().Select(n => (string)n.GetType().GetProperty("Comment").GetValue(n)).ToArray());
         }
 
         [Fact]
