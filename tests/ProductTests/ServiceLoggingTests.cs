@@ -27,6 +27,27 @@ namespace ProductTests
         }
 
         [Fact]
+        public void VerboseLogFollowsTheAppNameChosenBeforeLogging()
+        {
+            string chosen = IsolatedApp.AppData("ChosenLoggingName");
+            string setup = "<?xml version=\"1.0\"?><Setup><Debug x=\"false\"><Port>10993</Port><VerboseLog>true</VerboseLog></Debug></Setup>";
+            File.WriteAllText(Path.Combine(chosen, "Setup.XML"), setup);
+            string log = Path.Combine(chosen, "VerboseLog.txt");
+            if (File.Exists(log)) File.Delete(log);
+
+            IsolatedApp.Run("RenamedLoggingJob", WriteUnderChosenName, "done");
+
+            Assert.Contains("debug line under the chosen name", File.ReadAllText(log));
+        }
+
+        private static void WriteUnderChosenName()
+        {
+            CLogIF.SetAppName("ChosenLoggingName");
+            CLogIF.WriteDebugLine("debug line under the chosen name");
+            AppDomain.CurrentDomain.SetData("done", true);
+        }
+
+        [Fact]
         public void DebugViewerThatHangsUpIsClosed()
         {
             string setup = "<?xml version=\"1.0\"?><Setup><Debug x=\"true\"><Port>" + ObviVanService.FreePort() + "</Port></Debug></Setup>";
