@@ -306,6 +306,30 @@ namespace ProductTests
         }
 
         [Fact]
+        public void NewDatabaseScript_RunsTheStatementsAfterItsLastGo()
+        {
+            ConfigDomain.InProgram(nameof(ScriptRunsItsLastBatch));
+        }
+
+        /// <summary>A schema script, as New Database runs it, whose last statements have no GO line after them.</summary>
+        private static void ScriptRunsItsLastBatch(ConfigDb db)
+        {
+            string script = Path.Combine(Path.GetTempPath(), "schema_" + Guid.NewGuid().ToString("N") + ".sql");
+            File.WriteAllText(script, "CREATE TABLE dbo.firstBatch (id int)\r\nGO\r\nCREATE TABLE dbo.lastBatch (id int)\r\nINSERT INTO dbo.lastBatch (id) VALUES (1)\r\n");
+            try
+            {
+                MethodInfo run = typeof(CDialogWebLoggerConfig).Assembly.GetType("DBIniFunctions.CDBIniFunctions").GetMethod("RunScriptFile", BindingFlags.Static | BindingFlags.NonPublic);
+                Assert.True((bool)run.Invoke(null, new object[] { db.Connection, script }));
+                Assert.Equal(0, db.Count("firstBatch"));
+                Assert.Equal(1, db.Count("lastBatch"));
+            }
+            finally
+            {
+                File.Delete(script);
+            }
+        }
+
+        [Fact]
         public void HardwareServices_AddAndEditStoreTheServiceRow()
         {
             ConfigDomain.InProgram(nameof(HardwareServicesAddEdit));
