@@ -1325,7 +1325,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                                 }
 
                                 strBody += string.Format(LocRM.GetString("DateTime"),
-                                    TimeZoneInfo.ConvertTimeFromUtc(ackReader.GetDateTime(0), TimeZoneInfo.FindSystemTimeZoneById(ackReader.GetString(13))).ToString(DATE_FORMAT)) + Environment.NewLine;
+                                    (ackReader.IsDBNull(13) ? ackReader.GetDateTime(0) : TimeZoneInfo.ConvertTimeFromUtc(ackReader.GetDateTime(0), TimeZoneInfo.FindSystemTimeZoneById(ackReader.GetString(13)))).ToString(DATE_FORMAT)) + Environment.NewLine;
 
                                 if (IsActiveDateTime(notificationGroup))
                                 {
