@@ -1399,7 +1399,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                                     if (guidString.Length > 36)
                                         guidString = guidString.Remove(36);
 
-                                    if (Guid.TryParse(guidString, out gIdentifier) && Notifications.TryRemove(gIdentifier, out notification))
+                                    if (Guid.TryParse(guidString, out gIdentifier) && Notifications.TryGetValue(gIdentifier, out notification))
                                     {
                                         sFromEmailAddress = email.FromEmailAddress;
 
@@ -1419,6 +1419,8 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
 
                                             if (DataAccess.GetUserPermission(dbConnection, userID.Value) == true)
                                             {
+                                                // Taken off the queue only here, so a refused reply leaves the alarm open to a later one.
+                                                Notifications.TryRemove(gIdentifier, out _);
                                                 using (SqlConnection connection = new SqlConnection(dbConnection))
                                                 using (SqlCommand command = new SqlCommand("UPDATE dbo.alarmlog SET alarmAcknowledgedBy = @ackedBy, alarmAcknowledgedDateTime = '" +
                                                         DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "', alarmAcknowledged = 1, alarmStatus = " +
@@ -1549,7 +1551,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                                     if (guidString.Length > 36)
                                         guidString = guidString.Remove(36);
 
-                                    if (Guid.TryParse(guidString, out gIdentifier) && Notifications.TryRemove(gIdentifier, out notification))
+                                    if (Guid.TryParse(guidString, out gIdentifier) && Notifications.TryGetValue(gIdentifier, out notification))
                                     {
                                         sFromEmailAddress = email.From.Mailboxes.First().Address; // may have more than one?
 
@@ -1569,6 +1571,8 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
 
                                             if (DataAccess.GetUserPermission(dbConnection, userID.Value) == true)
                                             {
+                                                // Taken off the queue only here, so a refused reply leaves the alarm open to a later one.
+                                                Notifications.TryRemove(gIdentifier, out _);
                                                 using (SqlConnection connection = new SqlConnection(dbConnection))
                                                 using (SqlCommand command = new SqlCommand("UPDATE dbo.alarmlog SET alarmAcknowledgedBy = @ackedBy, alarmAcknowledgedDateTime = '" +
                                                         DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "', alarmAcknowledged = 1, alarmStatus = " +
