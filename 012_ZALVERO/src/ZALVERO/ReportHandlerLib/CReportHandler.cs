@@ -181,6 +181,7 @@ namespace ZALVERO.ReportHandlerLib
                 DateTime time = DateTime.UtcNow;
                 Dictionary<int, int> reportList;
                 reportList = DataAccess.ReportsToRun(dbConnection, time);
+                List<int> startedReports = new List<int>();
                 try
                 {
                     foreach (KeyValuePair<int, int> pair in reportList)
@@ -191,17 +192,17 @@ namespace ZALVERO.ReportHandlerLib
                         {
                             IReportInterface Report = Reports[pair.Value];
                             CLogIF.WriteDebugLine("Start Report.");
+                            startedReports.Add(pair.Key);
                             Report.RunReport(dbConnection, pair.Key);
                         }
                     }
                 }
                 finally
                 {
-                    // Rescheduling runs even when a plug-in throws, so due reports still move on.
-                    // Reports after the failing one are not run this tick but are still advanced
-                    // by one interval. The same happens to due reports whose type has no loaded
-                    // plug-in.
-                    UpdateRunReports(time);
+                    // Rescheduling runs even when a plug-in throws, so the failing report still
+                    // moves on. Only started reports are advanced: reports after the failing one,
+                    // and due reports whose type has no loaded plug-in, stay due for a later tick.
+                    UpdateRunReports(time, startedReports);
                 }
             }
 
@@ -295,14 +296,16 @@ namespace ZALVERO.ReportHandlerLib
         /// <summary>
         /// Set the next report run time for report runs stopped by switching off the reports feature
         /// </summary>
-        public void UpdateRunReports(DateTime time)
+        public void UpdateRunReports(DateTime time, List<int> startedReports = null)
         {
-            // Each due report moves on by exactly one interval. If it is still before time, it is
-            // due again on the next tick.
+            // Each due report (of startedReports, when given) moves on by exactly one interval.
+            // If it is still before time, it is due again on the next tick.
             var CompletedList = DataAccess.GetRunReports(dbConnection, time);
 
             foreach (var runReport in CompletedList)
             {
+                if (startedReports != null && !startedReports.Contains(runReport.idReport))
+                    continue;
                 // A report with no interval is a one-off; MinValue is stored as NULL.
                 if (runReport.reportInterval == DateTime.MinValue)
                 {
