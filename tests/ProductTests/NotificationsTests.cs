@@ -75,6 +75,8 @@ namespace ProductTests
             public MailEndpoints Mail;
             public string ServiceAddress;
             public string OperatorAddress;
+            /// <summary>AcknowledgeByReply raises the sensor's elapsed-time alarm instead of a level alarm.</summary>
+            public bool ElapsedTimeAlarm;
 
             /// <summary>A site whose alarm group mails a new operator address, from a new service address.</summary>
             public static MailJob ForAlarmGroup()
@@ -91,7 +93,10 @@ namespace ProductTests
                 using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))
                 {
                     DateTime started = DateTime.Now;
-                    RaiseLevelAlarm(db, handler);
+                    if (ElapsedTimeAlarm)
+                        RaiseElapsedTimeAlarm(handler);
+                    else
+                        RaiseLevelAlarm(db, handler);
                     MimeMessage alarm = Mail.WaitForMessages(OperatorAddress, 1).Single();
 
                     // replies older than the handler are not read: the Date header counts whole seconds
@@ -108,6 +113,43 @@ namespace ProductTests
                     // the pass that the handler's 60 s receive timer runs
                     object email = EmailHandler(handler);
                     email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(email, new object[] { null, null });
+                }
+            }
+
+            /// <summary>
+            /// Raises the alarm and replies to its e-mail as the operator, who may not acknowledge
+            /// alarms; then grants the permission and replies again. Each reply is followed by the
+            /// receive pass.
+            /// </summary>
+            public void ReplyAgainWithPermission(string db)
+            {
+                using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))
+                {
+                    DateTime started = DateTime.Now;
+                    RaiseLevelAlarm(db, handler);
+                    MimeMessage alarm = Mail.WaitForMessages(OperatorAddress, 1).Single();
+                    object email = EmailHandler(handler);
+
+                    for (int replies = 1; replies <= 2; replies++)
+                    {
+                        if (replies == 2)
+                        {
+                            Exec(db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
+                            Exec(db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+                        }
+                        // each reply's Date header (whole seconds) must be later than the last one read
+                        while (DateTime.Now < started.AddSeconds(1.5))
+                            Thread.Sleep(100);
+                        started = DateTime.Now;
+                        var reply = new MimeMessage();
+                        reply.From.Add(MailboxAddress.Parse(OperatorAddress));
+                        reply.To.Add(MailboxAddress.Parse(ServiceAddress));
+                        reply.Subject = "RE: " + alarm.Subject;
+                        reply.Body = new TextPart("plain") { Text = "Seen." + Environment.NewLine + Environment.NewLine + "> " + alarm.TextBody.Replace("\n", "\n> ") };
+                        Mail.Send(reply);
+                        Mail.WaitForMessages(ServiceAddress, replies);
+                        email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(email, new object[] { null, null });
+                    }
                 }
             }
 
@@ -160,10 +202,16 @@ namespace ProductTests
         {
             using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))
             {
-                object elapsed = typeof(CAlarmsHandlerLib).GetField("ElaspedTimeAlarms", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler);
-                elapsed.GetType().GetMethod("CheckAlarms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(elapsed, null);
+                RaiseElapsedTimeAlarm(handler);
                 RaiseLevelAlarm(db, handler);
             }
+        }
+
+        /// <summary>The pass of CElaspedTimeAlarms' 60 s timer.</summary>
+        private static void RaiseElapsedTimeAlarm(CAlarmsHandlerLib handler)
+        {
+            object elapsed = typeof(CAlarmsHandlerLib).GetField("ElaspedTimeAlarms", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler);
+            elapsed.GetType().GetMethod("CheckAlarms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(elapsed, null);
         }
 
         [Fact]
@@ -238,6 +286,43 @@ namespace ProductTests
             Assert.True(mails.Count == 2, "e-mail log:" + EmailLog(job.Db));
             Assert.Equal("Unable to acknowledge or reset the alarm", mails[1].Subject);
             Assert.Contains("permission", mails[1].TextBody);
+        }
+
+        [Fact]
+        public void ReplyRefusedForPermissionLeavesTheAlarmOpenToALaterReply()
+        {
+            var job = MailJob.ForAlarmGroup();
+
+            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.ReplyAgainWithPermission);
+
+            Assert.True(Convert.ToBoolean(Scalar(job.Db, "SELECT alarmAcknowledged FROM dbo.alarmlog WHERE idAlarmLog = 1")), "e-mail log:" + EmailLog(job.Db));
+            Assert.Equal("operator", Scalar(job.Db, "SELECT alarmAcknowledgedBy FROM dbo.alarmlog WHERE idAlarmLog = 1"));
+        }
+
+        [Fact]
+        public void AcknowledgementAtSiteWithoutTimeZoneIsConfirmedToTheGroup()
+        {
+            var job = MailJob.ForAlarmGroup();
+            Exec(job.Db, "UPDATE dbo.sites SET timeZone = NULL");
+            Exec(job.Db, "UPDATE dbo.notificationGroup SET confirmAcknowledge = 1");
+            // the sensor silent for 30 minutes, warned at 10: its elapsed-time alarm is mailed to the group
+            job.ElapsedTimeAlarm = true;
+            Exec(job.Db, "DELETE FROM dbo.notificationAlarm");
+            Exec(job.Db, "INSERT INTO dbo.notificationAlarm (Notification_idNotificationGroup, Sensor_sensorSerialNo, AlarmLog_alarmType) VALUES (1, 1, @p0)", (int)DBAlarmlogAlarmType.AlarmElapsedTime);
+            Exec(job.Db, "UPDATE dbo.advancealarmproperties SET elapsedTimeEnable = 1, elapsedTimeWarning = 10");
+            Exec(job.Db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data) VALUES (1, @p0, 20)", DateTime.UtcNow.AddMinutes(-30));
+            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
+            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+
+            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
+
+            Assert.True(Convert.ToBoolean(Scalar(job.Db, "SELECT alarmAcknowledged FROM dbo.alarmlog WHERE idAlarmLog = 1")), "e-mail log:" + EmailLog(job.Db));
+            // the alarm mail, then the confirmation that the operator acknowledged it
+            List<MimeMessage> mails = job.Mail.WaitForMessages(job.OperatorAddress, 2);
+            Assert.True(mails.Count == 2, "e-mail log:" + EmailLog(job.Db));
+            Assert.StartsWith("Acknowledged: ", mails[1].Subject);
+            Assert.Contains("acknowledged by operator", mails[1].TextBody);
+            Assert.Contains("Date/time: ", mails[1].TextBody);
         }
 
         [Fact]
