@@ -92,6 +92,16 @@ namespace ProductTests
                 }
             }
 
+            /// <summary>The pass of the data service's 301 s report timer.</summary>
+            public bool Tick(string dbConnection)
+            {
+                using (var handler = new CReportHandler(dbConnection, true))
+                {
+                    typeof(CReportHandler).GetMethod("timerReports_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(handler, new object[] { null, null });
+                    return true;
+                }
+            }
+
             public bool UpdateRunReports(string dbConnection, DateTime time)
             {
                 using (var handler = new CReportHandler(dbConnection, true))

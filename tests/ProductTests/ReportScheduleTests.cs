@@ -57,6 +57,35 @@ namespace ProductTests
         }
 
         [Fact]
+        public void DueReportWhoseTypeHasNoLoadedPlugInKeepsItsRunWhileTheOthersRunAndMoveOn()
+        {
+            string db = NewDatabase();
+            ReportHost.Exec(db, "INSERT INTO dbo.reportTypes (idReportType, reportName) VALUES (1, N'Activity Log CSV Report'), (2, N'Energy Report')");
+            DateTime due = DateTime.UtcNow.AddMinutes(-10);
+            int activity = AddReport(db, "Activity", due, new DateTime(1900, 1, 2));
+            int energy = AddReport(db, "Energy", due, new DateTime(1900, 1, 2));
+            ReportHost.Exec(db, "UPDATE dbo.customReports SET idReportType = 2 WHERE idReport = @p0", energy);
+            ReportHost.Exec(db, "UPDATE dbo.sites SET timeZone = 'UTC'");
+
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "reports_" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                ReportHost.SetReportsFolder(folder);
+                ReportHost.Run(r => r.Tick(db));
+                Assert.Single(System.IO.Directory.GetFiles(folder, "*.CSV"));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+
+            Assert.Equal(due.AddDays(1), Convert.ToDateTime(NextRun(db, activity)), TimeSpan.FromSeconds(1));
+            // no plug-in is installed for its type: it stays due, to run once one is
+            Assert.Equal(due, Convert.ToDateTime(NextRun(db, energy)), TimeSpan.FromSeconds(1));
+        }
+
+        [Fact]
         public void ScheduleOverdueByMoreThanOneIntervalIsClearedAndLogged()
         {
             string db = NewDatabase();
