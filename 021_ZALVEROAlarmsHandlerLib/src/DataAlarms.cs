@@ -163,7 +163,7 @@ namespace ZALVERO.AlarmsHandlerLib
 										if (!sqlDataReader.GetBoolean(1))
 											return;
 
-										commandText = sqlDataReader.GetString(0);
+										commandText = sqlDataReader.IsDBNull(0) ? null : sqlDataReader.GetString(0);
 									}
 									else
 										throw new ArgumentNullException(string.Format("Sensor {0} must have entry in gridsensor table.",
@@ -172,9 +172,9 @@ namespace ZALVERO.AlarmsHandlerLib
 								connection.Close();
 							}
 
-							// The site's timeZone column must hold a Windows time-zone id;
-							// otherwise the TimeZoneNotFoundException handler below logs it.
-							TimeZoneInfo tziSite = TimeZoneInfo.FindSystemTimeZoneById(commandText);
+							// The site's timeZone column must hold a Windows time-zone id, or be
+							// NULL for UTC; otherwise the TimeZoneNotFoundException handler below logs it.
+							TimeZoneInfo tziSite = commandText == null ? TimeZoneInfo.Utc : TimeZoneInfo.FindSystemTimeZoneById(commandText);
 
 							using (SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(
 								new StringBuilder().AppendFormat("SELECT")
