@@ -86,11 +86,14 @@ namespace ProductTests
             public void Run() { Job(Db); }
         }
 
-        [Fact]
-        public void NewReadingAboveHighLevelRaisesAlarmInAlarmLog()
+        [Theory]
+        [InlineData("UTC")]
+        [InlineData(null)] // a site with no time zone
+        public void NewReadingAboveHighLevelRaisesAlarmInAlarmLog(string timeZone)
         {
             int sn;
             string db = SiteWithAlarmedSensor(out sn);
+            Exec(db, "UPDATE dbo.sites SET timeZone = @p0", (object)timeZone ?? DBNull.Value);
             RunAsService("AlarmJob", db, LevelAlarmJob);
 
             Assert.Equal(3, Convert.ToInt32(Scalar(db, "SELECT COUNT(*) FROM dbo.sensordata WHERE Sensor_sensorSerialNo = 1")));
