@@ -37,6 +37,9 @@ namespace ProductTests
         }
 
         /// <summary>A database whose data collector listens on a free port.</summary>
+        /// <summary>A logger sample whose serial (IMEI) is in no database.</summary>
+        private const string UnknownLoggerSample = "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>";
+
         private static string NewDatabase(out int port)
         {
             string db = TestDatabase.NewDatabase();
@@ -51,7 +54,7 @@ namespace ProductTests
             string db = NewDatabase(out int port);
             using (new ObviVanService(db, NewReportsFolder()))
             {
-                string msg = "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>";
+                string msg = UnknownLoggerSample;
                 Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.Loopback, port, msg));
                 Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.IPv6Loopback, port, msg));
             }
@@ -66,8 +69,8 @@ namespace ProductTests
         [Theory]
         [InlineData("BEGINBACKUPSTORE", "<BACKUP><STORE>1</STORE></BACKUP>", "ENDBACKUPSTORE", "Close")]
         [InlineData("EasiEventLogger", "<EVENTLOG><EVENT>1</EVENT></EVENTLOG>", "ENDEVENTLOGGERLOG", "Close")]
-        [InlineData("EASIDEVICE", "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>", "ENDEASIDEVICE", "HTTP/1.1 200 OK\r\n")]
-        [InlineData("EasiConfig", "<LOGMSG><IMEI>NOSUCHLOGGER</IMEI><MSGBODY><LASTSENSED>2024-01-01T10:00:00Z</LASTSENSED><Configind>1</Configind><Sens1>1</Sens1><Sens2>2</Sens2><Sens3>3</Sens3></MSGBODY></LOGMSG>", "EasiConfigEnd", "HTTP/1.1 200 OK\r\n")]
+        [InlineData("EASIDEVICE", UnknownLoggerSample, "ENDEASIDEVICE", "HTTP/1.1 200 OK\r\n")]
+        [InlineData("EasiConfig", UnknownLoggerSample, "EasiConfigEnd", "HTTP/1.1 200 OK\r\n")]
         public void EachClientKindIsAnsweredAtItsEndMarker(string start, string xml, string end, string reply)
         {
             string db = NewDatabase(out int port);

@@ -10,14 +10,21 @@ namespace ProductTests
 {
     public class ServiceLoggingTests
     {
-        [Fact]
-        public void VerboseLogWrittenWhenSetupEnablesIt()
+        /// <summary>Turns VerboseLog on in the Setup.XML of the app's data folder; returns its VerboseLog.txt, not yet written.</summary>
+        private static string VerboseLogOf(string appName)
         {
-            string appData = IsolatedApp.AppData("LoggingJob");
+            string appData = IsolatedApp.AppData(appName);
             string setup = "<?xml version=\"1.0\"?><Setup><Debug x=\"false\"><Port>10993</Port><VerboseLog>true</VerboseLog></Debug></Setup>";
             File.WriteAllText(Path.Combine(appData, "Setup.XML"), setup);
             string log = Path.Combine(appData, "VerboseLog.txt");
             if (File.Exists(log)) File.Delete(log);
+            return log;
+        }
+
+        [Fact]
+        public void VerboseLogWrittenWhenSetupEnablesIt()
+        {
+            string log = VerboseLogOf("LoggingJob");
 
             IsolatedApp.Run("LoggingJob", WriteEntries, "done");
 
@@ -29,11 +36,7 @@ namespace ProductTests
         [Fact]
         public void VerboseLogFollowsTheAppNameChosenBeforeLogging()
         {
-            string chosen = IsolatedApp.AppData("ChosenLoggingName");
-            string setup = "<?xml version=\"1.0\"?><Setup><Debug x=\"false\"><Port>10993</Port><VerboseLog>true</VerboseLog></Debug></Setup>";
-            File.WriteAllText(Path.Combine(chosen, "Setup.XML"), setup);
-            string log = Path.Combine(chosen, "VerboseLog.txt");
-            if (File.Exists(log)) File.Delete(log);
+            string log = VerboseLogOf("ChosenLoggingName");
 
             IsolatedApp.Run("RenamedLoggingJob", WriteUnderChosenName, "done");
 
