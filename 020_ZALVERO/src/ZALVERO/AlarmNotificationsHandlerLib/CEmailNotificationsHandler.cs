@@ -930,7 +930,8 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
 
                             if (email.Date > dtLastReceive && body.Contains(serverID))
                             {
-                                string ID = body.Substring(body.IndexOf(serverID) + serverID.Length).Trim().Remove(36);
+                                string ID = body.Substring(body.IndexOf(serverID) + serverID.Length).Trim();
+                                if (ID.Length > 36) ID = ID.Remove(36);
 
                                 if (ID == Properties.Settings.Default.EmailServerID.ToString())
                                 {
@@ -1009,7 +1010,8 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
 
                         if (email.ReceivedDateTime.HasValue && email.ReceivedDateTime > dtLastReceive && body.Contains(serverID))
                         {
-                            string ID = body.Substring(body.IndexOf(serverID) + serverID.Length).Trim().Remove(36);
+                            string ID = body.Substring(body.IndexOf(serverID) + serverID.Length).Trim();
+                            if (ID.Length > 36) ID = ID.Remove(36);
 
                             if (ID == Properties.Settings.Default.EmailServerID.ToString())
                             {
