@@ -107,8 +107,9 @@ namespace ProductTests
                     reply.To.Add(MailboxAddress.Parse(ServiceAddress));
                     reply.Subject = "RE: " + alarm.Subject;
                     reply.Body = new TextPart("plain") { Text = "Seen, on my way." + Environment.NewLine + Environment.NewLine + "> " + alarm.TextBody.Replace("\n", "\n> ") };
+                    int waiting = Mail.Read(ServiceAddress).Count + 1; // any mail already there, and the reply
                     Mail.Send(reply);
-                    Mail.WaitForMessages(ServiceAddress, 1);
+                    Mail.WaitForMessages(ServiceAddress, waiting);
 
                     // the pass that the handler's 60 s receive timer runs
                     object email = EmailHandler(handler);
@@ -297,6 +298,24 @@ namespace ProductTests
 
             Assert.True(Convert.ToBoolean(Scalar(job.Db, "SELECT alarmAcknowledged FROM dbo.alarmlog WHERE idAlarmLog = 1")), "e-mail log:" + EmailLog(job.Db));
             Assert.Equal("operator", Scalar(job.Db, "SELECT alarmAcknowledgedBy FROM dbo.alarmlog WHERE idAlarmLog = 1"));
+        }
+
+        [Fact]
+        public void ReplyIsReadAlongsideAMailWithAShortServerId()
+        {
+            var job = MailJob.ForAlarmGroup();
+            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
+            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+            // a mail that is not this server's, dated a minute ahead so that the reply's poll reads it too
+            var other = new MimeMessage { Subject = "Which server?", Date = DateTimeOffset.Now.AddMinutes(1), Body = new TextPart("plain") { Text = "Server ID: unknown" } };
+            other.From.Add(MailboxAddress.Parse(job.OperatorAddress));
+            other.To.Add(MailboxAddress.Parse(job.ServiceAddress));
+            job.Mail.Send(other);
+            job.Mail.WaitForMessages(job.ServiceAddress, 1);
+
+            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
+
+            Assert.True(Convert.ToBoolean(Scalar(job.Db, "SELECT alarmAcknowledged FROM dbo.alarmlog WHERE idAlarmLog = 1")), "e-mail log:" + EmailLog(job.Db));
         }
 
         [Fact]
