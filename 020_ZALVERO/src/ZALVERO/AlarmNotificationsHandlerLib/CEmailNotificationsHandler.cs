@@ -246,10 +246,9 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                             {
                                 WriteEmailLogEntry(String.Format(LocRM.GetString("EmailListFullWarn"), emailNotificationBufferSize, iIdAlarmLog),
                                     String.Format(LocRM.GetString("EmailListFullWarn", CultureInfo.InvariantCulture), emailNotificationBufferSize, iIdAlarmLog));
-                                return;
+                                ccContacts = false;
                             }
-
-                            if (!Notifications.TryAdd(notification.Identifier, notification))
+                            else if (!Notifications.TryAdd(notification.Identifier, notification))
                             {
                                 CLogIF.WriteEventLogEntry("failed to add Email Notification to queue.", EventLogEntryType.Error, 21001);
                             }
