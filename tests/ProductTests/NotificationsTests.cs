@@ -364,6 +364,25 @@ namespace ProductTests
         }
 
         [Fact]
+        public void AlarmIsMailedToEveryGroupWhenTheAcknowledgementBufferIsFull()
+        {
+            var job = MailJob.ForAlarmGroup();
+            // a second group with its own recipient, and room for one alarm awaiting acknowledgement
+            string second = MailServer.NewAddress("operator");
+            Exec(job.Db, "INSERT INTO dbo.users (userName, admin, userEmail) VALUES ('second', 'N', @p0)", second);
+            Exec(job.Db, "INSERT INTO dbo.notificationGroup (groupName, emailSubject, groupType, emailTypeGroup, acknowledgeTimeout, idSite) VALUES ('Freezers', '[Lab]', 3, 1, '01:00:00', 1)");
+            Exec(job.Db, "INSERT INTO dbo.notificationRecipient (Notification_idNotificationGroup, Users_idUser) VALUES (2, 2)");
+            Exec(job.Db, "INSERT INTO dbo.notificationAlarm (Notification_idNotificationGroup, Sensor_sensorSerialNo, AlarmLog_alarmType) VALUES (2, 1, @p0)", (int)DBAlarmlogAlarmType.AlarmHighLevel);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(IsolatedApp.AppData("EmailBufferJob"), "Setup.XML"),
+                "<?xml version=\"1.0\"?><Setup><MaxEmailNotificationBuffer>1</MaxEmailNotificationBuffer></Setup>");
+
+            AlarmsHandlerTests.RunAsService("EmailBufferJob", job.Db, LevelAlarm);
+
+            Assert.True(job.Mail.WaitForMessages(job.OperatorAddress, 1).Count == 1, "e-mail log:" + EmailLog(job.Db));
+            Assert.True(job.Mail.WaitForMessages(second, 1).Count == 1, "e-mail log:" + EmailLog(job.Db));
+        }
+
+        [Fact]
         public void HeartbeatMailIsSentAtItsTime()
         {
             KeyFolder();
