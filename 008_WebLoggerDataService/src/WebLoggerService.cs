@@ -336,6 +336,10 @@ internal class DataCollector : IDisposable
                         conn.protocol = ProtocolKind.NotConnected;
                         CLogIF.WriteDebugLine("Received data within " + compareEasiDiviceReturn);
                     }
+                    else if (conn.bufferedCount > conn.buffer.Length / 2)
+                    {
+                        Array.Resize(ref conn.buffer, conn.buffer.Length + (1024 * 64));
+                    }
                 }
                 else if (conn.protocol == ProtocolKind.EasiLog ||
                 conn.protocol == ProtocolKind.EasiConfig)

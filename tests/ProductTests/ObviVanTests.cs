@@ -64,19 +64,21 @@ namespace ProductTests
         /// Each client kind is known by its start marker and answered once its end marker comes:
         /// a backup upload and an event logger's log go to the notification handler (whose
         /// message names are hidden) and are answered "Close"; a device's and a config client's
-        /// messages go to the data handler and get its reply.
+        /// messages go to the data handler and get its reply. A backup larger than the 64 KiB
+        /// receive buffer is answered too.
         /// </summary>
         [Theory]
         [InlineData("BEGINBACKUPSTORE", "<BACKUP><STORE>1</STORE></BACKUP>", "ENDBACKUPSTORE", "Close")]
+        [InlineData("BEGINBACKUPSTORE", "<BACKUP><STORE>1</STORE></BACKUP>", "ENDBACKUPSTORE", "Close", 70 * 1024)]
         [InlineData("EasiEventLogger", "<EVENTLOG><EVENT>1</EVENT></EVENTLOG>", "ENDEVENTLOGGERLOG", "Close")]
         [InlineData("EASIDEVICE", UnknownLoggerSample, "ENDEASIDEVICE", "HTTP/1.1 200 OK\r\n")]
         [InlineData("EasiConfig", UnknownLoggerSample, "EasiConfigEnd", "HTTP/1.1 200 OK\r\n")]
-        public void EachClientKindIsAnsweredAtItsEndMarker(string start, string xml, string end, string reply)
+        public void EachClientKindIsAnsweredAtItsEndMarker(string start, string xml, string end, string reply, int padding = 0)
         {
             string db = NewDatabase(out int port);
             using (new ObviVanService(db, NewReportsFolder()))
             {
-                Assert.Equal(reply, ObviVanService.SendFramed(IPAddress.Loopback, port, xml, start, end));
+                Assert.Equal(reply, ObviVanService.SendFramed(IPAddress.Loopback, port, xml + new string(' ', padding), start, end));
             }
         }
 
