@@ -944,7 +944,7 @@ namespace WebLoggerDataService
 						case "sdcMDLO":
 							activityType = string.Concat(new string[]
 							{
-								" UPDATE [sensor] SET office = '",
+								" INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idActivityType, activityNameLoc) VALUES ('",
 								BaseDataAccess.EscapeQuotationMarks(string.Format(this.rmText.GetString("str_DeviceAdded", CultureInfo.InvariantCulture), strTranscode, szmggstr, deviceName)),
 								"','",
 								MSGTIME.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
@@ -964,7 +964,7 @@ namespace WebLoggerDataService
 						case "sdcMOFF":
 							activityType = string.Concat(new string[]
 							{
-								" UPDATE [sensor] SET office = '",
+								" INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idActivityType, activityNameLoc) VALUES ('",
 								BaseDataAccess.EscapeQuotationMarks(string.Format(this.rmText.GetString("str_DeviceRemoved", CultureInfo.InvariantCulture), strTranscode, szmggstr, deviceName)),
 								"','",
 								MSGTIME.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
@@ -995,7 +995,7 @@ namespace WebLoggerDataService
 							}
 							activityType = string.Concat(new string[]
 							{
-								" UPDATE [sensor] SET office = '",
+								" INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idActivityType, activityNameLoc) VALUES ('",
 								BaseDataAccess.EscapeQuotationMarks(logTextInv),
 								"','",
 								MSGTIME.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
@@ -1027,7 +1027,7 @@ namespace WebLoggerDataService
 							}
 							activityType = string.Concat(new string[]
 							{
-								" UPDATE [sensor] SET office = '",
+								" INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idActivityType, activityNameLoc) VALUES ('",
 								BaseDataAccess.EscapeQuotationMarks(logTextInv),
 								"','",
 								MSGTIME.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
@@ -1058,7 +1058,7 @@ namespace WebLoggerDataService
 							}
 							activityType = string.Concat(new string[]
 							{
-								" UPDATE [sensor] SET office = '",
+								" INSERT INTO dbo.activitylog (activityName, activityDateTime, activityBy, idActivityType, activityNameLoc) VALUES ('",
 								BaseDataAccess.EscapeQuotationMarks(logTextInv),
 								"','",
 								MSGTIME.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
@@ -1093,7 +1093,7 @@ namespace WebLoggerDataService
 					}
 					using (SqlConnection con = new SqlConnection(this.sql_ZALVERO_con))
 					{
-						using (SqlCommand insComm = new SqlCommand(sql + activityType + deviceLogAdd, con))
+						using (SqlCommand insComm = new SqlCommand(sql + activityType + " --" + deviceLogAdd, con))
 						{
 							insComm.Parameters.AddWithValue("@transCode", strTranscode);
 							insComm.Parameters.AddWithValue("@MID", strMID);
