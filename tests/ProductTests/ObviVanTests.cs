@@ -111,6 +111,25 @@ namespace ProductTests
         }
 
         /// <summary>
+        /// A device's log message (POLProg) that a device was added is stored in the activity log
+        /// (type 5) at the message's time.
+        /// </summary>
+        [Fact]
+        public void DeviceLogMessageIsStoredInTheActivityLog()
+        {
+            string db = NewDatabase(out int port);
+            using (var service = new ObviVanService(db, NewReportsFolder()))
+            {
+                string msg = "<POLProg><MSGHDR IMSGSTR=\"Hub\"/><IMEI>LOGGER7</IMEI><MSGSTR>SN42</MSGSTR><MSGSTR1>sdcMDLO</MSGSTR1><LASTSENSED>2024-01-10T06:30:00</LASTSENSED><MSGBODY/></POLProg>";
+                Assert.Equal("HTTP/1.1 200 OK\r\n", ObviVanService.SendFramed(IPAddress.Loopback, port, msg));
+
+                System.Collections.Generic.List<object[]> rows = null;
+                Assert.True(ObviVanService.WaitFor(() => (rows = ObviVanService.Rows(db, "SELECT activityName, activityDateTime, idActivityType FROM dbo.activitylog")).Count > 0, 30), service.Log);
+                Assert.Equal(new object[] { "Device SN42 (Hub) added to Unknown", new DateTime(2024, 1, 10, 6, 30, 0), 5 }, Assert.Single(rows));
+            }
+        }
+
+        /// <summary>
         /// One raw health record as a device sends it: the packing code twice, then one
         /// character ('0' + value) per field, then the samples and the trailer (CR LF last).
         /// </summary>
