@@ -1737,7 +1737,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                     dtCutOff = LastDIMessage;
 
                     command.CommandText = "SELECT COALESCE(activityNameLoc, activityName), activityDateTime FROM dbo.activitylog WHERE idActivityType = " +
-                        ((int)ACTIVITYTYPE.DATAINTEGRITY).ToString(CultureInfo.InvariantCulture) + " AND activityDateTime > '" + dtCutOff.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "';";
+                        ((int)ACTIVITYTYPE.DATAINTEGRITY).ToString(CultureInfo.InvariantCulture) + " AND activityDateTime > '" + dtCutOff.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "';";
 
                     using (SqlDataReader reader = command.ExecuteReader())
                     {
