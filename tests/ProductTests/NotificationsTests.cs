@@ -405,6 +405,34 @@ namespace ProductTests
             Assert.Contains("running", mail.TextBody);
         }
 
+        [Fact]
+        public void AcknowledgementWithinASecondIsConfirmedToTheGroupOnce()
+        {
+            var job = MailJob.ForAlarmGroup();
+            Exec(job.Db, "UPDATE dbo.notificationGroup SET confirmAcknowledge = 1");
+
+            AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, AcknowledgedBySmsThenTwoReceivePasses);
+
+            // the alarm mail, then one confirmation however many passes run
+            Assert.True(Convert.ToInt32(Scalar(job.Db, "SELECT COUNT(*) FROM dbo.emailLog WHERE emailEntry LIKE 'Sent%'")) == 2, "e-mail log:" + EmailLog(job.Db));
+        }
+
+        /// <summary>Raises the alarm, acknowledges it as the SMS handler does (its time to the millisecond), then runs the receive pass twice.</summary>
+        private static void AcknowledgedBySmsThenTwoReceivePasses(string db)
+        {
+            using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))
+            {
+                RaiseLevelAlarm(db, handler);
+                DateTime later = DateTime.UtcNow.AddSeconds(1);
+                Exec(db, "UPDATE dbo.alarmlog SET alarmAcknowledged = 1, alarmAcknowledgedBy = 'operator', alarmAcknowledgedDateTime = @p0",
+                    later.AddTicks(TimeSpan.TicksPerSecond / 2 - later.Ticks % TimeSpan.TicksPerSecond));
+                object email = EmailHandler(handler);
+                MethodInfo pass = email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance);
+                pass.Invoke(email, new object[] { null, null });
+                pass.Invoke(email, new object[] { null, null });
+            }
+        }
+
         private static void LevelAlarm(string db)
         {
             using (CAlarmsHandlerLib handler = AlarmsHandlerTests.NewHandler(db))

@@ -1180,7 +1180,7 @@ namespace ZALVERO.AlarmNotificationsHandlerLib
                         + "JOIN dbo.notificationGroup NG ON NA.Notification_idNotificationGroup = NG.idNotificationGroup "
                         + "JOIN dbo.sensor SN ON AL.sensorSerialNo = SN.sensorSerialNo JOIN dbo.gridsensor GS ON SN.sensorSerialNo = GS.sensorSerialNo "
                         + "JOIN dbo.sites ST ON GS.idSites = ST.idSites "
-                        + "WHERE NG.emailTypeGroup = 1 AND alarmAcknowledged = 1 AND alarmAcknowledgedDateTime > '" + lastAcknowledgedAlarmDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture)
+                        + "WHERE NG.emailTypeGroup = 1 AND alarmAcknowledged = 1 AND alarmAcknowledgedDateTime > '" + lastAcknowledgedAlarmDate.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)
                         + "' AND NG.confirmAcknowledge = 1;",
                         sqlAckConnection))
                     {
