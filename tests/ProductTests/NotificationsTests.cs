@@ -111,9 +111,7 @@ namespace ProductTests
                     Mail.Send(reply);
                     Mail.WaitForMessages(ServiceAddress, waiting);
 
-                    // the pass that the handler's 60 s receive timer runs
-                    object email = EmailHandler(handler);
-                    email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(email, new object[] { null, null });
+                    ReceivePass(handler);
                 }
             }
 
@@ -129,14 +127,12 @@ namespace ProductTests
                     DateTime started = DateTime.Now;
                     RaiseLevelAlarm(db, handler);
                     MimeMessage alarm = Mail.WaitForMessages(OperatorAddress, 1).Single();
-                    object email = EmailHandler(handler);
 
                     for (int replies = 1; replies <= 2; replies++)
                     {
                         if (replies == 2)
                         {
-                            Exec(db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
-                            Exec(db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+                            GrantAcknowledge(db);
                         }
                         // each reply's Date header (whole seconds) must be later than the last one read
                         while (DateTime.Now < started.AddSeconds(1.5))
@@ -149,7 +145,7 @@ namespace ProductTests
                         reply.Body = new TextPart("plain") { Text = "Seen." + Environment.NewLine + Environment.NewLine + "> " + alarm.TextBody.Replace("\n", "\n> ") };
                         Mail.Send(reply);
                         Mail.WaitForMessages(ServiceAddress, replies);
-                        email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(email, new object[] { null, null });
+                        ReceivePass(handler);
                     }
                 }
             }
@@ -168,6 +164,20 @@ namespace ProductTests
         {
             object lib = handler.AlarmNotificationsHandlerLib;
             return lib.GetType().GetField("EmailNotificationsHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lib);
+        }
+
+        /// <summary>The pass that the handler's 60 s receive timer runs: replies, then acknowledged alarms.</summary>
+        private static void ReceivePass(CAlarmsHandlerLib handler)
+        {
+            object email = EmailHandler(handler);
+            email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(email, new object[] { null, null });
+        }
+
+        /// <summary>Lets the operator (user 1) acknowledge alarms.</summary>
+        private static void GrantAcknowledge(string db)
+        {
+            Exec(db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
+            Exec(db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
         }
 
         private static void KeyFolder()
@@ -220,8 +230,7 @@ namespace ProductTests
         {
             var job = MailJob.ForAlarmGroup();
             // the operator may acknowledge alarms
-            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
-            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+            GrantAcknowledge(job.Db);
 
             AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
 
@@ -264,8 +273,7 @@ namespace ProductTests
         {
             var job = MailJob.ForAlarmGroup();
             Exec(job.Db, "UPDATE dbo.notificationEmailGlobalSettings SET receiveIMAP = 0, receiveServer = @p0", "127.0.0.1:" + job.Mail.Pop3Port);
-            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
-            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+            GrantAcknowledge(job.Db);
 
             AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
 
@@ -304,8 +312,7 @@ namespace ProductTests
         public void ReplyIsReadAlongsideAMailWithAShortServerId()
         {
             var job = MailJob.ForAlarmGroup();
-            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
-            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+            GrantAcknowledge(job.Db);
             // a mail that is not this server's, dated a minute ahead so that the reply's poll reads it too
             var other = new MimeMessage { Subject = "Which server?", Date = DateTimeOffset.Now.AddMinutes(1), Body = new TextPart("plain") { Text = "Server ID: unknown" } };
             other.From.Add(MailboxAddress.Parse(job.OperatorAddress));
@@ -330,8 +337,7 @@ namespace ProductTests
             Exec(job.Db, "INSERT INTO dbo.notificationAlarm (Notification_idNotificationGroup, Sensor_sensorSerialNo, AlarmLog_alarmType) VALUES (1, 1, @p0)", (int)DBAlarmlogAlarmType.AlarmElapsedTime);
             Exec(job.Db, "UPDATE dbo.advancealarmproperties SET elapsedTimeEnable = 1, elapsedTimeWarning = 10");
             Exec(job.Db, "INSERT INTO dbo.sensordata (Sensor_sensorSerialNo, captureTime, channel1_Data) VALUES (1, @p0, 20)", DateTime.UtcNow.AddMinutes(-30));
-            Exec(job.Db, "INSERT INTO dbo.permissions (permKey) VALUES ('acknowledge_alarms')");
-            Exec(job.Db, "INSERT INTO dbo.user_perms (userID, permID) VALUES (1, 1)");
+            GrantAcknowledge(job.Db);
 
             AlarmsHandlerTests.RunAsService("AlarmJob", job.Db, job.AcknowledgeByReply);
 
@@ -426,10 +432,8 @@ namespace ProductTests
                 DateTime later = DateTime.UtcNow.AddSeconds(1);
                 Exec(db, "UPDATE dbo.alarmlog SET alarmAcknowledged = 1, alarmAcknowledgedBy = 'operator', alarmAcknowledgedDateTime = @p0",
                     later.AddTicks(TimeSpan.TicksPerSecond / 2 - later.Ticks % TimeSpan.TicksPerSecond));
-                object email = EmailHandler(handler);
-                MethodInfo pass = email.GetType().GetMethod("timerRxEmail_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance);
-                pass.Invoke(email, new object[] { null, null });
-                pass.Invoke(email, new object[] { null, null });
+                ReceivePass(handler);
+                ReceivePass(handler);
             }
         }
 
